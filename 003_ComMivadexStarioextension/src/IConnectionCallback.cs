@@ -10,7 +10,7 @@ namespace Com.Mivadex.Starioextension
     /// by string, as for ICommandBuilder.
     /// </summary>
     [global::Android.Runtime.Register("com/mivadex/starioextension/IConnectionCallback", "", "Com.Mivadex.Starioextension.IConnectionCallbackInvoker")]
-    public interface IConnectionCallback : global::Android.Runtime.IJavaObject, IDisposable {
+    public partial interface IConnectionCallback : global::Android.Runtime.IJavaObject, IDisposable {
 
         /// <summary>
         /// The argument's Java type is the nested IConnectionCallback$ConnectResult, flattened in

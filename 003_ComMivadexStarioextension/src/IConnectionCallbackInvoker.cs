@@ -5,12 +5,12 @@ namespace Com.Mivadex.Starioextension
 {
 	partial interface IConnectionCallback {
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.mivadex.starioextension']/class[@name='IConnectionCallback']/method[@name='onConnected' and count(parameter)=1 and parameter[1][@type='com.mivadex.starioextension.IConnectionCallback.ConnectResult']]"
-		[Register ("onConnected", "(Lcom/mivadex/starioextension/IConnectionCallback$ConnectResult;)V", "GetOnConnected_Lcom_mivadex_starioextension_IConnectionCallback_ConnectResult_Handler:Com.Mivadex.Starioextension.IConnectionCallbackInvoker, VelreDex")]
+		/*[Register ("onConnected", "(Lcom/mivadex/starioextension/IConnectionCallback$ConnectResult;)V", "GetOnConnected_Lcom_mivadex_starioextension_IConnectionCallback_ConnectResult_Handler:Com.Mivadex.Starioextension.IConnectionCallbackInvoker, VelreDex")]
 		void OnConnected (global::Com.Mivadex.Starioextension.ConnectionCallbackConnectResult p0);
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.mivadex.starioextension']/class[@name='IConnectionCallback']/method[@name='onDisconnected' and count(parameter)=0]"
 		[Register ("onDisconnected", "()V", "GetOnDisconnectedHandler:Com.Mivadex.Starioextension.IConnectionCallbackInvoker, VelreDex")]
-		void OnDisconnected ();
+		void OnDisconnected ();*/
 
 	}
 

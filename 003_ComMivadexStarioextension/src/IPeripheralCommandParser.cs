@@ -19,7 +19,7 @@ namespace Com.Mivadex.Starioextension
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.mivadex.starioextension']/interface[@name='IPeripheralCommandParser']/method[@name='parse' and count(parameter)=2 and parameter[1][@type='byte[]'] and parameter[2][@type='int']]"
 		[Register ("parse", "([BI)Lcom/mivadex/starioextension/IPeripheralCommandParser$ParseResult;", "GetParse_arrayBIHandler:Com.Mivadex.Starioextension.IPeripheralCommandParserInvoker, StarExtendedLibrary")]
-		PeripheralCommandParserParseResult Parse (byte[] p0, int p1);
+		Java.Lang.Enum Parse (byte[] p0, int p1);
 
 	}
 }

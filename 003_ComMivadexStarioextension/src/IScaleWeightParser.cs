@@ -12,7 +12,7 @@ namespace Com.Mivadex.Starioextension
 		/// Bound to the Java getStatus method. It describes the same reply that Weight is read
 		/// from, so read both after the same Parse call.
 		/// </summary>
-		ScaleWeightParserDisplayedWeightStatus Status {
+		Java.Lang.Enum Status {
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.mivadex.starioextension']/interface[@name='IScaleWeightParser']/method[@name='getStatus' and count(parameter)=0]"
 			[Register ("getStatus", "()Lcom/mivadex/starioextension/IScaleWeightParser$DisplayedWeightStatus;", "GetGetStatusHandler:Com.Mivadex.Starioextension.IScaleWeightParserInvoker, StarExtendedLibrary")]
 			get;

@@ -64,8 +64,6 @@ namespace Java.Interop {
 					"com/mivadex/starioextension/IDisplayCommandBuilder$ContrastMode:Com.Mivadex.Starioextension.DisplayCommandBuilderContrastMode",
 					"com/mivadex/starioextension/IDisplayCommandBuilder$CursorMode:Com.Mivadex.Starioextension.DisplayCommandBuilderCursorMode",
 					"com/mivadex/starioextension/IDisplayCommandBuilder$InternationalType:Com.Mivadex.Starioextension.DisplayCommandBuilderInternationalType",
-					"com/mivadex/starioextension/IPeripheralCommandParser$ParseResult:Com.Mivadex.Starioextension.PeripheralCommandParserParseResult",
-					"com/mivadex/starioextension/IScaleWeightParser$DisplayedWeightStatus:Com.Mivadex.Starioextension.ScaleWeightParserDisplayedWeightStatus",
 				};
 			}
 			return Lookup (package_com_mivadex_starioextension_mappings, klass);

@@ -1,0 +1,154 @@
+// Part of the Android host stand-in: View with its state (id, visibility, enabled, focus, tag) and events.
+using System;
+using System.Linq;
+using Android.Content;
+using Android.Graphics;
+using Android.Graphics.Drawables;
+using Android.Util;
+
+namespace Android.Views
+{
+    public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
+
+    public interface IViewParent : Android.Runtime.IJavaObject
+    {
+        IViewParent Parent { get; }
+    }
+
+    public class View : Java.Lang.Object
+    {
+        internal ViewGroup parent;
+        internal bool Attached;
+        internal string IdName;
+        bool focused;
+
+        public View(Context context) { Context = context; }
+        public View(Context context, IAttributeSet attrs) : this(context) { }
+
+        public Context Context { get; }
+        public virtual int Id { get; set; } = -1;
+        public IViewParent Parent => parent;
+        public virtual ViewStates Visibility { get; set; }
+        public virtual bool Enabled { get; set; } = true;
+        public virtual Java.Lang.Object Tag { get; set; }
+        public virtual bool Clickable { get; set; }
+        public virtual bool Focusable { get; set; }
+        public virtual bool FocusableInTouchMode { get; set; }
+        public virtual ViewGroup.LayoutParams LayoutParameters { get; set; }
+        public virtual Android.OS.IBinder WindowToken => new Android.OS.Binder();
+        public virtual bool HasFocus => focused;
+        public bool IsFocused => focused;
+        public int Width => LayoutParameters?.Width > 0 ? LayoutParameters.Width : 480;
+        public int Height => LayoutParameters?.Height > 0 ? LayoutParameters.Height : 48;
+        internal int BackgroundColor, BackgroundResource;
+
+        public event EventHandler Click;
+        public event EventHandler<LongClickEventArgs> LongClick;
+        public event EventHandler<KeyEventArgs> KeyPress;
+        public event EventHandler<FocusChangeEventArgs> FocusChange;
+        public event EventHandler<LayoutChangeEventArgs> LayoutChange;
+
+        internal View Root { get { View v = this; while (v.parent != null) v = v.parent; return v; } }
+
+        internal virtual View FindViewTraversal(int id) => id == Id ? this : null;
+        public View FindViewById(int id) => FindViewTraversal(id);
+        public T FindViewById<T>(int id) where T : View => (T)FindViewTraversal(id);
+
+        public virtual bool PerformClick()
+        {
+            if (Click == null) return false;
+            Click(this, EventArgs.Empty);
+            return true;
+        }
+
+        public virtual bool PerformLongClick()
+        {
+            var e = new LongClickEventArgs(true);
+            if (LongClick == null) return false;
+            LongClick(this, e);
+            return e.Handled;
+        }
+
+        internal bool HasClickHandler => Click != null;
+
+        // Key delivery as Android does it: the key listener (KeyPress) first; returns whether it was handled.
+        internal virtual bool DispatchKey(KeyEvent e)
+        {
+            if (KeyPress == null) return false;
+            var a = new KeyEventArgs(true, e.KeyCode, e);
+            KeyPress(this, a);
+            return a.Handled;
+        }
+
+        public bool RequestFocus()
+        {
+            if (Visibility != ViewStates.Visible) return false;
+            var old = Focused(Root);
+            if (old == this) return true;
+            if (old != null) old.SetFocus(false);
+            SetFocus(true);
+            return true;
+        }
+
+        public bool RequestFocusFromTouch() => RequestFocus();
+        public virtual void ClearFocus() { if (focused) SetFocus(false); }
+
+        void SetFocus(bool f)
+        {
+            focused = f;
+            FocusChange?.Invoke(this, new FocusChangeEventArgs(f));
+        }
+
+        // Android's initial focus: the first visible, enabled view focusable in touch mode (an EditText) gets it.
+        internal static void FocusFirst(View root)
+        {
+            if (Focused(root) != null) return;
+            static View First(View v)
+            {
+                if (v.Visibility != ViewStates.Visible) return null;
+                if (v.Enabled && (v is Android.Widget.EditText || v.FocusableInTouchMode)) return v;
+                return v is ViewGroup g && v is not Android.Widget.AdapterView ? g.Children.Select(First).FirstOrDefault(x => x != null) : null;
+            }
+            First(root)?.RequestFocus();
+        }
+
+        internal static View Focused(View v)
+        {
+            if (v.focused) return v;
+            if (v is ViewGroup g) foreach (var c in g.Children) { var f = Focused(c); if (f != null) return f; }
+            return null;
+        }
+
+        internal void RaiseLayoutChange() => LayoutChange?.Invoke(this, new LayoutChangeEventArgs());
+
+        public virtual void SetBackgroundColor(Color color) => BackgroundColor = color.ToArgb();
+        public virtual void SetBackgroundResource(int resid) => BackgroundResource = resid;
+        public virtual void SetBackgroundDrawable(Drawable background) { }
+        public virtual void SetPadding(int left, int top, int right, int bottom) { }
+        public virtual void ScrollTo(int x, int y) { }
+        public virtual void Invalidate() { }
+        public virtual void RequestLayout() { }
+
+        public class LongClickEventArgs : EventArgs
+        {
+            public LongClickEventArgs(bool handled) { Handled = handled; }
+            public bool Handled { get; set; }
+        }
+
+        public class KeyEventArgs : EventArgs
+        {
+            public KeyEventArgs(bool handled, Keycode keyCode, KeyEvent e) { Handled = handled; KeyCode = keyCode; Event = e; }
+            public bool Handled { get; set; }
+            public Keycode KeyCode { get; }
+            public KeyEvent Event { get; }
+        }
+
+        public class FocusChangeEventArgs : EventArgs
+        {
+            public FocusChangeEventArgs(bool hasFocus) { HasFocus = hasFocus; }
+            public bool HasFocus { get; }
+        }
+
+        public class LayoutChangeEventArgs : EventArgs { }
+    }
+}
