@@ -18,14 +18,12 @@ using Java.IO;
 using Java.Util;
 using Java.Interop;
 
-using SE.BELNOLIO.ScannerLib;
-using SignaturePad;
+using SE.DPAB.ScannerLib;
 using SQLite;
 
 using Logistik.Models;
 using Logistik.Controllers;
 using Logistik.Helpers;
-using Logistik.SQliteHelper;
 
 using Newtonsoft.Json.Converters;
 
@@ -35,7 +33,6 @@ using Android.Content.PM;
 using System.Globalization;
 using Android.Support.V4.Content.Res;
 
-using OO4.Models;
 using ZXing.Mobile;
 
 namespace Logistik
@@ -151,7 +148,9 @@ namespace Logistik
         public enum OrderEntryActivities
         {
             NewOrder = 0,
-            LoadOrder = 1
+            LoadOrder = 1,
+            OrderEntry = 2,
+            OrderEntryOrderHeadInfoActivity = 3
         }
 
         public enum OrderOnlineLoadOrderStatus
@@ -204,7 +203,11 @@ namespace Logistik
         {
             SaveToGalbemex = 0,
             DoNotSaveToGalbemex = 1,
-            DecideForMe = 2
+            DecideForMe = 2,
+            // Callers' names for the lines that are to be saved.
+            Added = SaveToGalbemex,
+            Unsaved = SaveToGalbemex,
+            Row_IsLocalDataLoaded = SaveToGalbemex
         }
 
         /// <summary>
@@ -243,7 +246,8 @@ namespace Logistik
         public enum PickListSettingsWritMode
         {
             WriteToOrderRows = 0,
-            WriteToKolliRows = 1
+            WriteToKolliRows = 1,
+            RaportWithoutRow = 2
         }
         /* ***** PICK LIST SETTINGS************** END*/
 
@@ -256,7 +260,8 @@ namespace Logistik
             None = 0,
             DispatchNote=1,
             NewPurchase=2,
-            NewPurchase_MainSupplier =3
+            NewPurchase_MainSupplier =3,
+            RegistreraLDahroUt = 4
 
         }
 

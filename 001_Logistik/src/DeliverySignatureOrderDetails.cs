@@ -467,7 +467,7 @@ namespace Logistik
                                         ProductNo = item.ArtNr,
                                         BarCode = item.Barcode,
                                         ChangesMade = true,
-                                        ActivityCall = Convert.ToInt32(OrderHelper.OrderActivityType.Delivery),
+                                        ActivityCall = Convert.ToInt32(Defs.ActivityCall.Delivery),
                                         OrderNo = order.OrderNo,
                                         PickedItems = item.Quantity,
                                         QtyDeliveredOriginal = item.Quantity,
@@ -1165,7 +1165,7 @@ namespace Logistik
 
                     }
                     SQLiteController.DeleteOrderFromSqlite(order);
-                    order.OrderRows.ForEach(n => n.ActivityCall = Convert.ToInt32(OrderHelper.OrderActivityType.Delivery));
+                    order.OrderRows.ForEach(n => n.ActivityCall = Convert.ToInt32(Defs.ActivityCall.Delivery));
                     SQLiteController.SaveOrderLineItemsSQLite(order.OrderRows);
                 }
             }

@@ -76,6 +76,7 @@ namespace Logistik
     {
         ByMainSupplier = 0,
         BySupplier = 1,
+        PerArticle = ByMainSupplier,
     }
 
     public enum TDeliveryBackOrderModes

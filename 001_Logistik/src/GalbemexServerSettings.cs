@@ -15,13 +15,10 @@ using Android.Preferences;
 using System.Threading;
 
 using Java.IO;
-using OO4.Models;
 using Logistik.Models;
 using Logistik.Controllers;
 using Logistik.Helpers;
 using ZXing;
-using LogisticLib;
-using Logistik.HTTPClient;
 using ZXing.Mobile;
 
 

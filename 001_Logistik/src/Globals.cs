@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using Android.Support.V4.App;
 using Logistik.Models;
 using Logistik.Controllers;
-using Logistik.Models.OrderEntry.View.Order;
-using Logistik.Models.OrderEntry.View.Order.Logistik;
-using static Logistik.Models.OrderEntry.View.Order.Logistik.DeliveryList;
+using static Logistik.Models.OrderEntry.View.Order;
 using SE.DPAB.ScannerLib;
 
 

@@ -16,7 +16,7 @@ using System.Net;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading.Tasks;
-using OOApplication;
+using static Logistik.OOApplication;
 using Timer = System.Timers.Timer;
 
 namespace Logistik

@@ -17,12 +17,11 @@ using Android.Views;
 
 using Logistik.Barcode;
 
-using Globals = Logistik.Models.Globals;
-using GlobalMethods = Logistik.Models.GlobalMethods;
+using Globals = Logistik.Globals;
 using ApplicationController = Logistik.Controllers.ApplicationController;
 using SQLiteController = Logistik.Controllers.SQLiteController;
 using UpdateController = Logistik.Controllers.UpdateController;
-using TLogArtikelsokFalt = VSLogDLL.DBWrapper.TLogArtikelsokFalt;
+using TLogArtikelsokFalt = Logistik.TLogArtikelsokFalt;
 using Logistik.Models;
 using Logistik.Helpers;
 using System.IO;
@@ -552,7 +551,7 @@ namespace Logistik
                     _editor.PutString("Galbemex Service Host", data.FullURL);
                     _editor.PutString("AccessKey", data.AccessKey);
                     _editor.Commit();
-                    Intent i = new Intent(this, typeof(Activities.Settings.GalbemexServerSettings));
+                    Intent i = new Intent(this, typeof(GalbemexServerSettings));
                     StartActivity(i);
                 }
                 else
@@ -703,7 +702,7 @@ namespace Logistik
                     StartActivity(intent);
                     break;
                 case Resource.Id.menu_settings:
-                    Intent intent1 = new Intent(this, typeof(Activities.Settings.UserSettings));
+                    Intent intent1 = new Intent(this, typeof(UserSettings));
                     StartActivity(intent1);
                     break;
                 case Resource.Id.search_article:

@@ -245,6 +245,11 @@ namespace Logistik
                 public bool UpdateCustomerWithOrderSave { get; set; }
             }
 
+            public class OrderMatchContainer
+            {
+                public Activities.OrderEntry.ModalView.DataMatches dataMatches { get; set; }
+            }
+
             public class RegisterWayOfDelivery
             {
                 public string Code { get; set; }

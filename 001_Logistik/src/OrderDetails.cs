@@ -12,12 +12,10 @@ using Logistik.Adapters;
 using Newtonsoft.Json;
 using Logistik.Models;
 using Logistik.Controllers;
-using Defs = Logistik.Models.Defs;
+using Defs = Logistik.Defs;
 using Logistik.Barcode;
-using Mobilx.HHControl.ZXing;
-using NautizX4Library;
 using Logistik.Helpers;
-using SQLite.Net;
+using SQLite;
 
 namespace Logistik
 {
@@ -693,7 +691,7 @@ namespace Logistik
                 ScannerBuffer ean_buffer = null;
                 var ean_bc = ep.GetBarcode(e.Barcode);
 
-                if (ean_bc.TypeOfBarcode == SE.DPAB.ScannerLib.EanBarcode.BarcodeType.EAN13Weight)
+                if (ean_bc.TypeOfBarcode == SE.DPAB.ScannerLib.EanBarcode.BarcodeType.Weight)
                 {
 
                     ean_buffer = ScannerBuffer.newInstance(BCType.EAN_WEIGHT, Defs.ApplicationName.Logistik);

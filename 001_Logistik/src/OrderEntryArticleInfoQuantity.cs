@@ -10,7 +10,7 @@ using Logistik.Controllers;
 using Logistik.Helpers;
 using Logistik.Models;
 using Logistik.Models.OrderEntry.View;
-using Logistik.Models.OrderEntry.View.Order;
+using static Logistik.Models.OrderEntry.View.Order;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 

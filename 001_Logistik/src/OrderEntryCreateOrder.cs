@@ -417,13 +417,13 @@ namespace Logistik
 							scannerBuffer = ScannerBuffer.newInstance(BCType.EAN13, Defs.ApplicationName.OrderOnline);
 							scannerBuffer.OriginalBarcode = e.Barcode;
 						}
-						else if (result.TypeOfBarcode == EanBarcode.BarcodeType.WeightCode)
+						else if (result.TypeOfBarcode == EanBarcode.BarcodeType.Weight)
 						{
 							scannerBuffer = ScannerBuffer.newInstance(BCType.EAN_WEIGHT, Defs.ApplicationName.OrderOnline);
 							scannerBuffer.OriginalBarcode = "20" + result.CompositeArtno + "00000";
 							scannerBuffer.Items[DataType.QUANTITY].Value = SVCultureInvaraint.ToStringCultureInfo(Convert.ToDecimal(result.Quantity));
 						}
-						else if (result.TypeOfBarcode == EanBarcode.BarcodeType.PriceCode)
+						else if (result.TypeOfBarcode == EanBarcode.BarcodeType.EAN13Price)
 						{
 							scannerBuffer = ScannerBuffer.newInstance(BCType.EAN_PRICE, Defs.ApplicationName.OrderOnline);
 							scannerBuffer.OriginalBarcode = e.Barcode;

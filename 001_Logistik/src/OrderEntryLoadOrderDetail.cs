@@ -9,7 +9,6 @@ namespace Logistik
     using Android.Widget;
 
     using Logistik.Activities;
-    using Logistik.Activities.Common;
     using Logistik.Activities.OrderEntry;
     using Logistik.Barcode;
     using Logistik.Controllers;
@@ -30,6 +29,7 @@ namespace Logistik
 
     using Order = Logistik.Models.OrderEntry.View.Order;
     using OrderLine = Logistik.Models.OrderEntry.View.Order.OrderLine;
+    using Article = Logistik.Models.OrderEntry.View.Article;
 
     [Activity(Label = "Order")]
     public class OrderEntryLoadOrderDetail : BarcodeActivity
@@ -369,12 +369,12 @@ namespace Logistik
                     {
                         var eanCode = ep.GetBarcode(e.Barcode);
 
-                        if (eanCode.TypeOfBarcode == EanBarcode.BarcodeType.NormalEAN)
+                        if (eanCode.TypeOfBarcode == EanBarcode.BarcodeType.EAN13)
                         {
                             scannerBuffer = ScannerBuffer.newInstance(BCType.EAN13, Defs.ApplicationName.OrderOnline);
                             scannerBuffer.OriginalBarcode = e.Barcode;
                         }
-                        else if (eanCode.TypeOfBarcode == EanBarcode.BarcodeType.WeightEAN)
+                        else if (eanCode.TypeOfBarcode == EanBarcode.BarcodeType.Weight)
                         {
                             scannerBuffer = ScannerBuffer.newInstance(BCType.EAN_WEIGHT, Defs.ApplicationName.OrderOnline);
                             // For a weight EAN, the search key is rebuilt from the composite
@@ -391,7 +391,7 @@ namespace Logistik
                             scannerBuffer.Items[DataType.QUANTITY].Value = SVCultureInvaraint.ToStringCultureInfo(Convert.ToDecimal(eanCode.Quantity));
                         }
                         //EAN with encoded price
-                        else if (eanCode.TypeOfBarcode == EanBarcode.BarcodeType.PriceEAN)
+                        else if (eanCode.TypeOfBarcode == EanBarcode.BarcodeType.EAN13Price)
                         {
                             scannerBuffer = ScannerBuffer.newInstance(BCType.EAN_PRICE, Defs.ApplicationName.OrderOnline);
                             scannerBuffer.OriginalBarcode = e.Barcode;

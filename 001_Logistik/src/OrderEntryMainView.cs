@@ -27,7 +27,7 @@ using OO4Service;
 using Logistik.Models.OrderEntry;
 using Logistik.Controllers;
 using Logistik.Activities.OrderEntry;
-using OOApplication;
+using static Logistik.OOApplication;
 using Logistik.Activities;
 using Logistik.Adapters;
 
@@ -332,7 +332,7 @@ namespace Logistik
 					{
 						var eanCode = ep.GetBarcode(e.Barcode);
 
-						if (eanCode.TypeOfBarcode == EanBarcode.BarcodeType.VariableMeasureTradeItem)
+						if (eanCode.TypeOfBarcode == EanBarcode.BarcodeType.Weight)
 						{
 							// A variable-measure EAN is rewritten to a fixed lookup key: prefix
 							// "20", the composite article number, then five zeros, so the search

@@ -18,7 +18,7 @@ using Logistik.Controllers;
 using Logistik.Helpers;
 using Logistik.Models;
 using Newtonsoft.Json;
-using OOApplication;
+using static Logistik.OOApplication;
 using static Android.Views.View;
 
 namespace Logistik

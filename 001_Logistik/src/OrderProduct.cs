@@ -10,7 +10,6 @@ using Android.Views;
 using Android.Widget;
 
 using Logistik.Barcode;
-using Logistik.MainService.Abstraction.Enums;
 using Logistik.Models;
 using Newtonsoft.Json;
 using Logistik.Controllers;
@@ -226,7 +225,7 @@ namespace Logistik
                 // This flag is set before the database write, so it stays set even if the write
                 // below fails.
                 OOApplication.OOApplicationData.Instance.OrderPickData.AutoUpdateOrderList = true;
-                using (SQLite.Net.SQLiteConnection conn = SQLiteController.GetLogistikDbConn())
+                using (SQLite.SQLiteConnection conn = SQLiteController.GetLogistikDbConn())
                 {
                     OrderLineModel tempLine = conn.Table<OrderLineModel>()
                         .Where(v => v.OrderNo == prod.OrderNo)

@@ -17,7 +17,6 @@ using Logistik.Barcode;
 using Logistik.Controllers;
 using Logistik.Helpers;
 using Logistik.Models;
-using Logistik.Services;
 
 namespace Logistik
 {

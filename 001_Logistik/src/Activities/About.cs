@@ -149,7 +149,7 @@ namespace Logistik.Activities
             switch (i)
             {
                 case Resource.Id.generalMenuItem_Settings:
-                    Intent intentUserSettings = new Intent(this, typeof(Activities.UserSettings));
+                    Intent intentUserSettings = new Intent(this, typeof(UserSettings));
                     StartActivity(intentUserSettings);
                     break;
 
@@ -164,13 +164,13 @@ namespace Logistik.Activities
                     // that is enabled; with neither, nothing happens.
                     if (Globals.Instance.ServerGeneralSettings.LogistikAppStatus == true)
                     {
-                        Intent intentLogisti = new Intent(this, typeof(Activities.MainActivity));
+                        Intent intentLogisti = new Intent(this, typeof(MainActivity));
                         StartActivity(intentLogisti);
 
                     }
                     else if(Globals.Instance.ServerGeneralSettings.OrderOnlineAppStatus == true)
                     {
-                        Intent intentDONSL = new Intent(this, typeof(Activities.OrderEntryMainView));
+                        Intent intentDONSL = new Intent(this, typeof(OrderEntryMainView));
                         StartActivity(intentDONSL);
                     }
                    

@@ -7,7 +7,6 @@ using Android.Views;
 using Android.Widget;
 using Logistik.Models;
 using Logistik.Barcode;
-using SE.BELNOLIO.Utilities;
 using System.Threading.Tasks;
 using Logistik.Helpers;
 using Logistik.Controllers;

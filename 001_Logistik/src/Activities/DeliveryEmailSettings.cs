@@ -113,7 +113,7 @@ namespace Logistik.Activities
 
 
             //prepare the intent result
-            Intent intent = new Intent(this, typeof(Activities.DeliverySignatureOrderDetails));
+            Intent intent = new Intent(this, typeof(DeliverySignatureOrderDetails));
             var parameters = Newtonsoft.Json.JsonConvert.SerializeObject(printSettings);
             intent.PutExtra("DeliveryClaimRequest", parameters);
             //print on local device

@@ -17,7 +17,6 @@ using Logistik.Controllers;
 using Logistik.Helpers;
 using Logistik.Models;
 using Logistik.Adapters;
-using Galbemex.Mobile.Services;
 using Newtonsoft.Json;
 
 namespace Logistik.Activities

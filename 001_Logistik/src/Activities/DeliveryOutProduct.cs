@@ -134,7 +134,7 @@ namespace Logistik.Activities
                                 var eanScannedNow = ep.GetBarcode(e.Barcode);
                                 // A non-weighted EAN under a weight-type buffer is treated as a
                                 // plain article scan and counts up by one.
-                                if (eanScannedNow.TypeOfBarcode == EanBarcode.BarcodeType.Weighted)
+                                if (eanScannedNow.TypeOfBarcode == EanBarcode.BarcodeType.Weight)
                                 {
                                     EANP_VerifyAndPopulateView(e, eanScannedNow);
                                 }
@@ -518,7 +518,7 @@ namespace Logistik.Activities
             switch (item.ItemId)
             {
                 case Resource.Id.HomeMenuAction:
-                    var mainActivity = new Intent(this, typeof(Activities.MainActivity));
+                    var mainActivity = new Intent(this, typeof(MainActivity));
                     
                     StartActivity(mainActivity);
                     break;

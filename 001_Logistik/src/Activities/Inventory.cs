@@ -10,7 +10,6 @@ using Logistik.Barcode;
 using Logistik.Controllers;
 using Logistik.Helpers;
 using Logistik.Models;
-using Logistik.GalbemexWebAPI.Models.Tables;
 using Newtonsoft.Json;
 using Android.Content;
 using Debug = System.Diagnostics.Debug;

@@ -13,7 +13,6 @@ using Logistik.Models.OrderEntry.View;
 using Android.Views.InputMethods;
 using Newtonsoft.Json;
 using Defs = Logistik.Defs;
-using OrderOnline.AndroidApplication.Resources;
 using Logistik.Helpers;
 using Android.Media;
 using Android.Content;
@@ -314,12 +313,12 @@ namespace Logistik.Activities
                 else if (BarcodeHelper.EANParserVerifyBarcode(e.Barcode, out ep))
                 {
                     EanBarcode b = ep.GetBarcode(e.Barcode);
-                    if (b.TypeOfBarcode == EanBarcode.BarcodeType.EAN)
+                    if (b.TypeOfBarcode == EanBarcode.BarcodeType.EAN13)
                     {
                         buffer = ScannerBuffer.newInstance(BCType.EAN13, Defs.ApplicationName.OrderOnline);
                         buffer.OriginalBarcode = e.Barcode;
                     }
-                    else if (b.TypeOfBarcode == EanBarcode.BarcodeType.INBS_VariableWeight)
+                    else if (b.TypeOfBarcode == EanBarcode.BarcodeType.Weight)
                     {
                         buffer = ScannerBuffer.newInstance(BCType.EAN_WEIGHT, Defs.ApplicationName.OrderOnline);
                         // For variable-weight labels, the search key is rebuilt with the embedded
@@ -328,7 +327,7 @@ namespace Logistik.Activities
                         buffer.OriginalBarcode = "20" + b.CompositeArtno + "00000";
                         buffer.Items[DataType.QUANTITY].Value = SVCultureInvaraint.ToStringCultureInfo(Convert.ToDecimal(b.Quantity));
                     }
-                    else if (b.TypeOfBarcode == EanBarcode.BarcodeType.INBS_VariablePrice)
+                    else if (b.TypeOfBarcode == EanBarcode.BarcodeType.EAN13Price)
                     {
                         buffer = ScannerBuffer.newInstance(BCType.EAN_PRICE, Defs.ApplicationName.OrderOnline);
                         buffer.OriginalBarcode = e.Barcode;

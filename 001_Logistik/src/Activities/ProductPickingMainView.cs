@@ -19,7 +19,6 @@ using Logistik.Barcode;
 using Logistik.Fragments;
 using Logistik.Helpers;
 using Logistik.Models;
-using Logistik.Models.Views;
 using Newtonsoft.Json;
 using OO4Service;
 using LogistikService;
@@ -290,11 +289,11 @@ namespace Logistik.Activities
             switch (i)
             {
                 case Resource.Id.generalMenuItem_Settings:
-                    Intent intentUserSettings = new Intent(this, typeof(Activities.UserSettings));
+                    Intent intentUserSettings = new Intent(this, typeof(UserSettings));
                     StartActivity(intentUserSettings);
                     break;
                 case Resource.Id.generalMenuItem_Logistik:
-                    Intent intentOrderMenu = new Intent(this, typeof(Activities.MainActivity));
+                    Intent intentOrderMenu = new Intent(this, typeof(MainActivity));
                     StartActivity(intentOrderMenu);
                     break;
 

@@ -305,22 +305,22 @@ namespace Logistik.Activities {
 		private void GetAllPurchases() {
 			var request = new LogistikService.GetBookingsRequest();
 
-			var search = LogistikService.TGetBookingsSearchFields.BookingNo;
+			var search = TGetBookingsSearchFields.BookingNo;
 			// The spinner text is matched against fixed names. Any other text keeps the default
 			// BookingNo field, so the order number is the fallback search.
 			selectedTextSpinner = searchSpinner.SelectedItem.ToString();
 			switch (selectedTextSpinner) {
 				case "Bestnr":
-					search = LogistikService.TGetBookingsSearchFields.BookingNo;
+					search = TGetBookingsSearchFields.BookingNo;
 					break;
 				case "Levnr":
-					search = LogistikService.TGetBookingsSearchFields.SupplierNo;
+					search = TGetBookingsSearchFields.SupplierNo;
 					break;
 				case "LevNamn":
-					search = LogistikService.TGetBookingsSearchFields.SupplierName;
+					search = TGetBookingsSearchFields.SupplierName;
 					break;
 				case "LevOrderNr":
-					search = LogistikService.TGetBookingsSearchFields.SupplierOrderNo;
+					search = TGetBookingsSearchFields.SupplierOrderNo;
 					break;
 			}
 			request.SearchField = (int)search;

@@ -19,9 +19,8 @@ using Logistik.Models.OrderEntry.View;
 using Android.Content.PM;
 using Android.Content;
 using Android.Runtime;
-using SE.BELNOLIO.ScannerLib;
+using SE.DPAB.ScannerLib;
 using static Logistik.Controllers.PurchaseController;
-using MilaFen.Types.ClassLibrary.DataLayer;
 
 namespace Logistik.Activities
 {

@@ -16,7 +16,6 @@ using Logistik.Controllers;
 using Logistik.Barcode;
 using Logistik.Helpers;
 using System.Collections.Generic;
-using Logistik.Exceptions;
 using Logistik.Models;
 using System.Linq;
 using System.Globalization;
@@ -398,7 +397,7 @@ namespace Logistik.Activities
                             {
                                 EanBarcode eanItem = ep.GetBarcode(e.Barcode);
 
-                                if (eanItem.TypeOfBarcode == EanBarcode.BarcodeType.WEIGHT)
+                                if (eanItem.TypeOfBarcode == EanBarcode.BarcodeType.Weight)
                                 {
                                     EANP_VerifyAndPopulateView(e, eanItem);
                                 }

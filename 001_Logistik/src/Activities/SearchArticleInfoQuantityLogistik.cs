@@ -14,11 +14,7 @@ using Logistik.Helpers;
 using Logistik.Models;
 using Logistik.Models.OrderEntry.View;
 using Newtonsoft.Json;
-using AppSettings;
 using System.Collections.Generic;
-using Logistik.Enumerations;
-using Logistik.Models.OrderEntry.Parameters;
-using Logistik.Enumerations;
 using Android.Views;
 
 

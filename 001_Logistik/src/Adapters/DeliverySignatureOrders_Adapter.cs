@@ -7,7 +7,6 @@ using Android.Widget;
 using Logistik.Activities;
 using Logistik.Helpers;
 using Logistik.Models;
-using Logistik.Models.Serializable;
 
 namespace Logistik.Adapters
 {

@@ -4,7 +4,7 @@ using Android.App;
 using Android.Widget;
 using Android;
 using Android.Views;
-using Logistik.Models.OrderEntry.View.Order;
+using static Logistik.Models.OrderEntry.View.Order;
 using Logistik.Models.OrderEntry.View;
 using Android.Util;
 using Android.Content.Res;
@@ -15,9 +15,6 @@ using Android.Text.Method;
 using Java.Lang;
 using Android.Text;
 using System.Timers;
-using Logistik.Presenters;
-using Logistik.Core.OrderEntry;
-using Logistik.Class.Size;
 using Android.Graphics.Drawables;
 
 using OrderLine = Logistik.Models.OrderEntry.View.Order.OrderLine;

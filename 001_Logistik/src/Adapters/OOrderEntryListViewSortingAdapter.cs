@@ -6,9 +6,6 @@ using Android.Graphics;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using sv.api.main;
-using sv.api.main.sqlite;
-using Logistik.configuration;
 using Logistik.Helpers;
 using Logistik.Models.OrderEntry.View;
 

@@ -10,8 +10,8 @@ namespace Logistik.Adapters
     using Logistik.Helpers;
     using Logistik.Models.OrderEntry;
     using Logistik.Models.OrderEntry.View;
-    using OOApplication;
-    using OOController;
+    using static Logistik.OOApplication;
+    using Order = Logistik.Models.OrderEntry.Order;
 
     /// <summary>
     /// List adapter for saved orders, showing order number and customer name per row.
@@ -75,7 +75,7 @@ namespace Logistik.Adapters
             Customer.TextSize = fontvalue;
 
             // Get order number
-            NameText.Text = listItem.OrderNumber;
+            NameText.Text = listItem.OrderNr;
 
             // get customer if exist
             // Get customer!
@@ -92,7 +92,7 @@ namespace Logistik.Adapters
                 DataMatches dataMatches = new DataMatches();
 
                 // Get customers
-                var fakelist = new List<Customer>();
+                var fakelist = new List<Models.OrderEntry.View.Customer>();
 
                 // This task runs in the background and is not awaited, so the lines below read
                 // dataMatches before the task has filled it in.

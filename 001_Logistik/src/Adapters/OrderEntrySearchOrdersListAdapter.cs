@@ -4,9 +4,6 @@ using Android.App;
 using Android.Content;
 using Android.Views;
 using Android.Widget;
-using sv.api.main;
-using sv.api.main.sqlite;
-using Logistik.configuration;
 using Logistik.Helpers;
 using Logistik.Models.OrderEntry.View;
 

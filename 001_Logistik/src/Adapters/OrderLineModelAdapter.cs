@@ -16,8 +16,6 @@ using Android.Content.Res;
 using Newtonsoft.Json;
 using System.Net.Http;
 using Logistik.Helpers;
-using Logistik.configuration;
-using sv.api.main;
 
 namespace Logistik.Adapters
 {

@@ -6,14 +6,14 @@ using Logistik.Models.OrderEntry;
 using Logistik.Models.OrderEntry.View;
 using Logistik.WS;
 using Newtonsoft.Json;
-using OOApplication;
+using static Logistik.OOApplication;
 using PrintService;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
-using static Defs;
+using static Logistik.Defs;
 
 namespace Logistik.Controllers
 {
@@ -1400,23 +1400,23 @@ namespace Logistik.Controllers
                         EANEnabled = res.ManualDeliveryOut.Barcode.IsEANEnabled
                     }
                 },
-                orderallownewrows = (Defs.TGenericFeatureMode)res.Picklist.AllowNewRows,
-                orderbackordermode = (Defs.TOrderBackOrderMode)res.Picklist.BackOrderMode,
-                orderbastforeenabled = (Defs.TGenericFeatureMode)res.Picklist.IsEnabledBestBefore,
-                orderbatchnrenabled = (Defs.TGenericFeatureMode)res.Picklist.IsEnabledBatchNo,
-                orderdelivery_printersettings = new Defs.TLogPrinterSettings
+                orderallownewrows = (TGenericFeatureMode)res.Picklist.AllowNewRows,
+                orderbackordermode = (TOrderBackOrderMode)res.Picklist.BackOrderMode,
+                orderbastforeenabled = (TGenericFeatureMode)res.Picklist.IsEnabledBestBefore,
+                orderbatchnrenabled = (TGenericFeatureMode)res.Picklist.IsEnabledBatchNo,
+                orderdelivery_printersettings = new TLogPrinterSettings
                 {
                     PrintCopies = res.Delivery.PrintCopies,
                     PrinterEnabled = res.Delivery.PrinterEnabled,
-                    PrinterMode = (Defs.TPrintMode)res.Delivery.PrinterMode
+                    PrinterMode = (TPrintMode)res.Delivery.PrinterMode
                 },
-                orderdelivery_requiresignature = (Defs.TGenericFeatureMode)res.Delivery.RequireSignature,
-                orderdetailongenericbarcode = (Defs.TOrderDetailOnGenericBarcode)res.Picklist.DetailOnGeneriBarcode,
-                orderdetailquantitymode = (Defs.TOrderDetailQuantityMode)res.Picklist.DetailQuantityMode,
-                orderforpick_default_searchfield = (Defs.TSearchOrderForPick)res.SearchOrder.SearchField,
-                orderpackagespickmode = (Defs.TOrderPackagesPickMethod)res.Picklist.PackagesPickMethod,
-                orderserienrenabled = (Defs.TGenericFeatureMode)res.Picklist.IsEnabledSerialNo,
-                ordertextrowsmode = (Defs.TOrderTextRowsMethod)res.Picklist.TextrowsMode,
+                orderdelivery_requiresignature = (TGenericFeatureMode)res.Delivery.RequireSignature,
+                orderdetailongenericbarcode = (TOrderDetailOnGenericBarcode)res.Picklist.DetailOnGeneriBarcode,
+                orderdetailquantitymode = (TOrderDetailQuantityMode)res.Picklist.DetailQuantityMode,
+                orderforpick_default_searchfield = (TSearchOrderForPick)res.SearchOrder.SearchField,
+                orderpackagespickmode = (TOrderPackagesPickMethod)res.Picklist.PackagesPickMethod,
+                orderserienrenabled = (TGenericFeatureMode)res.Picklist.IsEnabledSerialNo,
+                ordertextrowsmode = (TOrderTextRowsMethod)res.Picklist.TextrowsMode,
                 order_settings = new TOrderSettings
                 {
                     BarcodeTypesAllowed_ArtInfo = new TBarcodeTypesAllowed
@@ -1433,16 +1433,16 @@ namespace Logistik.Controllers
                         Delimited = res.Picklist.BarcodeItems.IsDelimitedEnabled,
                         EANEnabled = res.Picklist.BarcodeItems.IsEANEnabled
                     },
-                    DeliveredQuantityMode = (Defs.TOrderDetailQtyModes)res.Picklist.DetailsQtyMode,
+                    DeliveredQuantityMode = (TOrderDetailQtyModes)res.Picklist.DetailsQtyMode,
                     DialogStartValue = res.Picklist.DetailsQuantityStartValue,
-                    DisplayKolliDialogMode = (Defs.TOrderDisplayKolliDialogModes)res.Picklist.DisplayKolliDialogMode,
-                    DisplayOrderedAmount = (Defs.TDisplayOrderedAmountModes)res.Picklist.DisplayOrderedAmount,
-                    DisplayShipDateMode = (Defs.TOrderDisplayShipDateModes)res.Picklist.DisplayShipDateMode,
-                    PicklistOrderMode = (Defs.TPicklistOrderModes)res.Picklist.PicklistMode
+                    DisplayKolliDialogMode = (TOrderDisplayKolliDialogModes)res.Picklist.DisplayKolliDialogMode,
+                    DisplayOrderedAmount = (TDisplayOrderedAmountModes)res.Picklist.DisplayOrderedAmount,
+                    DisplayShipDateMode = (TOrderDisplayShipDateModes)res.Picklist.DisplayShipDateMode,
+                    PicklistOrderMode = (TPicklistOrderModes)res.Picklist.PicklistMode
                 },
-                order_show_change_dispatcher = (Defs.TGenericFeatureMode)res.Picklist.ShowChangeDispatcher,
-                order_show_commandbar = (Defs.TGenericFeatureMode)res.Picklist.ShowCommandBar,
-                scanner_barcodetype = (Defs.TScannerBarcodeType)res.Picklist.BarcodeType,
+                order_show_change_dispatcher = (TGenericFeatureMode)res.Picklist.ShowChangeDispatcher,
+                order_show_commandbar = (TGenericFeatureMode)res.Picklist.ShowCommandBar,
+                scanner_barcodetype = (TScannerBarcodeType)res.Picklist.BarcodeType,
                 test_settings = new TTestSettings
                 {
                     BarcodeTypesAllowed = new TBarcodeTypesAllowed

@@ -6,7 +6,6 @@ using Android.Content;
 using Android.Widget;
 using Logistik.Helpers;
 using Logistik.Models;
-using Logistik.Services;
 using Newtonsoft.Json.Linq;
 
 namespace Logistik.Controllers

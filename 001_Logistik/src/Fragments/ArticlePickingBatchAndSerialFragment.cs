@@ -23,7 +23,7 @@ using Java.Sql;
 using Android.Content.PM;
 using Android.Support.V4.App;
 using SE.DPAB.ScannerLib;
-using SQLite.Net;
+using SQLite;
 
 namespace Logistik.Fragments
 {

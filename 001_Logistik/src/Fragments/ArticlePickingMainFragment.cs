@@ -15,8 +15,8 @@ using Logistik.Barcode;
 using Logistik.Controllers;
 using Logistik.Helpers;
 using Logistik.Models;
-using OOApplication;
-using SQLite.Net;
+using static Logistik.OOApplication;
+using SQLite;
 using Object = Java.Lang.Object;
 using SE.DPAB.ScannerLib;
 
@@ -797,7 +797,7 @@ namespace Logistik.Fragments
 		{
 			EanBarcode bc = ep.GetBarcode (e.Barcode);
 
-			if (bc.TypeOfBarcode == EanBarcode.BarcodeType.EAN13_WeightNetto)
+			if (bc.TypeOfBarcode == EanBarcode.BarcodeType.Weight)
 			{
 				// The net weight code is rebuilt as prefix "20", the article number and five
 				// zeros. It has to match the original code exactly before the weight is accepted.

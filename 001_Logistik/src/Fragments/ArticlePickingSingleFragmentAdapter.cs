@@ -1,7 +1,6 @@
 using Android.Content;
 using Android.OS;
 using Android.Support.V4.App;
-using LogisticsLibBindingsSampleApp.Fragments;
 using Logistik;
 using Logistik.Models;
 using Newtonsoft.Json;

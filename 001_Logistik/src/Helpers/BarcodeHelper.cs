@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
-using SE.BELNOLIO.ScannerLib;
+using SE.DPAB.ScannerLib;
 using Newtonsoft.Json;
 using Android.Util;
 
@@ -86,7 +86,7 @@ namespace Logistik.Helpers
                 Sq.buffer.OriginalBarcode = Barcode;
             }
             //EAN_WEIGHT_PRICE
-            else if (eBC.TypeOfBarcode == EanBarcode.BarcodeType.EAN_WEIGHT_PRICE)
+            else if (eBC.TypeOfBarcode == EanBarcode.BarcodeType.Weight)
             {
                 Sq = new SearchQueryProducts();
                 Sq.SearchName = "20" + eBC.CompositeArtno + "00000";
@@ -96,7 +96,7 @@ namespace Logistik.Helpers
                 Sq.buffer.Items[DataType.QUANTITY].Value = SVCultureInvaraint.ToStringCultureInfo(Convert.ToDecimal(eBC.Quantity));
             }
             //EAN_PRICE
-            else if (eBC.TypeOfBarcode == EanBarcode.BarcodeType.EAN_PRICE)
+            else if (eBC.TypeOfBarcode == EanBarcode.BarcodeType.EAN13Price)
             {
                 Sq = new SearchQueryProducts();
                 Sq.SearchName = Barcode;

@@ -13,8 +13,6 @@ using Android.Content;
 using Android.Database;
 using Android.Provider;
 using Java.IO;
-using Logistik.ImageResize;
-using Logistik.Droid.Service;
 
 namespace Logistik.Helpers
 {

@@ -7,7 +7,7 @@ namespace Logistik.Helpers
     using Logistik.Models.OrderEntry.View;
     using LogistikService;
     using OO4Service;
-    using OOApplication;
+    using static Logistik.OOApplication;
     using SE.DPAB.ScannerLib;
     using System;
     using System.Collections.Generic;
@@ -37,7 +37,7 @@ namespace Logistik.Helpers
                 /// The member order matters: CalcRowTotal casts the integer rabatttyp straight to
                 /// this enum, so Percent must stay 0, Currency 1, NewPrice 2 and None 3.
                 /// </summary>
-                Percent, Currency, NewPrice, None
+                Percent, Currency, NewPrice, None, Percentage = Percent
             }
             /// <summary>
             /// Gets the string values for discount type
@@ -93,7 +93,7 @@ namespace Logistik.Helpers
                 // Each template article becomes an article row with quantity 0. The row is
                 // pre-filled with the article's own price, unit and group.
                 OrderEntryController myController = new OrderEntryController();
-                List<Article> articles = myController.GetTemplatearticles((int)Globals.Instance.CurrentOrderTemplate);
+                var articles = myController.GetTemplatearticles((int)Globals.Instance.CurrentOrderTemplate);
 
                 foreach (var article in articles)
                 {

@@ -3,9 +3,9 @@ using System.Globalization;
 
 namespace Logistik.Helpers
 {
-	public class SVCultureInvaraint
+	public static class SVCultureInvaraint
 	{
-		public static decimal ConvertToDecimalCultureInfo(string decvalue)
+		public static decimal ConvertToDecimalCultureInfo(this string decvalue)
 		{
 			// Null or empty returns zero, not an exception. Text that is still not a number after
 			// the separator change makes Parse throw FormatException.
@@ -19,7 +19,7 @@ namespace Logistik.Helpers
 			return decimal.Zero;
 		}
 
-		public static double ConvertToDouble(string doubleval)
+		public static double ConvertToDouble(this string doubleval)
 		{
 			if (!string.IsNullOrEmpty(doubleval))
 			{
@@ -28,7 +28,7 @@ namespace Logistik.Helpers
 			return 0.0;
 		}
 
-		public static string ToStringCultureInfo(decimal? decval)
+		public static string ToStringCultureInfo(this decimal? decval)
 		{
 			// sv-SE formats with a decimal comma, so 12.5m becomes "12,5", which
 			// ConvertToDecimalCultureInfo can read back.
@@ -40,10 +40,12 @@ namespace Logistik.Helpers
 				return string.Empty;
 		}
 
+		public static string ToStringCultureInfo(this decimal decval) => ToStringCultureInfo((decimal?)decval);
+
 		/// <summary>
 		/// Zero gives an empty string, so a field can show blank instead of "0".
 		/// </summary>
-		public static string ToStringCultureInfoNonZero(decimal decval)
+		public static string ToStringCultureInfoNonZero(this decimal decval)
 		{
 			CultureInfo cultureInfo = 
 			new System.Globalization.CultureInfo("sv-SE");
@@ -54,7 +56,7 @@ namespace Logistik.Helpers
 		}
 
 
-		public static string ToStringCultureInfo(double doubleval)
+		public static string ToStringCultureInfo(this double doubleval)
 		{
 			CultureInfo cultureInfo = 
 			new System.Globalization.CultureInfo("sv-SE");

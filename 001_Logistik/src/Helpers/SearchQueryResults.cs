@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Logistik.Models;
 using LogistikService;
-using Logistik.Models.Shared;
 
 
 namespace Logistik.Helpers

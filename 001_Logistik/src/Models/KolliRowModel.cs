@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using OO4Service;
-using SQLite.Net.Attributes;
+using SQLite;
 
 namespace Logistik.Models
 {

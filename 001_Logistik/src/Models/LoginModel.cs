@@ -1,6 +1,6 @@
 using System;
 using OO4Service;
-using SQLite.Net.Attributes;
+using SQLite;
 namespace Logistik.Models
 {
     /// <summary>

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SQLite.Net.Attributes;
+using SQLite;
 using Newtonsoft.Json;
 
 namespace Logistik.Models

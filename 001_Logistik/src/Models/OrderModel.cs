@@ -4,7 +4,7 @@ using System.Json;
 using Logistik.Helpers;
 using Logistik.Models;
 using Newtonsoft.Json;
-using SQLite.Net.Attributes;
+using SQLite;
 
 namespace Logistik.Models
 {

@@ -1,6 +1,6 @@
 using System;
 using Logistik.Helpers;
-using SQLite.Net.Attributes;
+using SQLite;
 
 namespace Logistik.Models
 {

@@ -3,7 +3,7 @@ using Android.OS;
 using Java.Interop;
 using Java.Lang;
 using Java.IO;
-using SQLite.Net.Attributes;
+using SQLite;
 using System;
 using System.Linq;
 

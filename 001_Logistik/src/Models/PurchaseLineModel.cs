@@ -1,5 +1,5 @@
 using System;
-using SQLite.Net.Attributes;
+using SQLite;
 using Android.OS;
 using Java.Interop;
 using Java.Lang;

@@ -1,7 +1,7 @@
 using System;
 using Android.Content;
 using Logistik.Helpers;
-using SQLite.Net.Attributes;
+using SQLite;
 
 namespace Logistik.Models
 {

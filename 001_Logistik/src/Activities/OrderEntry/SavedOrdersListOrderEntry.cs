@@ -9,16 +9,13 @@ namespace Logistik.Activities.OrderEntry
     using Android.OS;
     using Android.Views;
     using Android.Widget;
-    using Logistik.Activities.CustomController;
-    using Logistik.Activities.OrderEntry.Adapter;
     using Logistik.Activities.OrderEntry.ModalView;
     using Logistik.Adapters;
     using Logistik.Controllers;
     using Logistik.Helpers;
     using Logistik.Models.OrderEntry;
     using Logistik.Models.OrderEntry.View;
-    using OOApplication;
-    using OOController;
+    using static Logistik.OOApplication;
     using static Android.App.ActionBar;
     using static Android.Widget.AdapterView;
 
@@ -199,7 +196,7 @@ namespace Logistik.Activities.OrderEntry
 
                 Toast.MakeText(this, "Det finns inga sparade order", ToastLength.Short).Show();
 
-                this.OrdersListView.Adapter = new OrderEntrySavedOrdersListAdapter(this, new List<Order>());
+                this.OrdersListView.Adapter = new OrderEntrySavedOrdersListAdapter(this, new List<Logistik.Models.OrderEntry.Order>());
             }
         }
 

@@ -13,8 +13,6 @@ using Logistik;
 using Logistik.Barcode;
 using Logistik.Helpers;
 
-using Logistik.Exceptions;
-using Mobile_REST.Models;
 using Logistik.Models;
 using Logistik.Controllers;
 using Newtonsoft.Json;

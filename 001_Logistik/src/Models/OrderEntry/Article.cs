@@ -1,7 +1,7 @@
 using System;
 using Logistik.Activities;
 using OO4Service;
-using SQLite.Net.Attributes;
+using SQLite;
 
 namespace Logistik.Models.OrderEntry
 {

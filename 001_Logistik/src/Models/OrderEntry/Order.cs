@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Logistik.Helpers;
 using Logistik.Models.OrderEntry.View;
 using Newtonsoft.Json;
-using SQLite.Net.Attributes;
+using SQLite;
 
 namespace Logistik.Models.OrderEntry
 {

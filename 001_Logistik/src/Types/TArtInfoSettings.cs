@@ -1,0 +1,7 @@
+namespace Logistik
+{
+    public class TArtInfoSettings
+    {
+        public TBarcodeTypesAllowed BarcodeTypesAllowed { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Logistik
+{
+    public class TBest
+    {
+        public TBestHuvud BestHuvud { get; set; }
+        public TBestRad[] BestRader { get; set; }
+    }
+}

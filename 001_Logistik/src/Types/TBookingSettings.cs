@@ -1,0 +1,7 @@
+namespace Logistik
+{
+    public class TBookingSettings
+    {
+        public TBarcodeTypesAllowed BarcodeTypesAllowed { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Logistik
+{
+    public class TDelimitedBarcodeSettings
+    {
+        public TDelimitedBarcodeMapping[] Maps { get; set; }
+    }
+}

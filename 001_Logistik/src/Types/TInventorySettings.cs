@@ -1,0 +1,9 @@
+namespace Logistik
+{
+    public class TInventorySettings
+    {
+        public TBarcodeTypesAllowed BarcodeTypesAllowed { get; set; }
+        public string DialogStartValue { get; set; }
+        public int ScannerMode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Logistik
+{
+    public class TManualDeliveryInSettings
+    {
+        public TBarcodeTypesAllowed BarcodeTypesAllowed { get; set; }
+    }
+}

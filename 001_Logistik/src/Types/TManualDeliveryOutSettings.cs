@@ -1,0 +1,7 @@
+namespace Logistik
+{
+    public class TManualDeliveryOutSettings
+    {
+        public TBarcodeTypesAllowed BarcodeTypesAllowed { get; set; }
+    }
+}

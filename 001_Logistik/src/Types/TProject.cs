@@ -1,0 +1,13 @@
+using System;
+
+namespace Logistik
+{
+    public class TProject
+    {
+        public string Code { get; set; }
+        public string Name { get; set; }
+        public bool Active { get; set; }
+        public DateTime StartDate { get; set; }
+        public DateTime EndDate { get; set; }
+    }
+}

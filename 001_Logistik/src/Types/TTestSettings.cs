@@ -1,0 +1,7 @@
+namespace Logistik
+{
+    public class TTestSettings
+    {
+        public TBarcodeTypesAllowed BarcodeTypesAllowed { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace LogistikService
+{
+    public class CancelPicklistOrderResponse
+    {
+        public int State { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace LogistikService
+{
+    public class CreateBookingResponseItem
+    {
+        public long BookingNo { get; set; }
+        public string SupplierNo { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace LogistikService
+{
+    public class CreateDeliveryNoteResponse
+    {
+        public int State { get; set; }
+        public long DocumentNo { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace LogistikService
+{
+    public class GetOfflineArticlesResponse
+    {
+        public GetOfflineArticlesResponseItem[] Items { get; set; }
+    }
+}

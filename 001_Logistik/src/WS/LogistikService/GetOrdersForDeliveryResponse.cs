@@ -1,0 +1,7 @@
+namespace LogistikService
+{
+    public class GetOrdersForDeliveryResponse
+    {
+        public GetOrdersForDeliveryResponseItem[] Items { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace LogistikService
+{
+    public enum GetOrdersForDeliverySearchField
+    {
+    }
+}

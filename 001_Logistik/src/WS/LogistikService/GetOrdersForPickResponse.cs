@@ -1,0 +1,7 @@
+namespace LogistikService
+{
+    public class GetOrdersForPickResponse
+    {
+        public GetOrdersForPickResponseItem[] Items { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace LogistikService
+{
+    public class GetPackageTypesResponse
+    {
+        public GetPackageTypesResponseItem[] Items { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace LogistikService
+{
+    public class GetProfitCentresResponse
+    {
+        public GetProfitCentresResponseItem[] Items { get; set; }
+    }
+}

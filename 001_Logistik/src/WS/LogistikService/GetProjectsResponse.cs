@@ -1,0 +1,7 @@
+namespace LogistikService
+{
+    public class GetProjectsResponse
+    {
+        public GetProjectsResponseItem[] Items { get; set; }
+    }
+}

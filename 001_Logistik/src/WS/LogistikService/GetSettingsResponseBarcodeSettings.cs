@@ -1,0 +1,7 @@
+namespace LogistikService
+{
+    public class GetSettingsResponseBarcodeSettings
+    {
+        public GetSettingsResponseBarcode Barcode { get; set; }
+    }
+}

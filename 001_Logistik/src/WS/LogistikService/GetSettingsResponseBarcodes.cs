@@ -1,0 +1,7 @@
+namespace LogistikService
+{
+    public class GetSettingsResponseBarcodes
+    {
+        public GetSettingsResponseDelimited Delimited { get; set; }
+    }
+}

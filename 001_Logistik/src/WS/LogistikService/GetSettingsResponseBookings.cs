@@ -1,0 +1,7 @@
+namespace LogistikService
+{
+    public class GetSettingsResponseBookings : GetSettingsResponseBarcodeSettings
+    {
+        public int DefaultCreateBookingmode { get; set; }
+    }
+}

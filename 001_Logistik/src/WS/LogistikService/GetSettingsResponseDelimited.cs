@@ -1,0 +1,7 @@
+namespace LogistikService
+{
+    public class GetSettingsResponseDelimited
+    {
+        public GetSettingsResponseDelimitedMap[] Map { get; set; }
+    }
+}

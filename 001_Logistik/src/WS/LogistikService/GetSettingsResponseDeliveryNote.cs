@@ -1,0 +1,7 @@
+namespace LogistikService
+{
+    public class GetSettingsResponseDeliveryNote : GetSettingsResponseBarcodeSettings
+    {
+        public int BackOrderModes { get; set; }
+    }
+}

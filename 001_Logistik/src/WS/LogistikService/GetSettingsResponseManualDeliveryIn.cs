@@ -1,0 +1,7 @@
+namespace LogistikService
+{
+    public class GetSettingsResponseManualDeliveryIn : GetSettingsResponseBarcodeSettings
+    {
+        public int PriceMode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace LogistikService
+{
+    public class GetSettingsResponseSearch
+    {
+        public int DefaultSearchField { get; set; }
+    }
+}

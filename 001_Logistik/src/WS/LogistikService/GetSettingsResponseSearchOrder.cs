@@ -1,0 +1,7 @@
+namespace LogistikService
+{
+    public class GetSettingsResponseSearchOrder
+    {
+        public int SearchField { get; set; }
+    }
+}

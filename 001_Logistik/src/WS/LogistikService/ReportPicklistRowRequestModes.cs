@@ -1,0 +1,8 @@
+namespace LogistikService
+{
+    public enum ReportPicklistRowRequestModes
+    {
+        Add = 0,
+        Edit = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace LogistikService
+{
+    public class SearchArticleResponse
+    {
+        public SearchArticleItem[] Items { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace LogistikService
+{
+    public class SearchSupplierResponseItem
+    {
+        public string SupplierNo { get; set; }
+        public string SupplierName { get; set; }
+        public GenericAddress Address { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace LogistikService
+{
+    public class SetArticleBarcodeResponse
+    {
+        public int State { get; set; }
+        public string ErrorMessage { get; set; }
+    }
+}

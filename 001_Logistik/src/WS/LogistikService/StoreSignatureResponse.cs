@@ -1,0 +1,8 @@
+namespace LogistikService
+{
+    public class StoreSignatureResponse
+    {
+        public int State { get; set; }
+        public string ErrorMessage { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace MainService
+{
+    public class GetUpdateFileResponse
+    {
+        public string BS64Data { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace MainService
+{
+    public class ServerVersion
+    {
+        public int Major { get; set; }
+        public int Minor { get; set; }
+        public int Build { get; set; }
+        public int Revision { get; set; }
+    }
+}

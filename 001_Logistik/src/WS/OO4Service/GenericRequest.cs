@@ -1,0 +1,7 @@
+namespace OO4Service
+{
+    public class GenericRequest
+    {
+        public string AccessKey { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace OO4Service
+{
+    public class GetArticlesAndArticleGroupsResponse
+    {
+        public GetArticlesAndArticleGroupsResponseItem[] ArticleGroups { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace OO4Service
+{
+    public class GetArticlesResponse
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace OO4Service
+{
+    public class GetOrderRequest : GenericRequest
+    {
+        public int OrderNr { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace OO4Service
+{
+    public class GetPackagesForOrderResponse
+    {
+        public GetPackageResponseItem[] Packages { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace OO4Service
+{
+    public class GetRegisterRequest : GenericRequest
+    {
+        public int Register { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace OO4Service
+{
+    public class GetSettingsResponseOrder
+    {
+        public int? ForceUseDeliveredQuantity { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace OO4Service
+{
+    public class SaveFavoritesResponse
+    {
+        public bool FileSavedSuccesfully { get; set; }
+    }
+}

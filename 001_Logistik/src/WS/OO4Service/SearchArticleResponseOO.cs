@@ -1,0 +1,7 @@
+namespace OO4Service
+{
+    public class SearchArticleResponseOO
+    {
+        public SearchArticleResponseItem[] Items { get; set; }
+    }
+}

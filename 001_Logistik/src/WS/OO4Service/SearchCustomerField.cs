@@ -1,0 +1,11 @@
+namespace OO4Service
+{
+    public enum SearchCustomerField
+    {
+        NameStartsWith = 0,
+        NrExact = 1,
+        NrStartsWith = 2,
+        Name = NameStartsWith,
+        No = NrExact,
+    }
+}

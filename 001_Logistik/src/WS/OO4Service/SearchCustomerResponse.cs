@@ -1,0 +1,7 @@
+namespace OO4Service
+{
+    public class SearchCustomerResponse
+    {
+        public SearchCustomerResponseItem[] Items { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace OO4Service
+{
+    public class SearchOrderData
+    {
+        public bool levererad { get; set; }
+    }
+}

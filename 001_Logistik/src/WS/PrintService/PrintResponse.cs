@@ -1,0 +1,7 @@
+namespace PrintService
+{
+    public class PrintResponse
+    {
+        public string ErrorMessage { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace PrintService
+{
+    public class Template
+    {
+        public string Code { get; set; }
+        public string DisplayName { get; set; }
+    }
+}
