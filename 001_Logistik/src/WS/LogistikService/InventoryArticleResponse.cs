@@ -1,0 +1,8 @@
+namespace LogistikService
+{
+    public class InventoryArticleResponse
+    {
+        public bool Success { get; set; }
+        public string ErrorMessage { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace MainService
+{
+    public class GetUpdateInformationRequest
+    {
+        public string Application { get; set; }
+    }
+}
