@@ -227,7 +227,7 @@ namespace Logistik
                             });
                             await ApplicationController.UpdateSettingsOO4(activeServer.AccessKey);
                             DismissProgressDialog();
-                            Intent i = new Intent(this, typeof(Activities.Orders.OrderEntryMainView));
+                            Intent i = new Intent(this, typeof(OrderEntryMainView));
                             StartActivity(i);
 
                         }
@@ -239,7 +239,7 @@ namespace Logistik
                     }
                     else
                     {
-                        Intent i = new Intent(this, typeof(Activities.Orders.OrderEntryMainView));
+                        Intent i = new Intent(this, typeof(OrderEntryMainView));
                         StartActivity(i);
                     }
                 }

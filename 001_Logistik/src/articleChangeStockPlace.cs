@@ -409,7 +409,7 @@ namespace Logistik
             {
                 _progressDialog = null;
             }
-            _progressDialog = new ProgressDialog(this, ProgressDialogStyle.Horizontal);
+            _progressDialog = new ProgressDialog(this, (int)ProgressDialogStyle.Horizontal);
 
             // The horizontal dialog created above is discarded and replaced by the one Show
             // returns.

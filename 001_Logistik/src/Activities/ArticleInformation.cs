@@ -1,5 +1,6 @@
 using System;
 using Android.OS;
+using Android.Runtime;
 using System.Text;
 using Android.App;
 using Android.Content;

@@ -630,6 +630,19 @@ namespace Logistik.Controllers
                 return null;
             }
         }
+        /// <summary>
+        /// Matches a saved order with the local customer it was made for.
+        /// </summary>
+        public static Task<OOApplicationData.OrderMatchContainer> FillOrderContainersForCheckOut(int orderId, List<Customer> customers)
+        {
+            return Task.Run(() =>
+            {
+                var order = SQLiteController.GetOrder(orderId);
+                var customer = order == null ? null : SQLiteController.GetCustomer(order.CustomerNumber);
+                return new OOApplicationData.OrderMatchContainer { dataMatches = new Activities.OrderEntry.ModalView.DataMatches { OrderCustomer = customer } };
+            });
+        }
+
         public static async Task<LogistikService.GetCustomerResponse> GetCustomerLog(string custNr)
         {
             try

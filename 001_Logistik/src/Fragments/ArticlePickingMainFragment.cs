@@ -61,7 +61,7 @@ namespace Logistik.Fragments
 		/// Static and shared between instances; PopulateViewControllers and UpdateQuantity
 		/// overwrite it.
 		/// </summary>
-		public static OrderLineModel prod { get; set; }
+		public OrderLineModel prod { get; set; }
 
         public List<OrderSubModule> subModelsList;
 

@@ -30,11 +30,7 @@ namespace Android.App
         ActionBar actionBar;
         Window window;
 
-        public Activity()
-        {
-            Decor = new FrameLayout(this);
-            Decor.Attached = true;
-        }
+        public Activity() { Decor = new FrameLayout(this); }
 
         public virtual Intent Intent { get => intent; set => intent = value; }
         public virtual ActionBar ActionBar => actionBar ??= new HostActionBar(this);

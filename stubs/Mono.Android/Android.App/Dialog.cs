@@ -16,7 +16,7 @@ namespace Android.App
         bool showing, created;
         Window window;
 
-        public Dialog(Context context) { Context = context; Decor = new FrameLayout(context) { Attached = true }; }
+        public Dialog(Context context) { Context = context; Decor = new FrameLayout(context); }
         public Dialog(Context context, int themeResId) : this(context) { }
 
         public Context Context { get; }

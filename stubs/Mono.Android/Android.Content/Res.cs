@@ -20,11 +20,14 @@ namespace Android.Content.Res
         public virtual string GetString(int id) => HostState.Res.String(id);
         public virtual string[] GetStringArray(int id) => HostState.Res.Array(id);
         public virtual string GetText(int id) => GetString(id);
+        // "[@][package:]type/name" or name with defType/defPackage; the "android" package names the platform's ids.
         public virtual int GetIdentifier(string name, string defType, string defPackage)
         {
-            int c = name.IndexOf('/');
-            if (c > 0) { defType = name.Substring(0, c).TrimStart('@'); name = name.Substring(c + 1); }
-            return HostState.Res.Id(defType, name);
+            var n = name.TrimStart('@');
+            int slash = n.IndexOf('/'), colon = n.IndexOf(':');
+            if (colon >= 0 && (slash < 0 || colon < slash)) { defPackage = n.Substring(0, colon); n = n.Substring(colon + 1); slash = n.IndexOf('/'); }
+            if (slash > 0) { defType = n.Substring(0, slash); n = n.Substring(slash + 1); }
+            return HostState.Res.Id(defType ?? "", defPackage == "android" ? "android:" + n : n);
         }
         public virtual Android.Util.DisplayMetrics DisplayMetrics => metrics;
         public virtual Configuration Configuration => configuration;

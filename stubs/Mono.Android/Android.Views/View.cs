@@ -18,7 +18,6 @@ namespace Android.Views
     public class View : Java.Lang.Object
     {
         internal ViewGroup parent;
-        internal bool Attached;
         internal string IdName;
         bool focused;
 

@@ -77,10 +77,18 @@ namespace Android.Widget
 
     public class SearchView : LinearLayout
     {
-        public SearchView(Context context) : base(context) { }
-        public SearchView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        // The query field inside, as on a phone (id android:id/search_src_text, found by apps via GetIdentifier).
+        internal readonly EditText Src;
 
-        public string Query { get; internal set; } = "";
+        public SearchView(Context context) : this(context, null) { }
+        public SearchView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+            Src = new EditText(context) { ImeOptions = Android.Views.InputMethods.ImeAction.Search, IdName = "search_src_text" };
+            Src.Id = Android.Host.HostState.Res?.Id("Id", "android:search_src_text", true) ?? -1;
+            AddView(Src);
+        }
+
+        public string Query => Src.Text;
         public virtual bool Iconified { get; set; } = true;
         public event EventHandler SearchClick;
         public event EventHandler<QueryTextSubmitEventArgs> QueryTextSubmit;

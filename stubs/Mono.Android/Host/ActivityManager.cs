@@ -132,7 +132,7 @@ namespace Android.Host
         {
             if (a.State == LifeState.Destroyed) return;
             a.State = LifeState.Destroyed;
-            foreach (var d in HostState.Dialogs.Where(d => d.Context == a).ToList()) HostState.Dialogs.Remove(d);
+            lock (HostState.Dialogs) HostState.Dialogs.RemoveAll(d => d.Context == a);
             a.DoDestroy();
         }
 

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using Dialog = Android.App.Dialog;
 using Activity = Android.App.Activity;
 using System.IO;
 using System.Linq;
@@ -33,6 +34,9 @@ namespace Android.Host
         public static string Dir(string sub) { var d = Path.Combine(DataDir ?? Path.GetTempPath(), sub); Directory.CreateDirectory(d); return d; }
 
         public static Activity Top => Stack.LastOrDefault();
+
+        // Dialogs the user sees: those of the top activity (or of a non-activity context), last one on top.
+        public static List<Dialog> VisibleDialogs() { lock (Dialogs) return Dialogs.Where(d => d.Context == Top || d.Context is not Activity).ToList(); }
 
         public static void Boot(string dataDir, Assembly app)
         {

@@ -100,8 +100,10 @@ namespace Android.Host
         public string[] Array(int id) => arrays.TryGetValue(Name("Array", id) ?? "", out var a) ? a : throw new Android.Content.Res.Resources.NotFoundException("Array resource ID #0x" + id.ToString("x"));
         public string[] Array(string refOrName) => arrays.TryGetValue(refOrName.StartsWith("@") ? Ref(refOrName).name : refOrName, out var a) ? a : System.Array.Empty<string>();
 
+        // Any XML resource will do, as getLayout(id) on a phone (MenuInflater reads a layout id too).
         public XElement Xml(string kind, int id)
         {
+            if (Name(kind, id) == null) kind = new[] { "Layout", "Menu", "Xml", "Drawable" }.FirstOrDefault(k => Name(k, id) != null) ?? kind;
             var name = Name(kind, id) ?? throw new Android.Content.Res.Resources.NotFoundException(kind + " resource ID #0x" + id.ToString("x"));
             var key = kind + "/" + name;
             lock (xml)

@@ -1,0 +1,18 @@
+using Android.Content;
+using Android.Util;
+using Android.Widget;
+
+namespace Logistik.Models.Button
+{
+    /// <summary>
+    /// The column of article buttons inside a parcel's scroll. KolliNr is the parcel it belongs to.
+    /// </summary>
+    public class KolliArticlesContentLayout : LinearLayout
+    {
+        public KolliArticlesContentLayout(Context context) : base(context) { }
+
+        public KolliArticlesContentLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+        public int KolliNr { get; set; }
+    }
+}
