@@ -37,7 +37,9 @@ namespace AndroidHost
             try
             {
                 app ??= LoadApp("Logistik");
+                int busy = Android.Host.Looper.BusyPoolThreads();
                 HostState.Boot(dataDir, app);
+                HostState.Ui.BusyBaseline = Math.Max(0, busy);
                 HostState.Ui.WaitIdle(IdleTimeout);
             }
             catch { one.Release(); throw; }
@@ -83,6 +85,7 @@ namespace AndroidHost
             var sb = new StringBuilder();
             string error = null;
             if (line.StartsWith("wait ") && int.TryParse(line.Substring(5), out int ms)) Thread.Sleep(ms);
+            HostState.Ui.BusyBaseline = Math.Max(0, Android.Host.Looper.BusyPoolThreads());
             try { error = HostState.Ui.Invoke(() => Execute(line), IdleTimeout); }
             catch (TimeoutException e) { return "error: " + e.Message + "\n"; }
             catch (Exception e) { error = e.Message; }

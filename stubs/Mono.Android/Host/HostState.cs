@@ -26,7 +26,7 @@ namespace Android.Host
         public static readonly List<string> Events = new();
         public static int HttpInFlight;
 
-        public static string Manufacturer = "Generic", Model = "AndroidHost";
+        public static string Manufacturer = "Honeywell", Model = "CN51";
         public static bool Connected = true, WifiConnected = true;
 
         public static string FilesDir => Dir("files");

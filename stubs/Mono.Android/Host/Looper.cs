@@ -70,10 +70,17 @@ namespace Android.Host
             lock (queue) if (queue.Count > 0 || running != 0) return false;
             if (Volatile.Read(ref operations) > 0 || HostState.HttpInFlight > 0) return false;
             if (ThreadPool.PendingWorkItemCount > 0) return false;
+            return BusyPoolThreads() <= BusyBaseline;
+        }
+
+        // Pool threads busy before a command started (a test runner's own, a server in the same process) don't count.
+        public int BusyBaseline;
+
+        public static int BusyPoolThreads()
+        {
             ThreadPool.GetMaxThreads(out int max, out _);
             ThreadPool.GetAvailableThreads(out int avail, out _);
-            int busy = max - avail - (Thread.CurrentThread.IsThreadPoolThread ? 1 : 0);
-            return busy <= 0;
+            return max - avail - (Thread.CurrentThread.IsThreadPoolThread ? 1 : 0);
         }
 
         // Waits until the queue is empty, no async work the UI started is pending, and that holds for the settle time.
