@@ -316,10 +316,10 @@ namespace Logistik.Activities {
 				case "Levnr":
 					search = TGetBookingsSearchFields.SupplierNo;
 					break;
-				case "LevNamn":
+				case "Levnamn":
 					search = TGetBookingsSearchFields.SupplierName;
 					break;
-				case "LevOrderNr":
+				case "Levordernr":
 					search = TGetBookingsSearchFields.SupplierOrderNo;
 					break;
 			}
