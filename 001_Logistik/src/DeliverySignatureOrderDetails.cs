@@ -37,7 +37,7 @@ namespace Logistik
         private TextView orderNoTxt, custnameTxt, custnoTxt;
         private LinearLayout listLayout, orderDataLayout;
         private string customerEmail;
-        private PrintDeliveryClaimRequest EmailRequest;
+        private PrintDeliveryClaimRequest EmailRequest = new PrintDeliveryClaimRequest();
         bool? printReceiptAfterDelivery = null;
         bool? printServerPrinterDelivery = null;
         private static Context context;
