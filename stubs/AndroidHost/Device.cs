@@ -122,7 +122,7 @@ namespace AndroidHost
                 case "rotate": return App(() => ActivityManager.Rotate(a));
                 case "menu": return Menu(a, arg);
                 case "tab":
-                    if (!int.TryParse(arg, out int tab) || tab < 0 || tab >= a.ActionBar.Tabs.Count) return "no tab " + arg;
+                    if (!int.TryParse(arg, out int tab) || tab < 0 || tab >= (a.ActionBar.Tabs.Count > 0 ? a.ActionBar.Tabs.Count : a.ActionBar.ListAdapter?.Count ?? 0)) return "no tab " + arg;
                     return App(() => a.ActionBar.SetSelectedNavigationItem(tab));
                 case "dialog": return Dialog(arg, parts.Length > 2 ? parts[2] : null);
             }
@@ -240,6 +240,8 @@ namespace AndroidHost
             // The focused view's key listener sees each event first, then the activity.
             var down = new KeyEvent(KeyEventActions.Down, Keycode.Back);
             if (!(View.Focused(a.Decor)?.DispatchKey(down) ?? false)) a.OnKeyDown(Keycode.Back, down);
+            // A dialog shown on key down takes the window focus and gets the key up, which it drops (it saw no down).
+            if (HostState.VisibleDialogs().Any()) return;
             var up = new KeyEvent(KeyEventActions.Up, Keycode.Back);
             if (!(View.Focused(a.Decor)?.DispatchKey(up) ?? false)) a.OnKeyUp(Keycode.Back, up);
         }
@@ -318,6 +320,7 @@ namespace AndroidHost
             foreach (var root in roots)
             {
                 var hits = All(root).Where(v => Android.Host.HostState.Res != null && AndroidHost.Screen.IdOf(v) == name).ToList();
+                if (hits.Count == 0) hits = All(root).Where(v => v.Id <= 0 && v.GetType().Name == name).ToList();   // a view without id by its type, e.g. a dialog's EditText
                 if (root == item?.ActionView && hits.Count == 0) hits.Add(root);
                 if (k < hits.Count) return hits[k];
                 if (hits.Count > 0) { error = $"only {hits.Count} views named {name}"; return null; }

@@ -56,29 +56,8 @@ namespace Logistik.Activities
             {
                 StopScannerAfterButtonClick();
                 string barcode = e.Barcode.Trim();
-                var settings = Globals.Instance.ServerGeneralSettings.ServerSettings;
-
-                // As in DeliveryOut: EAN is tried before GS1, and a type the delivery-in settings
-                // do not allow is searched as a plain barcode.
-                SearchQueryProducts query;
-                if (BarcodeHelper.EANParserVerifyBarcode(e.Barcode, out var eanObject))
-                {
-                    if (settings != null && settings.manual_delivery_in_settings.BarcodeTypesAllowed.EANEnabled)
-                        query = BarcodeHelper.EAN_Read_Create_SearchQuery(eanObject, barcode, Defs.ApplicationName.Logistik);
-                    else
-                        query = BarcodeHelper.SimpleBarcodes_Read_CreateSearchQuery(e, Defs.ApplicationName.Logistik);
-                }
-                else if (BarcodeHelper.AiParserVerifyBarcode(e, out var aiObject))
-                {
-                    if (settings != null && settings.manual_delivery_in_settings.BarcodeTypesAllowed.AiCodeEnabled)
-                        query = BarcodeHelper.GS1_Read_Create_SearchQuery(e, aiObject, Defs.ApplicationName.Logistik);
-                    else
-                        query = BarcodeHelper.SimpleBarcodes_Read_CreateSearchQuery(e, Defs.ApplicationName.Logistik);
-                }
-                else
-                {
-                    query = BarcodeHelper.SimpleBarcodes_Read_CreateSearchQuery(e, Defs.ApplicationName.Logistik);
-                }
+                // DeliveryOut's scan rules, under the delivery-in barcode settings.
+                var query = DeliveryOut.ScanSearchQuery(e, barcode, Globals.Instance.ServerGeneralSettings.ServerSettings?.manual_delivery_in_settings.BarcodeTypesAllowed);
 
                 if (WifiHelper.VerifyConnectionState(this))
                 {

@@ -93,40 +93,7 @@ namespace Logistik.Activities
                     return;
                 }
 
-                SearchQueryProducts myPL = new SearchQueryProducts();
-
-                // EAN is tried before GS1 AI parsing, so a code that passes both checks is handled
-                // as EAN. In every branch, missing server settings or a disabled barcode type
-                // falls back to a plain barcode search.
-                if (BarcodeHelper.EANParserVerifyBarcode(e.Barcode, out var eanObject))
-                {
-                    // ServerSettings is null-checked first because manual_delivery_out_settings is
-                    // read through it.
-                    if (Globals.Instance.ServerGeneralSettings.ServerSettings != null && Globals.Instance.ServerGeneralSettings.ServerSettings.manual_delivery_out_settings.BarcodeTypesAllowed.EANEnabled)
-                    {
-                        myPL = BarcodeHelper.EAN_Read_Create_SearchQuery(eanObject, Barcode, Defs.ApplicationName.Logistik);
-                    }
-                    else
-                    {
-                       myPL = BarcodeHelper.SimpleBarcodes_Read_CreateSearchQuery(e, Defs.ApplicationName.Logistik);
-                    }
-
-                } 
-                else if(BarcodeHelper.AiParserVerifyBarcode(e, out var aiObject))
-                {
-                    if (Globals.Instance.ServerGeneralSettings.ServerSettings != null && Globals.Instance.ServerGeneralSettings.ServerSettings.manual_delivery_out_settings.BarcodeTypesAllowed.AiCodeEnabled)
-                    {
-                        myPL = BarcodeHelper.GS1_Read_Create_SearchQuery(e, aiObject, Defs.ApplicationName.Logistik);
-                    }
-                    else
-                    {
-                        myPL = BarcodeHelper.SimpleBarcodes_Read_CreateSearchQuery(e, Defs.ApplicationName.Logistik);
-                    }
-                }
-                else
-                {
-                    myPL = BarcodeHelper.SimpleBarcodes_Read_CreateSearchQuery(e, Defs.ApplicationName.Logistik);
-                }
+                SearchQueryProducts myPL = ScanSearchQuery(e, Barcode, Globals.Instance.ServerGeneralSettings.ServerSettings?.manual_delivery_out_settings.BarcodeTypesAllowed);
 
                 // The progress text is the message with the scanned code appended, for example
                 // "Hämtar alla artiklar med streckkod 1234".
@@ -153,6 +120,48 @@ namespace Logistik.Activities
             {
                 Log.Error("ScaningEX", ex.Message);
             }
+        }
+
+        /// <summary>
+        /// The search for a scanned article code under the given barcode settings (those of
+        /// delivery out here; DeliveryIn passes those of delivery in).
+        /// </summary>
+        internal static SearchQueryProducts ScanSearchQuery(BarcodeEventArgs e, string Barcode, TBarcodeTypesAllowed allowed)
+        {
+            SearchQueryProducts myPL = new SearchQueryProducts();
+
+            // EAN is tried before GS1 AI parsing, so a code that passes both checks is handled
+            // as EAN. In every branch, missing settings or a disabled barcode type
+            // falls back to a plain barcode search.
+            if (BarcodeHelper.EANParserVerifyBarcode(e.Barcode, out var eanObject))
+            {
+                if (allowed != null && allowed.EANEnabled)
+                {
+                    myPL = BarcodeHelper.EAN_Read_Create_SearchQuery(eanObject, Barcode, Defs.ApplicationName.Logistik);
+                }
+                else
+                {
+                   myPL = BarcodeHelper.SimpleBarcodes_Read_CreateSearchQuery(e, Defs.ApplicationName.Logistik);
+                }
+
+            } 
+            else if(BarcodeHelper.AiParserVerifyBarcode(e, out var aiObject))
+            {
+                if (allowed != null && allowed.AiCodeEnabled)
+                {
+                    myPL = BarcodeHelper.GS1_Read_Create_SearchQuery(e, aiObject, Defs.ApplicationName.Logistik);
+                }
+                else
+                {
+                    myPL = BarcodeHelper.SimpleBarcodes_Read_CreateSearchQuery(e, Defs.ApplicationName.Logistik);
+                }
+            }
+            else
+            {
+                myPL = BarcodeHelper.SimpleBarcodes_Read_CreateSearchQuery(e, Defs.ApplicationName.Logistik);
+            }
+
+            return myPL;
         }
 
         private void PopulateServerInfoQRCode(string BarcodeData) {
