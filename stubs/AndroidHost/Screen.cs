@@ -22,6 +22,8 @@ namespace AndroidHost
             var bar = a.ActionBar;
             if (bar.Tabs.Count > 0)
                 sb.Append("tabs: ").Append(string.Join(" ", bar.Tabs.Select(t => $"[{t.Position}]{Q(t.Text)}" + (t.Position == bar.SelectedNavigationIndex ? "*" : "")))).Append('\n');
+            else if (bar.ListAdapter != null)   // list navigation: chosen with `tab N` as well
+                sb.Append("navigation: ").Append(string.Join(" ", Enumerable.Range(0, bar.ListAdapter.Count).Select(i => $"[{i}]{Q(bar.ListAdapter.GetItem(i)?.ToString())}" + (i == bar.SelectedNavigationIndex ? "*" : "")))).Append('\n');
             var menu = a.ActionModeNow?.menu ?? a.OptionsMenu;
             var items = menu?.All().Where(i => i.IsVisible && i.SubMenu == null).ToList();
             if (items?.Count > 0 || bar.HomeAsUp)

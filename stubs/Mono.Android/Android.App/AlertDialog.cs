@@ -47,6 +47,7 @@ namespace Android.App
             string title, message;
             View view, customTitle;
             bool cancelable = true;
+            AlertDialog last;   // a builder's view is installed when its dialog shows, so an unshown earlier dialog gives it up
             readonly string[] text = new string[3];
             readonly EventHandler<DialogClickEventArgs>[] handler = new EventHandler<DialogClickEventArgs>[3];
 
@@ -69,7 +70,9 @@ namespace Android.App
             {
                 var d = new AlertDialog(context) { Message = message, CustomTitle = customTitle, Cancelable = cancelable };
                 d.SetTitle(title);
+                if (view != null && last != null && !last.IsShowing && view.Parent == last.Decor) last.Decor.RemoveView(view);
                 if (view != null) d.SetView(view);
+                last = d;
                 for (int i = 0; i < 3; i++) d.SetButton(-1 - i, text[i], handler[i]);
                 return d;
             }
