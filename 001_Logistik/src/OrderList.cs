@@ -942,7 +942,7 @@ namespace Logistik
                         if (e.View != null)
                         {
                             var v = (View)e.View;
-                            var checkBox = (CheckBox)v.FindViewById(Resource.Id.chbxSelect);
+                            var checkBox = (CheckBox)v.FindViewById(Resource.Id.itemCheckbox);
                             // The checkbox and the row flag are kept in step. Checking a row makes
                             // its customer the active one, and unchecking any row clears it, even
                             // when other rows stay checked.

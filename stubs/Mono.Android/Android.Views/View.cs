@@ -27,7 +27,13 @@ namespace Android.Views
         public Context Context { get; }
         public virtual int Id { get; set; } = -1;
         public IViewParent Parent => parent;
-        public virtual ViewStates Visibility { get; set; }
+        ViewStates visibility;
+        // Showing or hiding (to or from Gone) requests a layout pass, as on Android.
+        public virtual ViewStates Visibility
+        {
+            get => visibility;
+            set { bool relayout = (visibility == ViewStates.Gone) != (value == ViewStates.Gone); visibility = value; if (relayout) Android.Host.HostState.Post(RaiseLayoutChange); }
+        }
         public virtual bool Enabled { get; set; } = true;
         public virtual Java.Lang.Object Tag { get; set; }
         public virtual bool Clickable { get; set; }
@@ -118,7 +124,16 @@ namespace Android.Views
             return null;
         }
 
-        internal void RaiseLayoutChange() => LayoutChange?.Invoke(this, new LayoutChangeEventArgs());
+        // A layout pass lays out the view and its ancestors (a requested layout goes up the tree); views under a Gone one are not laid out.
+        internal void RaiseLayoutChange()
+        {
+            for (View v = this; v != null; v = v.parent)
+            {
+                bool shown = true;
+                for (View u = v; u != null && shown; u = u.parent) shown = u.visibility != ViewStates.Gone;
+                if (shown) v.LayoutChange?.Invoke(v, new LayoutChangeEventArgs());
+            }
+        }
 
         public virtual void SetBackgroundColor(Color color) => BackgroundColor = color.ToArgb();
         public virtual void SetBackgroundResource(int resid) => BackgroundResource = resid;

@@ -15,7 +15,7 @@ namespace Android.Widget
         internal int First;
         internal readonly List<int> RowPositions = new();
         int selected = -1, notified = -1;
-        bool dirty;
+        bool dirty, laying;
 
         protected AdapterView(Context context) : base(context) { }
         protected AdapterView(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -61,10 +61,11 @@ namespace Android.Widget
             Invalidate();
         }
 
-        // Android lays out after the current message; so does the host.
+        // Android lays out after the current message; so does the host. A change an adapter notifies from inside
+        // its own GetView (during this view's layout) would re-lay out every frame on a phone; the pass under way shows it.
         internal void Invalidate()
         {
-            if (dirty) return;
+            if (dirty || laying) return;
             dirty = true;
             HostState.Post(Layout);
         }
@@ -79,8 +80,13 @@ namespace Android.Widget
             if (selected >= n) selected = n - 1;
             if (Selects && selected < 0 && n > 0) selected = 0;
             if (First >= n) First = Math.Max(0, n - Window);
-            if (Selects) { if (selected >= 0) AddRow(selected); }
-            else for (int i = First; i < Math.Min(n, First + Window); i++) AddRow(i);
+            laying = true;
+            try
+            {
+                if (Selects) { if (selected >= 0) AddRow(selected); }
+                else for (int i = First; i < Math.Min(n, First + Window); i++) AddRow(i);
+            }
+            finally { laying = false; }
             RaiseLayoutChange();
             if (Selects && selected != notified)
             {
