@@ -100,7 +100,7 @@ namespace Logistik
 
 			// The action state decides which order store is read here and written in
 			// SaveOrderHeadToSqlite.
-			if (actionState == Defs.OrderEntryActivities.OrderEntryOrderHeadInfoActivity)
+			if (actionState == Defs.OrderEntryActivities.NewOrder)
 			{
 
 				// new order, disable orderNr
@@ -321,7 +321,7 @@ namespace Logistik
 				// This choice of order store must match the one used when loading (OrderData for a
 				// new order, LoadedGalbemexOrderData otherwise). If they differ, the header is saved
 				// onto a different order.
-				if (actionState == Defs.OrderEntryActivities.OrderEntryOrderHeadInfoActivity)
+				if (actionState == Defs.OrderEntryActivities.NewOrder)
 				{
 					orderid = OOApplicationData.Instance.OrderData.ActiveOrderId;
 				}

@@ -96,14 +96,14 @@ namespace Logistik.Activities
             try
             {
                 var response = await ApplicationController.CreateCustomer(customer);
-                if (response != null)
+                if (response != null && response.State != -1)
                 {
-                    Toast.MakeText(this, "Kunden " + customer.Name + " är skapad", ToastLength.Long).Show();
+                    Toast.MakeText(this, "Kunden " + response.Nr + " " + customer.Name + " är skapad", ToastLength.Long).Show();
                     Finish();
                 }
                 else
                 {
-                    Toast.MakeText(this, "Kunde inte skapa kund", ToastLength.Long).Show();
+                    Toast.MakeText(this, "Kunde inte skapa kund: " + response?.ErrorMessage, ToastLength.Long).Show();
                 }
             }
             catch (Exception ex)

@@ -99,7 +99,7 @@ namespace Logistik.Activities
             // The active order id comes from a different store depending on whether this screen
             // serves order entry or a loaded business-system order. It may be null, and
             // Convert.ToInt32 later turns null into 0.
-            if (actionState == Defs.OrderEntryActivities.OrderEntry)
+            if (actionState == Defs.OrderEntryActivities.NewOrder)
                 currentOrderId = OOApplication.OOApplicationData.Instance.OrderData.ActiveOrderId;
             else
                 currentOrderId = OOApplication.OOApplicationData.Instance.LoadedGalbemexOrderData.ActiveOrderId;

@@ -94,12 +94,12 @@ namespace Logistik.Adapters
                 // Get customers
                 var fakelist = new List<Models.OrderEntry.View.Customer>();
 
-                // This task runs in the background and is not awaited, so the lines below read
-                // dataMatches before the task has filled it in.
-                new System.Threading.Tasks.Task(() =>
+                // This task runs in the background; it is waited for, so the lines below read
+                // dataMatches after the task has filled it in.
+                var fill = new System.Threading.Tasks.Task(() =>
                 {
                     var o = Controllers.ApplicationController.FillOrderContainersForCheckOut(
-                                    OOApplicationData.Instance.OrderData.ActiveOrderId.Value,
+                                    listItem.Id,
                                     fakelist);
 
                     o.Wait();
@@ -107,7 +107,9 @@ namespace Logistik.Adapters
                     OOApplicationData.OrderMatchContainer ordermatch = (OOApplicationData.OrderMatchContainer)o.Result;
 
                     dataMatches = ordermatch.dataMatches;
-                }).Start();
+                });
+                fill.Start();
+                fill.Wait();
 
                 // Order customer
                 var ordercustomer = dataMatches.OrderCustomer;

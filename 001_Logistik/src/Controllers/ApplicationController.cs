@@ -638,7 +638,9 @@ namespace Logistik.Controllers
             return Task.Run(() =>
             {
                 var order = SQLiteController.GetOrder(orderId);
-                var customer = order == null ? null : SQLiteController.GetCustomer(order.CustomerNumber);
+                // The order's customer as kept locally, else as the order names it (not yet kept).
+                var customer = order == null ? null : SQLiteController.GetCustomer(order.CustomerNumber)
+                    ?? new Activities.OrderEntry.ModalView.OrderEntryCustomer { CustomerNumber = int.TryParse(order.CustomerNumber, out var nr) ? nr : 0, Name = order.CustomerName };
                 return new OOApplicationData.OrderMatchContainer { dataMatches = new Activities.OrderEntry.ModalView.DataMatches { OrderCustomer = customer } };
             });
         }

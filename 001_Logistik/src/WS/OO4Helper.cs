@@ -184,9 +184,8 @@ namespace Logistik.WS
         internal static OO4Service.GetCompanyInfoResponse GetCompanyInfo()
         {
             OO4Service.GetCompanyInfoRequest req = new OO4Service.GetCompanyInfoRequest();
-            // Uses the GetPackagesForOrder method URL while deserialising a
-            // GetCompanyInfoResponse, and blocks the calling thread.
-            var serviceURL = req.GetURIAndSetAccessKey(ERPMethods.GetPackagesForOrder);
+            // Blocks the calling thread.
+            var serviceURL = req.GetURIAndSetAccessKey(ERPMethods.GetCompanyInfo);
             var _json = req.ToJSON();
             return JsonConvert.DeserializeObject<OO4Service.GetCompanyInfoResponse>((ServiceHelper.PostRequestSync(serviceURL, _json)).ToString());
         }
