@@ -103,6 +103,15 @@ namespace Logistik
         {
             _prefs = PreferenceManager.GetDefaultSharedPreferences(this);
 
+            // A server scanned from a QR code (MainActivity, Inventory, DeliveryOut store it in the
+            // prefs) becomes the saved, active server listed here.
+            SettingsServerModel scannedServer = SettingsServerModel.CreateFromPrefsLogistik(_prefs);
+            if (!String.IsNullOrEmpty(scannedServer.ServersFullAddress))
+            {
+                SQLiteController.SetActiveServer(scannedServer);
+                ((OOApplication)Application).DeleteSettingsFromPreferencesLogistik(_prefs);
+            }
+
             timeoutTxt.Text = _prefs.GetInt(Defs.SharedPrefs.serverTimeout, 0).ToString();
 
             if (timeoutTxt.Text == "0")

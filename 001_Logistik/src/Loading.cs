@@ -312,7 +312,6 @@ namespace Logistik
             {
                 e.Result = null;
                 e.Cancel = true;
-                throw ex;
             }
         }
 

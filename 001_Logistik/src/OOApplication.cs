@@ -147,7 +147,7 @@ namespace Logistik
         }
 
 
-        void DeleteSettingsFromPreferencesLogistik(Android.Content.ISharedPreferences prefs)
+        internal void DeleteSettingsFromPreferencesLogistik(Android.Content.ISharedPreferences prefs)
         {
             Android.Content.ISharedPreferencesEditor edit = prefs.Edit();
             edit.Remove("Galbemex Service Host");

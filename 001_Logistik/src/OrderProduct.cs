@@ -68,7 +68,7 @@ namespace Logistik
                 textRowLayout.Visibility = ViewStates.Gone;
                 hideTextRowLayout.Visibility = ViewStates.Gone;
 
-                PopulateViewControllers(ordNo, artTxt, NameTxt, QtyTxt, QtyLabel, textRowTxt);
+                PopulateViewControllers(ordNo, artTxt, NameTxt, QtyLabel, QtyTxt, textRowTxt);
 
                 OnBarcode += OrderProduct_OnBarcode;
                 saveBtn.Click += SaveButton_Clicked;
