@@ -9,15 +9,6 @@ namespace Logistik.Tests
     /// stand-in. Seed: customers 10001–10004; 5102 open without parcels, 5106 picked with one parcel, 5108 delivered.</summary>
     public class OrderEntryTests : AppTest
     {
-        // Each test boots against its own stand-in, so nothing fetched by an earlier test's Loading may be kept.
-        public OrderEntryTests() => StartTests.NewProcess();
-
-        public override void Dispose()
-        {
-            base.Dispose();
-            StartTests.NewProcess();
-        }
-
         Srv.OrderRow Row(Srv.Order o, string article) => o.Rows.Single(r => r.ArticleNo == article);
 
         /// <summary>The order the stand-in created last (seed orders end at 5108).</summary>

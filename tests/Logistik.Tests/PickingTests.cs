@@ -20,7 +20,6 @@ namespace Logistik.Tests
         string OpenOrderList(Action<server::LogistikService.GetSettingsResponsePicklist> settings = null)
         {
             settings?.Invoke(Data.Settings.Picklist);
-            Globals.Instance.ServerGeneralSettings = null;
             Boot();
             return Run("start OrderList");
         }

@@ -13,27 +13,12 @@ namespace Logistik.Tests
     /// settings to the main menu, the settings screens UserSettings lists, and Login when OrderOnline requires it.</summary>
     public class StartTests : AppTest
     {
-        /// <summary>What a new app process has (the tests share one): no settings fetched, no servers held in memory.</summary>
-        internal static void NewProcess()
-        {
-            Globals.Instance.ServerGeneralSettings = null;
-            OOApplication.OOApplicationData.Dispose();
-        }
-
         /// <summary>The requests a stand-in answers from now on, one line each ("... -> Service/Method status").</summary>
         internal static List<string> LogRequests(server::LogistikServer.Server server)
         {
             var requests = new List<string>();
             server.Log = line => { lock (requests) requests.Add(line); };
             return requests;
-        }
-
-        public StartTests() => NewProcess();
-
-        public override void Dispose()
-        {
-            base.Dispose();
-            NewProcess();
         }
 
         [Fact]

@@ -12,14 +12,6 @@ namespace Logistik.Tests
     /// screen OrderProduct. The app's own version is 1.0.0.0.</summary>
     public class UpdateQrTests : AppTest
     {
-        public UpdateQrTests() => StartTests.NewProcess();
-
-        public override void Dispose()
-        {
-            base.Dispose();
-            StartTests.NewProcess();
-        }
-
         [Fact]
         public void A_newer_version_is_offered_and_Ja_downloads_it_in_chunks_into_Downloads()
         {

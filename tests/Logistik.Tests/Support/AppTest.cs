@@ -24,6 +24,7 @@ namespace Logistik.Tests
 
         protected AppTest()
         {
+            NewProcess();
             Server = Srv.Server.Start();
             Device = new Device(Path.Combine(Path.GetTempPath(), "logistik-tests", Guid.NewGuid().ToString("N")));
         }
@@ -52,10 +53,18 @@ namespace Logistik.Tests
             return Run("start Loading");
         }
 
+        /// <summary>What a new app process has (the tests share one): no settings fetched, no servers held in memory.</summary>
+        internal static void NewProcess()
+        {
+            Globals.Instance.ServerGeneralSettings = null;
+            OOApplication.OOApplicationData.Dispose();
+        }
+
         public virtual void Dispose()
         {
             Device.Dispose();
             Server.Dispose();
+            NewProcess();
         }
     }
 }
