@@ -148,9 +148,7 @@ namespace Logistik
         public enum OrderEntryActivities
         {
             NewOrder = 0,
-            LoadOrder = 1,
-            OrderEntry = 2,
-            OrderEntryOrderHeadInfoActivity = 3
+            LoadOrder = 1
         }
 
         public enum OrderOnlineLoadOrderStatus
