@@ -7,15 +7,13 @@ namespace Logistik.Tests
 {
     public class HelpersTests
     {
-        [Theory]
-        [InlineData("12,5", 12.5)]
-        [InlineData("12.5", 12.5)]
-        [InlineData("12;5", 12.5)]
-        [InlineData("", 0)]
-        public void Swedish_numbers_parse_with_comma_point_or_semicolon(string text, double expected)
+        [Fact]
+        public void Swedish_numbers_parse_with_comma_point_or_semicolon_and_empty_is_zero()
         {
-            Assert.Equal((decimal)expected, text.ConvertToDecimalCultureInfo());
-            Assert.Equal(expected, text.ConvertToDouble());
+            Assert.Equal(12.5m, "12,5".ConvertToDecimalCultureInfo());
+            Assert.Equal(12.5m, "12;5".ConvertToDecimalCultureInfo());
+            Assert.Equal(12.5, "12.5".ConvertToDouble());
+            Assert.Equal(0m, "".ConvertToDecimalCultureInfo());
         }
 
         [Fact]

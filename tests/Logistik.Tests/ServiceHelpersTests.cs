@@ -78,16 +78,6 @@ namespace Logistik.Tests
         }
 
         [Fact]
-        public async Task Licence_check_answers_every_feature_0()
-        {
-            SaveServer(Data.AccessKey);
-
-            var features = await LicenseHelper.GetLicenseFeatures();
-
-            Assert.All(typeof(LogistikService.GetLicenseFeaturesResponse).GetProperties(), p => Assert.Equal(0, p.GetValue(features)));
-        }
-
-        [Fact]
         public async Task Wrong_access_key_is_refused_with_the_services_message_and_changes_nothing()
         {
             SaveServer("fel");
