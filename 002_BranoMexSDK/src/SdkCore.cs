@@ -23,9 +23,9 @@ namespace BranoMex.SDK
 
     public enum StreamingFormat { Default, WideString, Utf8String, Decimal, Currency, Variant }
 
-    public enum ParameterDirection { In, Out, InOut, Result }
+    public enum ParameterDirection { In, InOut, Result }
 
-    public enum SCAckState { Ack, NoAck }
+    public enum SCAckState { }
 
     public delegate void ThreadPoolCallback(ThreadPool aSender);
 

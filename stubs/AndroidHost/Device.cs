@@ -112,8 +112,7 @@ namespace AndroidHost
             if (verb is not ("start" or "wait" or "screen" or "quit" or "set" or "scan" or "sign") && a == null) return "no activity";
             switch (verb)
             {
-                case "screen": case "quit": return null;
-                case "wait": return null;
+                case "screen": case "quit": case "wait": return null;
                 case "start": return Start(parts.Skip(1).ToArray());
                 case "set": return Set(arg, parts.Length > 2 ? parts[2] : null);
                 case "scan": return App(() => { if (!HostHooks.RaiseScan(arg ?? "", parts.Length > 2 ? parts[2] : null)) HostState.AddEvent("scan: nobody listens for the scanner"); });
@@ -144,7 +143,7 @@ namespace AndroidHost
                     var text = parts.Length > 2 ? Rest(2) : "";
                     if (v is SearchView sv) { sv.Iconified = false; v = sv.Src; }
                     if (v is not TextView tv) return arg + " is not a text field";
-                    return App(() => { tv.RequestFocus(); tv.Text = text; (tv as EditText)?.SetSelection(text.Length); });
+                    return App(() => { tv.RequestFocus(); tv.Text = text; });
                 case "key":
                     var k = parts.Length > 2 ? parts[2].ToLowerInvariant() : "enter";
                     if (k != "enter") return "only `key ID enter` is known";
@@ -215,7 +214,6 @@ namespace AndroidHost
                     default: intent.PutExtra(key, val); break;
                 }
             }
-            intent.AddFlags(ActivityFlags.NewTask);
             HostState.App.StartActivity(intent);
             return null;
         }
@@ -268,7 +266,6 @@ namespace AndroidHost
                 ?? menu?.All().FirstOrDefault(i => string.Equals(i.IdName, id, StringComparison.OrdinalIgnoreCase));
             if (item == null) return "no menu item " + id;
             if (!item.IsVisible) return "menu item " + id + " is hidden";
-            if (!item.Enabled) return "menu item " + id + " is disabled";
             if (item.SubMenu != null) return null;
             return App(() => { if (mode != null) mode.Callback.OnActionItemClicked(mode, item); else a.OnMenuItemSelected(0, item); });
         }

@@ -27,7 +27,7 @@ namespace AndroidHost
             var menu = a.ActionModeNow?.menu ?? a.OptionsMenu;
             var items = menu?.All().Where(i => i.IsVisible && i.SubMenu == null).ToList();
             if (items?.Count > 0 || bar.HomeAsUp)
-                sb.Append(a.ActionModeNow != null ? "action mode " + Q(a.ActionModeNow.Title) + ":" : "menu:").Append(bar.HomeAsUp && a.ActionModeNow == null ? " home" : "").Append(string.Concat(items?.Select(i => $" {Name(i)}{Q(i.Title)}" + (i.Enabled ? "" : "[disabled]")) ?? Enumerable.Empty<string>())).Append('\n');
+                sb.Append(a.ActionModeNow != null ? "action mode " + Q(a.ActionModeNow.Title) + ":" : "menu:").Append(bar.HomeAsUp && a.ActionModeNow == null ? " home" : "").Append(string.Concat(items?.Select(i => $" {Name(i)}{Q(i.Title)}") ?? Enumerable.Empty<string>())).Append('\n');
             foreach (var c in a.Decor.Children) Tree(sb, c, 1);
             foreach (var d in HostState.VisibleDialogs()) Dialog(sb, d);
             return sb.ToString();

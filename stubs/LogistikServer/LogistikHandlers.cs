@@ -12,8 +12,8 @@ namespace LogistikServer
         void RegisterLogistik()
         {
             const string L = "Logistik";
-            On<GetLicenseFeaturesRequest, GetLicenseFeaturesResponse>(L, "GetLicenseFeatures", r => new GetLicenseFeaturesResponse(), keyed: false); // licence check: every feature 0, always
-            On<GetSettingsRequest, GetSettingsResponse>(L, "GetSettings", r => { Data.Settings.State = 0; Data.Settings.ErrorMessage = null; return Data.Settings; });
+            On<GetLicenseFeaturesRequest, GetLicenseFeaturesResponse>(L, "GetLicenseFeatures", r => new GetLicenseFeaturesResponse()); // licence check: every feature 0, always
+            On<GetSettingsRequest, GetSettingsResponse>(L, "GetSettings", r => Data.Settings);
             On<GetDispatchersRequest, GetDispatchersResponse>(L, "GetDispatchers", r => new GetDispatchersResponse { Items = Data.Dispatchers.ToArray() });
             On<GetWaysOfDeliveryRequest, GetWaysOfDeliveryResponse>(L, "GetWaysOfDelivery", r => new GetWaysOfDeliveryResponse { Items = Data.WaysOfDelivery.ToArray() });
             On<GetPackageTypesRequest, GetPackageTypesResponse>(L, "GetPackageTypes", r => new GetPackageTypesResponse { Items = Data.PackageTypes.ToArray() });
@@ -122,7 +122,6 @@ namespace LogistikServer
                 foreach (var i in items)
                     SetDelivered(o, o.Rows.FirstOrDefault(x => i.RowNo > 0 && x.RowNo == i.RowNo && x.ArticleNo == i.ArticleNo) ?? NewRow(o, i.ArticleNo, i.QuantityOrdered, 0), i.QuantityDelivered, "Leverans");
                 o.Status = OrderStatus.Delivered;
-                o.DeliveredDate = DateTime.Now;
                 return new ReportBackDeliveryResponse { Success = true };
             });
             On<StoreSignatureRequest, StoreSignatureResponse>(L, "StoreSignature", r =>
@@ -152,7 +151,7 @@ namespace LogistikServer
         {
             a.Stock += qty;
             m ??= new StockMove();
-            m.Kind = kind; m.ArticleNo = a.ArticleNo; m.Quantity = qty; m.StockAfter = a.Stock; m.Reference = reference;
+            m.Kind = kind; m.ArticleNo = a.ArticleNo; m.Quantity = qty; m.Reference = reference;
             if (m.Date == default) m.Date = DateTime.Now;
             Data.Moves.Add(m);
         }
@@ -165,7 +164,7 @@ namespace LogistikServer
             a.Barcode = barcode;
         }
 
-        /// <summary>Manual delivery in (sign 1) or out (-1): the request's quantity, comment, account, project, profit centre, price and date go into the stock move.</summary>
+        /// <summary>Manual delivery in (sign 1) or out (-1): the request's quantity, comment, account, project, profit centre and date go into the stock move.</summary>
         void ManualDelivery(string kind, int sign, object request)
         {
             var m = JObject.FromObject(request).ToObject<StockMove>();
@@ -246,7 +245,6 @@ namespace LogistikServer
                 row.BestBefore = i.BestBefore;
             }
             o.Packages.AddRange(r.KolliData ?? new ReportPicklistRequestKolliItem[0]);
-            o.SendDate = r.SendDate ?? o.SendDate;
             o.Status = OrderStatus.Picked;
             o.PickedBy = null;
             return new ReportPicklistResponse();
@@ -278,7 +276,7 @@ namespace LogistikServer
                 OurReference = b.OurReference, YourReference = b.YourReference, InvoiceAddress = s?.Address ?? new GenericAddress(), DeliveryAddress = b.DeliveryAddress,
                 Items = b.Rows.Where(x => x.IsTextRow || x.QuantityExpected > 0).Select(x => { var a = Art(x.ArticleNo, false) ?? new Article(); return new GetSingleBookingResponseItem
                 {
-                    RowNo = x.RowNo, IsTextRow = x.IsTextRow, ArticleNo = x.ArticleNo, Text = x.Text, ArticleName2 = a.Name2, Shortname = "", BarCode = a.Barcode,
+                    RowNo = x.RowNo, IsTextRow = x.IsTextRow, ArticleNo = x.ArticleNo, Text = x.Text, ArticleName2 = a.Name2, BarCode = a.Barcode,
                     SupplierNo = b.SupplierNo, SupplierArticleNo = a.SupplierArticleNo, UnitCode = x.Unit, QuantityOrdered = x.QuantityOrdered, QuantityExpected = x.QuantityExpected, DeliveryDate = x.DeliveryDate
                 }; }).ToArray()
             };
@@ -332,7 +330,6 @@ namespace LogistikServer
                 var b = Data.Bookings.FirstOrDefault(x => x.BookingNo == i.BookingNo);
                 var row = b?.Rows.FirstOrDefault(x => x.RowNo == i.OriginalRowNo && x.ArticleNo == a.ArticleNo) ?? b?.Rows.FirstOrDefault(x => x.ArticleNo == a.ArticleNo && x.QuantityExpected > 0);
                 if (row == null) continue;
-                row.QuantityReceived += i.QuantityDelivered;
                 row.QuantityExpected = Math.Max(0, i.QuantityBackOrder);
             }
             Data.DeliveryNotes.Add(r);

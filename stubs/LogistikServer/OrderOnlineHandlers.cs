@@ -13,13 +13,13 @@ namespace LogistikServer
         void RegisterOrderOnline()
         {
             const string O = "OO4Svc";
-            On<GetSettingsRequest, GetSettingsResponse>(O, "GetSettings", r => { Data.OO4Settings.State = 0; Data.OO4Settings.ErrorMessage = null; Data.OO4Settings.KnownPrinters = Data.Printers.ToList(); return Data.OO4Settings; });
+            On<GetSettingsRequest, GetSettingsResponse>(O, "GetSettings", r => { Data.OO4Settings.KnownPrinters = Data.Printers.ToList(); return Data.OO4Settings; });
             // Register 11: ways of delivery (the only register the app asks for).
             On<GetRegisterRequest, GetRegisterResponse>(O, "GetRegister", r => new GetRegisterResponse
             {
                 Items = r.Register == 11 ? Data.WaysOfDelivery.Select(w => new GetRegisterResponseItem { Code = w.Code, Name = w.Name }).ToArray() : new GetRegisterResponseItem[0]
             });
-            On<GetCompanyInfoRequest, JObject>(O, "GetCompanyInfo", r => { var j = JObject.FromObject(Data.Company); j["State"] = 0; return j; });
+            On<GetCompanyInfoRequest, GetCompanyInfoResponse>(O, "GetCompanyInfo", r => new GetCompanyInfoResponse()); // the app's response type has no members
             // SearchCustomerField: 0 name starts with, 1 number exact, 2 number starts with; a Limit above 1 caps the count.
             On<SearchCustomerRequest, SearchCustomerResponse>(O, "SearchCustomer", r => new SearchCustomerResponse
             {
@@ -27,16 +27,14 @@ namespace LogistikServer
                     .OrderBy(c => c.Nr).Take(r.Limit > 1 ? r.Limit : int.MaxValue).ToArray()
             });
             On<GetCustomerRequest, GetCustomerResponse>(O, "GetCustomer", r => Cust(r.Nr));
-            On<CreateCustomerRequest, JObject>(O, "CreateCustomer", r =>
+            On<CreateCustomerRequest, CreateCustomerResponse>(O, "CreateCustomer", r =>
             {
                 if (string.IsNullOrWhiteSpace(r.Name)) throw new Fault("Kunden saknar namn");
                 if (!string.IsNullOrWhiteSpace(r.Nr) && Cust(r.Nr, false) != null) throw new Fault("Kundnummer " + r.Nr + " finns redan");
-                var c = JObject.FromObject(r).ToObject<Customer>();
+                var c = JObject.FromObject(r).ToObject<GetCustomerResponse>();
                 if (string.IsNullOrWhiteSpace(c.Nr)) c.Nr = (Data.Customers.Select(x => long.TryParse(x.Nr, out var n) ? n : 0).DefaultIfEmpty(10000).Max() + 1).ToString();
                 Data.Customers.Add(c);
-                var j = JObject.FromObject(c);
-                j["State"] = 0;
-                return j;
+                return new CreateCustomerResponse { Nr = c.Nr };
             });
             On<UpdateCustomerRequest, UpdateCustomerResponse>(O, "UpdateCustomer", r =>
             {
@@ -57,8 +55,8 @@ namespace LogistikServer
                 var a = Art(r.Nr);
                 var res = ArticleOO<GetArticleResponse>(a);
                 res.Price = r.IncludePrice == 1 ? (decimal)a.Price : null;
-                res.PriceList = "Standard";
-                res.Currency = "SEK";
+                res.PriceList = Data.PriceList;
+                res.Currency = Data.Currency;
                 res.QuantityOrderedInStock = (decimal)Incoming(a);
                 res.Weight = (decimal)a.Weight;
                 return res;
@@ -159,7 +157,7 @@ namespace LogistikServer
             });
         }
 
-        Customer Cust(string no, bool required = true) =>
+        GetCustomerResponse Cust(string no, bool required = true) =>
             Data.Customers.FirstOrDefault(c => Eq(c.Nr, no)) ?? (required ? throw new Fault("Kund " + no + " finns inte") : null);
 
         T ArticleOO<T>(Article a) where T : SearchArticleResponseItem, new() => new T
@@ -180,9 +178,8 @@ namespace LogistikServer
         {
             string Keep(string v, string old) => v ?? old;
             o.YourOrderNo = Keep(r.YourOrderNr, o.YourOrderNo); o.YourReference = Keep(r.YourReferens, o.YourReference); o.OurReference = Keep(r.OurReferens, o.OurReference);
-            o.WayOfDelivery = Keep(r.DeliveryWay ?? r.WayOfDelivery, o.WayOfDelivery); o.Email = Keep(r.EmailAddress, o.Email); o.Project = Keep(r.Project, o.Project);
-            o.ProfitCentre = Keep(r.ProfitCentre, o.ProfitCentre); o.Seller = Keep(r.Seller, o.Seller); o.Remark = Keep(r.LocalRemark, o.Remark); o.PaymentTerms = Keep(r.PaymentTerms, o.PaymentTerms);
-            o.Rating = r.Rating; o.NotDone = r.Not_Done; o.Cancelled = r.Cancelled; o.Invoiced = r.Invoiced;
+            o.WayOfDelivery = Keep(r.DeliveryWay ?? r.WayOfDelivery, o.WayOfDelivery); o.Email = Keep(r.EmailAddress, o.Email);
+            o.Rating = r.Rating; o.NotDone = r.Not_Done; o.Cancelled = r.Cancelled;
             if (r.DeliveryDate != default) o.DeliveryDate = r.DeliveryDate;
             var i = o.InvoiceAddress;
             i.Address1 = Keep(r.Address, i.Address1); i.Address2 = Keep(r.Address2, i.Address2); i.ZipCode = Keep(r.ZipCode, i.ZipCode); i.City = Keep(r.City, i.City); i.CountryCode = Keep(r.CountryCode, i.CountryCode); i.Country = Keep(r.Country, i.Country);
@@ -206,7 +203,7 @@ namespace LogistikServer
                 if (x.Price?.DiscountCurrency != null) { row.Discount = (double)x.Price.DiscountCurrency; row.DiscountType = 1; }
                 if (x.QtyDelivered != null) SetDelivered(o, row, (double)x.QtyDelivered, "Order");
             }
-            if (r.Delivered) { o.Status = OrderStatus.Delivered; o.DeliveredDate ??= DateTime.Now; }
+            if (r.Delivered) o.Status = OrderStatus.Delivered;
         }
 
         /// <summary>Records a print or e-mail of a customer order's document: printed when asked (to a known printer or the default), e-mailed when there is a recipient.</summary>
@@ -215,7 +212,7 @@ namespace LogistikServer
             OrderOf(documentNo);
             var p = new PrintJob
             {
-                Kind = kind, Reference = documentNo.ToString(), Copies = 1, Time = DateTime.Now, MailTo = email ? mailTo : null, Bcc = email ? bcc : null,
+                Kind = kind, Reference = documentNo.ToString(), Copies = 1, MailTo = email ? mailTo : null, Bcc = email ? bcc : null,
                 Printer = !print ? null : string.IsNullOrEmpty(printer) ? Data.Printers.FirstOrDefault() : Data.Printers.FirstOrDefault(x => Eq(x, printer)),
             };
             p.Printed = print && p.Printer != null;

@@ -38,7 +38,7 @@ namespace LogistikServer
                 var printer = string.IsNullOrEmpty(r.Printer) ? Data.Printers.FirstOrDefault() : Data.Printers.FirstOrDefault(x => Eq(x, r.Printer));
                 if (printer == null) throw new Fault("Okänd skrivare " + r.Printer);
                 if (r.Copies < 1) throw new Fault("Antal etiketter måste vara minst 1");
-                Data.Printed.Add(new PrintJob { Kind = "Etikett", Reference = a.ArticleNo, Template = t.Code, Copies = r.Copies, Printer = printer, Printed = true, Time = DateTime.Now });
+                Data.Printed.Add(new PrintJob { Kind = "Etikett", Reference = a.ArticleNo, Template = t.Code, Copies = r.Copies, Printer = printer, Printed = true });
                 return new PrintResponse();
             });
         }

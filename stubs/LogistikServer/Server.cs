@@ -21,7 +21,6 @@ namespace LogistikServer
         public ServerData Data { get; }
         public int[] Ports { get; }
         public int Port => Ports[0];
-        public string Url => "http://127.0.0.1:" + Port + "/";
         /// <summary>Receives one line per request when set (the exe sets it to the console).</summary>
         public Action<string> Log;
 
@@ -66,7 +65,7 @@ namespace LogistikServer
         {
             var segs = c.Request.Url.AbsolutePath.Split('/', StringSplitOptions.RemoveEmptyEntries);
             string method = segs.LastOrDefault() ?? "", svc = segs.Length > 1 ? segs[^2] : "", json;
-            if (svc.Equals("LogistikRO", StringComparison.OrdinalIgnoreCase)) svc = "Logistik";
+            // A path without a known service (the old remote-call channel's .../json/Method) goes to the first service with that method.
             var key = routes.ContainsKey(svc + "/" + method) ? svc + "/" + method : Services.Select(s => s + "/" + method).FirstOrDefault(routes.ContainsKey);
             int status = 200;
             try
@@ -93,13 +92,13 @@ namespace LogistikServer
         sealed class Fault : Exception { public Fault(string m) : base(m) { } }
 
         /// <summary>Registers Service/Method; Logistik and OO4Svc requests must carry the access key.</summary>
-        void On<TReq, TRes>(string svc, string method, Func<TReq, TRes> handler, bool keyed = true)
+        void On<TReq, TRes>(string svc, string method, Func<TReq, TRes> handler)
         {
-            keyed &= svc == "Logistik" || svc == "OO4Svc";
+            bool keyed = svc == "Logistik" || svc == "OO4Svc";
             routes[svc + "/" + method] = body =>
             {
                 var req = string.IsNullOrWhiteSpace(body) ? default : JsonConvert.DeserializeObject<TReq>(body);
-                var key = req is JObject j ? (string)j.GetValue("AccessKey", StringComparison.OrdinalIgnoreCase) : req?.GetType().GetProperty("AccessKey")?.GetValue(req) as string;
+                var key = req?.GetType().GetProperty("AccessKey")?.GetValue(req) as string;
                 try
                 {
                     if (keyed && key != Data.AccessKey) throw new Fault("Fel åtkomstnyckel (AccessKey)");
@@ -112,7 +111,7 @@ namespace LogistikServer
         /// <summary>The response type's own error members set (State -1, Success false, Nr -1, Message), plus ErrorMessage.</summary>
         static JObject Error(Type t, string message)
         {
-            var o = t == typeof(JObject) || t == typeof(object) ? new JObject { ["State"] = -1, ["Success"] = false } : JObject.FromObject(Activator.CreateInstance(t));
+            var o = JObject.FromObject(Activator.CreateInstance(t));
             foreach (var (name, value) in new (string, JToken)[] { ("State", -1), ("Success", false), ("Nr", -1), ("Message", message) })
                 if (o.ContainsKey(name)) o[name] = value;
             o["ErrorMessage"] = message;

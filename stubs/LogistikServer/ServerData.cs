@@ -13,11 +13,12 @@ namespace LogistikServer
     public sealed class ServerData
     {
         public string AccessKey = "demo", ServerVersion = "1.0.0.0";
-        public Dictionary<string, string> Company = new();
+        /// <summary>The price list and currency of the articles' prices.</summary>
+        public string PriceList, Currency;
         public List<User> Users = new();
         public List<Article> Articles = new();
         public List<OO4Service.GetRegisterResponseItem> ArticleGroups = new();
-        public List<Customer> Customers = new();
+        public List<OO4Service.GetCustomerResponse> Customers = new();
         public List<SearchSupplierResponseItem> Suppliers = new();
         public List<Order> Orders = new();
         public List<Booking> Bookings = new();
@@ -52,14 +53,10 @@ namespace LogistikServer
     public sealed class Article
     {
         public string ArticleNo, Name, Name2, Barcode, Unit, StockPlace, Remark1, Remark2, MainSupplierNo, SupplierArticleNo, Group;
-        public bool IsStockGoods = true, Batch, Serial, BestBefore;
+        public bool IsStockGoods = true;
         public double Stock, Price, PurchasePrice, Cargo, Weight, Volume, QuantityInventoried;
         public DateTime? InventoryDate;
     }
-
-    public sealed class Contact { public string Name, Role, Email, Phone; }
-
-    public sealed class Customer : OO4Service.GetCustomerResponse { public List<Contact> Contacts { get; set; } = new(); }
 
     [JsonConverter(typeof(StringEnumConverter))]
     public enum OrderStatus { Open, Picking, Picked, Delivered }
@@ -67,13 +64,13 @@ namespace LogistikServer
     public sealed class Order
     {
         public long OrderNo;
-        public string CustomerNo, CustomerName, YourReference, OurReference, YourOrderNo, Dispatcher, WayOfDelivery, Email, Info, Project, ProfitCentre, Remark, PaymentTerms, Seller;
+        public string CustomerNo, CustomerName, YourReference, OurReference, YourOrderNo, Dispatcher, WayOfDelivery, Email, Info;
         public DateTime OrderDate;
-        public DateTime? DeliveryDate, SendDate, DeliveredDate;
+        public DateTime? DeliveryDate;
         public OrderStatus Status;
         /// <summary>UserId of the device that holds the order while it is being picked.</summary>
         public int? PickedBy;
-        public bool NotDone, Cancelled, Invoiced;
+        public bool NotDone, Cancelled;
         public int Rating;
         public GenericAddress InvoiceAddress = new(), DeliveryAddress = new();
         public string[] Header = new string[0], Footer = new string[0];
@@ -107,15 +104,15 @@ namespace LogistikServer
         public int RowNo;
         public bool IsTextRow;
         public string ArticleNo, Text, Unit;
-        public double QuantityOrdered, QuantityExpected, QuantityReceived;
+        public double QuantityOrdered, QuantityExpected;
         public DateTime DeliveryDate;
     }
 
     public sealed class DeliveryNote : CreateDeliveryNoteRequest { public long DocumentNo { get; set; } }
 
-    public sealed class StockMove { public string Kind, ArticleNo, Reference, Comment, Account, Project, ProfitCentre; public double Quantity, StockAfter; public double? Price, Cargo; public DateTime Date; }
+    public sealed class StockMove { public string Kind, ArticleNo, Reference, Comment, Account, Project, ProfitCentre; public double Quantity; public DateTime Date; }
 
-    public sealed class PrintJob { public string Kind, Reference, Template, Printer, MailTo, Bcc; public int Copies; public bool Printed, Emailed; public DateTime Time; }
+    public sealed class PrintJob { public string Kind, Reference, Template, Printer, MailTo, Bcc; public int Copies; public bool Printed, Emailed; }
 
     public sealed class UpdateInfo { public string Application = "androidclient", Version = "1.0.0.0"; public List<UpdateFile> Files = new(); }
 

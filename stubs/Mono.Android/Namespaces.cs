@@ -5,7 +5,6 @@ namespace Android.Media { internal static class NamespaceAnchor { } }
 namespace Android.Net.Wifi { internal static class NamespaceAnchor { } }
 namespace Android.Provider { internal static class NamespaceAnchor { } }
 namespace Android.Renderscripts { internal static class NamespaceAnchor { } }
-namespace Android.Support.V4.Content { internal static class NamespaceAnchor { } }
 namespace Android.Support.V4.Content.Res { internal static class NamespaceAnchor { } }
 namespace Android.Support.V4.Widget { internal static class NamespaceAnchor { } }
 namespace Android.Webkit { internal static class NamespaceAnchor { } }

@@ -13,7 +13,7 @@ namespace ReceiptPrinter
         /// <summary>Everything printed so far, one entry per write, as "address|text".</summary>
         public static IReadOnlyList<string> Printed { get { lock (printed) return printed.ToArray(); } }
 
-        public string Address { get; }
+        string Address { get; }
 
         ReceiptPrinterPort(string address) { Address = address; }
 

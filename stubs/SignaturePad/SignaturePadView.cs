@@ -25,8 +25,6 @@ namespace SignaturePad
         readonly List<(int X, int Y)[]> strokes = new List<(int X, int Y)[]>();
         readonly TextView clearLabel;
 
-        public SignaturePadView(Context context) : this(context, null) { }
-
         public SignaturePadView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
             AddView(new TextView(context) { Text = "X" });

@@ -100,11 +100,7 @@ namespace Logistik
             favorites[to] = article;
 
             // The new order is the sort order; only the sort ids change in SQLite.
-            for (int i = 0; i < favorites.Count; i++)
-            {
-                favorites[i].SortId = i;
-                oController.AddorUpdateFavoriteToSqlite(favorites[i]);
-            }
+            SaveSortOrder();
             SelectRow(to, from);
         }
 
@@ -119,13 +115,18 @@ namespace Logistik
 
             // The template is written anew without the deleted article.
             SQLiteController.DeleteAllFavoritesByTemplateId((int)Globals.Instance.CurrentOrderTemplate);
+            SaveSortOrder();
+            favoritesListView.Adapter = new OOrderEntryListViewSorting_old(this, Android.Resource.Layout.SimpleListItem1, favorites);
+            selectedPos = null;
+        }
+
+        private void SaveSortOrder()
+        {
             for (int i = 0; i < favorites.Count; i++)
             {
                 favorites[i].SortId = i;
                 oController.AddorUpdateFavoriteToSqlite(favorites[i]);
             }
-            favoritesListView.Adapter = new OOrderEntryListViewSorting_old(this, Android.Resource.Layout.SimpleListItem1, favorites);
-            selectedPos = null;
         }
 
         public override bool OnOptionsItemSelected(IMenuItem item)

@@ -39,7 +39,6 @@ namespace Logistik.Barcode
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            deviceName = Build.Model;
             deviceManufacturer = Build.Manufacturer ?? string.Empty;
 
             if (ManufacturorCLRS30.Contains(deviceManufacturer.ToUpper()))

@@ -10,6 +10,6 @@ namespace Logistik.Controllers
         PickedItems = 3,
         ProductNoDesc = 4,
         None = 5,
-        ProductNoReverse = 6,
+        ProductNoReverse = ProductNoDesc,
     }
 }

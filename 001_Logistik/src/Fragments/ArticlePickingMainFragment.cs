@@ -58,8 +58,7 @@ namespace Logistik.Fragments
 		Button saveBtn;
 		Button deletePicked;
 		/// <summary>
-		/// Static and shared between instances; PopulateViewControllers and UpdateQuantity
-		/// overwrite it.
+		/// PopulateViewControllers and UpdateQuantity overwrite it.
 		/// </summary>
 		public OrderLineModel prod { get; set; }
 

@@ -11,17 +11,16 @@ namespace Android.App
     public abstract class ActionBar : Java.Lang.Object
     {
         internal readonly List<Tab> Tabs = new();
-        internal bool HomeAsUp, HomeButton;
+        internal bool HomeAsUp;
         internal ISpinnerAdapter ListAdapter;
-        IOnNavigationListener listener;
         int selected = -1;
 
         public virtual ActionBarNavigationMode NavigationMode { get; set; }
         public virtual void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => HomeAsUp = showHomeAsUp;
-        public virtual void SetHomeButtonEnabled(bool enabled) => HomeButton = enabled;
+        public virtual void SetHomeButtonEnabled(bool enabled) { }
         public virtual void SetStackedBackgroundDrawable(Drawable d) { }
         public virtual int SelectedNavigationIndex => selected;
-        public virtual Tab NewTab() => new HostTab(this);
+        public virtual Tab NewTab() => new HostTab();
 
         public virtual void AddTab(Tab tab)
         {
@@ -32,22 +31,18 @@ namespace Android.App
 
         public virtual void SetListNavigationCallbacks(ISpinnerAdapter adapter, IOnNavigationListener callback)
         {
-            ListAdapter = adapter; listener = callback;
+            ListAdapter = adapter;
             if (adapter != null && adapter.Count > 0) SetSelectedNavigationItem(0);
         }
 
+        // The app passes no navigation listener, so list navigation only keeps the position.
         public virtual void SetSelectedNavigationItem(int position)
         {
             selected = position;
-            if (NavigationMode == ActionBarNavigationMode.List || ListAdapter != null && Tabs.Count == 0)
-                listener?.OnNavigationItemSelected(position, ListAdapter?.GetItemId(position) ?? position);
-            else if (position >= 0 && position < Tabs.Count) Tabs[position].Select();
+            if (NavigationMode != ActionBarNavigationMode.List && position >= 0 && position < Tabs.Count) Tabs[position].Select();
         }
 
-        public interface IOnNavigationListener : Android.Runtime.IJavaObject
-        {
-            bool OnNavigationItemSelected(int itemPosition, long itemId);
-        }
+        public interface IOnNavigationListener : Android.Runtime.IJavaObject { }
 
         public class TabEventArgs : EventArgs
         {
@@ -58,19 +53,15 @@ namespace Android.App
         public abstract class Tab : Java.Lang.Object
         {
             internal string Text;
-            internal int Icon;
             public virtual int Position { get; internal set; } = -1;
             public event EventHandler<TabEventArgs> TabSelected;
             public virtual Tab SetText(string text) { Text = text; return this; }
-            public virtual Tab SetIcon(int resId) { Icon = resId; return this; }
+            public virtual Tab SetIcon(int resId) => this;
             internal void Select() => TabSelected?.Invoke(this, new TabEventArgs(this));
         }
 
-        sealed class HostTab : Tab { public HostTab(ActionBar bar) { } }
+        sealed class HostTab : Tab { }
     }
 
-    internal sealed class HostActionBar : ActionBar
-    {
-        public HostActionBar(Activity a) { }
-    }
+    internal sealed class HostActionBar : ActionBar { }
 }

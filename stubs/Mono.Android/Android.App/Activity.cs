@@ -10,7 +10,7 @@ using Android.Widget;
 
 namespace Android.App
 {
-    public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
+    public enum Result { Canceled = 0, Ok = -1 }
 
     public class Activity : ContextThemeWrapper
     {
@@ -23,7 +23,6 @@ namespace Android.App
         internal Bundle SavedState;
         internal HostMenu OptionsMenu;
         internal readonly FrameLayout Decor;
-        internal readonly HashSet<WindowFeatures> Features = new();
         readonly Dictionary<int, Dialog> managedDialogs = new();
         Intent intent;
         string title;
@@ -33,7 +32,7 @@ namespace Android.App
         public Activity() { Decor = new FrameLayout(this); }
 
         public virtual Intent Intent { get => intent; set => intent = value; }
-        public virtual ActionBar ActionBar => actionBar ??= new HostActionBar(this);
+        public virtual ActionBar ActionBar => actionBar ??= new HostActionBar();
         public Application Application => HostState.App;
         public virtual MenuInflater MenuInflater => new MenuInflater(this);
         public virtual LayoutInflater LayoutInflater => LayoutInflater.From(this);
@@ -48,7 +47,7 @@ namespace Android.App
         }
         public virtual void SetTitle(int titleId) => Title = GetString(titleId);
 
-        public bool RequestWindowFeature(WindowFeatures featureId) { Features.Add(featureId); return true; }
+        public bool RequestWindowFeature(WindowFeatures featureId) => true;
 
         public void RunOnUiThread(Action action)
         {
@@ -77,7 +76,6 @@ namespace Android.App
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         protected virtual void OnStart() { }
-        protected virtual void OnRestart() { }
         protected virtual void OnResume() { }
         protected virtual void OnPause() { }
         protected virtual void OnStop() { }
@@ -123,13 +121,10 @@ namespace Android.App
             return ActionModeNow = mode;
         }
 
-        public virtual void InvalidateOptionsMenu() => HostState.Post(() => { if (State >= LifeState.Started) ActivityManager.CreateMenu(this); });
-
         // Lifecycle entry points for the ActivityManager (the protected callbacks are not reachable from it otherwise).
         internal void DoCreate(Bundle b) => OnCreate(b);
         internal void DoRestore(Bundle b) => OnRestoreInstanceState(b);
         internal void DoStart() => OnStart();
-        internal void DoRestart() => OnRestart();
         internal void DoResume() => OnResume();
         internal void DoPause() => OnPause();
         internal void DoStop() => OnStop();

@@ -6,13 +6,12 @@ using Android.Widget;
 
 namespace Android.App
 {
-    public enum ProgressDialogStyle { Spinner = 0, Horizontal = 1 }
+    public enum ProgressDialogStyle { Horizontal = 1 }
 
     public class AlertDialog : Dialog
     {
         public const int ThemeTraditional = 1;
         public const int ThemeHoloDark = 2;
-        public const int ThemeHoloLight = 3;
 
         internal string Message;
         internal View CustomView, CustomTitle;
@@ -24,8 +23,13 @@ namespace Android.App
 
         public new void SetTitle(string title) => TitleText = title;
         public virtual void SetMessage(string message) => Message = message;
-        public void SetView(View view) { CustomView = view; Decor.RemoveAllViews(); if (view != null) Decor.AddView(view); }
-        public void SetCustomTitle(View view) => CustomTitle = view;
+
+        // As on a phone, the custom view is installed when the dialog shows (so a builder may first make a dialog that never shows).
+        public override void Show()
+        {
+            if (CustomView != null && CustomView.Parent != Decor) { CustomView.parent?.RemoveView(CustomView); Decor.AddView(CustomView); }
+            base.Show();
+        }
 
         internal void SetButton(int which, string text, EventHandler<DialogClickEventArgs> handler)
         {
@@ -35,7 +39,7 @@ namespace Android.App
         // which: -1 positive, -2 negative, -3 neutral (DialogInterface.BUTTON_*); the dialog closes after the handler.
         internal virtual void Click(int which)
         {
-            ButtonHandler[-1 - which]?.Invoke(this, new DialogClickEventArgs(which));
+            ButtonHandler[-1 - which]?.Invoke(this, new DialogClickEventArgs());
             Dismiss();
         }
 
@@ -47,17 +51,13 @@ namespace Android.App
             string title, message;
             View view, customTitle;
             bool cancelable = true;
-            AlertDialog last;   // a builder's view is installed when its dialog shows, so an unshown earlier dialog gives it up
             readonly string[] text = new string[3];
             readonly EventHandler<DialogClickEventArgs>[] handler = new EventHandler<DialogClickEventArgs>[3];
 
             public Builder(Context context) { this.context = context; }
-            public Builder(Context context, int theme) : this(context) { }
 
             public Builder SetTitle(string title) { this.title = title; return this; }
-            public Builder SetTitle(int titleId) { title = context.GetString(titleId); return this; }
             public Builder SetMessage(string message) { this.message = message; return this; }
-            public Builder SetMessage(int messageId) { message = context.GetString(messageId); return this; }
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) => Button(0, text, handler);
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) => Button(1, text, handler);
             public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) => Button(2, text, handler);
@@ -68,11 +68,8 @@ namespace Android.App
 
             public virtual AlertDialog Create()
             {
-                var d = new AlertDialog(context) { Message = message, CustomTitle = customTitle, Cancelable = cancelable };
+                var d = new AlertDialog(context) { Message = message, CustomView = view, CustomTitle = customTitle, Cancelable = cancelable };
                 d.SetTitle(title);
-                if (view != null && last != null && !last.IsShowing && view.Parent == last.Decor) last.Decor.RemoveView(view);
-                if (view != null) d.SetView(view);
-                last = d;
                 for (int i = 0; i < 3; i++) d.SetButton(-1 - i, text[i], handler[i]);
                 return d;
             }
@@ -86,15 +83,11 @@ namespace Android.App
         public ProgressDialog(Context context) : base(context) { }
         public ProgressDialog(Context context, int theme) : base(context, theme) { }
 
-        public override void SetMessage(string message) => Message = message;
-        public virtual void SetProgressStyle(ProgressDialogStyle style) { }
-
         public static ProgressDialog Show(Context context, string title, string message) => Show(context, title, message, false);
-        public static ProgressDialog Show(Context context, string title, string message, bool indeterminate) => Show(context, title, message, indeterminate, false);
-        public static ProgressDialog Show(Context context, string title, string message, bool indeterminate, bool cancelable)
+        public static ProgressDialog Show(Context context, string title, string message, bool indeterminate)
         {
             var d = new ProgressDialog(context);
-            d.SetTitle(title); d.SetMessage(message); d.SetCancelable(cancelable);
+            d.SetTitle(title); d.SetMessage(message); d.SetCancelable(false);
             d.Show();
             return d;
         }
@@ -129,9 +122,6 @@ namespace Android.App
         {
             public DateSetEventArgs(DateTime date) { Date = date; }
             public DateTime Date { get; }
-            public int Year => Date.Year;
-            public int MonthOfYear => Date.Month - 1;
-            public int DayOfMonth => Date.Day;
         }
 
         public interface IOnDateSetListener : Android.Runtime.IJavaObject

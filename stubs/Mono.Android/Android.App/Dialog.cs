@@ -2,59 +2,36 @@
 using System;
 using Android.Content;
 using Android.Host;
-using Android.OS;
 using Android.Views;
 using Android.Widget;
 
 namespace Android.App
 {
-    public class Dialog : Java.Lang.Object, IDialogInterface
+    public class Dialog : Java.Lang.Object
     {
         internal readonly FrameLayout Decor;
         internal string TitleText;
         internal bool Cancelable = true;
-        bool showing, created;
         Window window;
 
         public Dialog(Context context) { Context = context; Decor = new FrameLayout(context); }
         public Dialog(Context context, int themeResId) : this(context) { }
 
         public Context Context { get; }
-        public virtual bool IsShowing => showing;
+        public virtual bool IsShowing { get { lock (HostState.Dialogs) return HostState.Dialogs.Contains(this); } }
         public virtual Window Window => window ??= new HostWindow();
         public event EventHandler CancelEvent;
-        public event EventHandler DismissEvent;
         public event EventHandler<DialogKeyEventArgs> KeyPress;
-
-        protected virtual void OnCreate(Bundle savedInstanceState) { }
-        protected virtual void OnStart() { }
-        protected virtual void OnStop() { }
 
         public virtual void Show()
         {
-            if (!created) { created = true; OnCreate(null); }
-            if (showing) return;
-            showing = true;
-            lock (HostState.Dialogs) HostState.Dialogs.Add(this);
-            OnStart();
+            lock (HostState.Dialogs) { if (HostState.Dialogs.Contains(this)) return; HostState.Dialogs.Add(this); }
             View.FocusFirst(Decor);
         }
 
-        public virtual void Hide()
-        {
-            showing = false;
-            lock (HostState.Dialogs) HostState.Dialogs.Remove(this);
-        }
+        public virtual void Hide() => Dismiss();
 
-        public virtual void Dismiss()
-        {
-            bool was;
-            lock (HostState.Dialogs) was = HostState.Dialogs.Remove(this);
-            if (!showing && !was) return;
-            showing = false;
-            OnStop();
-            DismissEvent?.Invoke(this, EventArgs.Empty);
-        }
+        public virtual void Dismiss() { lock (HostState.Dialogs) HostState.Dialogs.Remove(this); }
 
         public virtual void Cancel()
         {
@@ -63,7 +40,6 @@ namespace Android.App
         }
 
         public void SetTitle(string title) => TitleText = title;
-        public virtual void SetTitle(int titleId) => TitleText = Context.GetString(titleId);
         public virtual void SetCancelable(bool flag) => Cancelable = flag;
         public virtual void SetCanceledOnTouchOutside(bool cancel) { }
         public virtual void OnBackPressed() { if (Cancelable) Cancel(); }

@@ -5,8 +5,6 @@ using Android.Host;
 
 namespace Android.Content
 {
-    public enum FileCreationMode { Private = 0 }
-
     public abstract class Context : Java.Lang.Object
     {
         public const string InputMethodService = "input_method";
@@ -17,10 +15,7 @@ namespace Android.Content
         public abstract Java.Lang.Object GetSystemService(string name);
 
         public string GetString(int resId) => Resources.GetString(resId);
-        public virtual Java.IO.File FilesDir => new Java.IO.File(HostState.FilesDir);
         public virtual string PackageName => HostState.AppAssembly?.GetName().Name?.ToLowerInvariant() ?? "app";
-        public virtual Context ApplicationContext => (Context)HostState.App ?? this;
-        public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => PreferenceStore.Get(name);
     }
 
     public class ContextWrapper : Context

@@ -7,7 +7,7 @@ using Android.OS;
 namespace Android.Content
 {
     [Flags]
-    public enum ActivityFlags { NewTask = 0x10000000, ClearTop = 0x04000000, SingleTop = 0x20000000, ClearTask = 0x00008000 }
+    public enum ActivityFlags { NewTask = 0x10000000 }
 
     public class Intent : Java.Lang.Object, IParcelable
     {
@@ -43,9 +43,7 @@ namespace Android.Content
         T Get<T>(string name, T def) => extras != null && extras.Map.TryGetValue(name, out var v) && v is T t ? t : def;
         public virtual string GetStringExtra(string name) => Get<string>(name, null);
         public virtual int GetIntExtra(string name, int defaultValue) => Get(name, defaultValue);
-        public virtual long GetLongExtra(string name, long defaultValue) => Get(name, defaultValue);
         public virtual bool GetBooleanExtra(string name, bool defaultValue) => Get(name, defaultValue);
-        public virtual double GetDoubleExtra(string name, double defaultValue) => Get(name, defaultValue);
         public virtual Java.Lang.Object GetParcelableExtra(string name) => Java.Lang.Object.Wrap(Get<object>(name, null));
         public virtual IList<IParcelable> GetParcelableArrayListExtra(string name) => Get<List<IParcelable>>(name, null);
         public virtual Bundle Extras => extras == null ? null : new Bundle(extras);

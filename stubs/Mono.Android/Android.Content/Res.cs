@@ -19,7 +19,6 @@ namespace Android.Content.Res
 
         public virtual string GetString(int id) => HostState.Res.String(id);
         public virtual string[] GetStringArray(int id) => HostState.Res.Array(id);
-        public virtual string GetText(int id) => GetString(id);
         // "[@][package:]type/name" or name with defType/defPackage; the "android" package names the platform's ids.
         public virtual int GetIdentifier(string name, string defType, string defPackage)
         {

@@ -12,9 +12,6 @@ namespace Android.Content
         string GetString(string key, string defValue);
         bool GetBoolean(string key, bool defValue);
         int GetInt(string key, int defValue);
-        long GetLong(string key, long defValue);
-        float GetFloat(string key, float defValue);
-        bool Contains(string key);
         ISharedPreferencesEditor Edit();
     }
 
@@ -23,12 +20,8 @@ namespace Android.Content
         ISharedPreferencesEditor PutString(string key, string value);
         ISharedPreferencesEditor PutBoolean(string key, bool value);
         ISharedPreferencesEditor PutInt(string key, int value);
-        ISharedPreferencesEditor PutLong(string key, long value);
-        ISharedPreferencesEditor PutFloat(string key, float value);
         ISharedPreferencesEditor Remove(string key);
-        ISharedPreferencesEditor Clear();
         bool Commit();
-        void Apply();
     }
 
     internal sealed class PreferenceStore : Java.Lang.Object, ISharedPreferences
@@ -50,31 +43,22 @@ namespace Android.Content
         public string GetString(string key, string defValue) => Read(key, defValue, e => e.ToString());
         public bool GetBoolean(string key, bool defValue) => Read(key, defValue, e => e.GetBoolean());
         public int GetInt(string key, int defValue) => Read(key, defValue, e => e.GetInt32());
-        public long GetLong(string key, long defValue) => Read(key, defValue, e => e.GetInt64());
-        public float GetFloat(string key, float defValue) => Read(key, defValue, e => e.GetSingle());
-        public bool Contains(string key) { lock (map) return map.ContainsKey(key); }
         public ISharedPreferencesEditor Edit() => new Editor(this);
 
         sealed class Editor : Java.Lang.Object, ISharedPreferencesEditor
         {
             readonly PreferenceStore p;
             readonly Dictionary<string, object> puts = new();
-            bool clear;
             public Editor(PreferenceStore p) { this.p = p; }
             ISharedPreferencesEditor Put(string k, object v) { puts[k] = v; return this; }
             public ISharedPreferencesEditor PutString(string key, string value) => Put(key, value);
             public ISharedPreferencesEditor PutBoolean(string key, bool value) => Put(key, value);
             public ISharedPreferencesEditor PutInt(string key, int value) => Put(key, value);
-            public ISharedPreferencesEditor PutLong(string key, long value) => Put(key, value);
-            public ISharedPreferencesEditor PutFloat(string key, float value) => Put(key, value);
             public ISharedPreferencesEditor Remove(string key) => Put(key, this);
-            public ISharedPreferencesEditor Clear() { clear = true; return this; }
-            public void Apply() => Commit();
             public bool Commit()
             {
                 lock (p.map)
                 {
-                    if (clear) p.map.Clear();
                     foreach (var (k, v) in puts)
                         if (v == this || v == null) p.map.Remove(k);
                         else p.map[k] = JsonSerializer.SerializeToElement(v);

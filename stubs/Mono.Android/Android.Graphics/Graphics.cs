@@ -8,7 +8,6 @@ namespace Android.Graphics
     {
         readonly int argb;
         public Color(int argb) { this.argb = argb; }
-        public Color(byte r, byte g, byte b) : this(r, g, b, 255) { }
         public Color(byte r, byte g, byte b, byte a) { argb = a << 24 | r << 16 | g << 8 | b; }
 
         public int ToArgb() => argb;
@@ -22,7 +21,6 @@ namespace Android.Graphics
         public static Color Gray => new(unchecked((int)0xFF888888));
         public static Color Red => new(unchecked((int)0xFFFF0000));
         public static Color Green => new(unchecked((int)0xFF00FF00));
-        public static Color Blue => new(unchecked((int)0xFF0000FF));
         public static Color Transparent => new(0);
 
         public static Color ParseColor(string colorString)
@@ -38,7 +36,7 @@ namespace Android.Graphics
     }
 
     [Flags]
-    public enum PaintFlags { AntiAlias = 1, UnderlineText = 8, StrikeThruText = 16 }
+    public enum PaintFlags { StrikeThruText = 16 }
 
     public sealed class Bitmap : Java.Lang.Object, Android.OS.IParcelable
     {
@@ -55,7 +53,7 @@ namespace Android.Graphics
 
 namespace Android.Graphics.Drawables
 {
-    public enum ShapeType { Rectangle = 0, Oval = 1, Line = 2, Ring = 3 }
+    public enum ShapeType { Rectangle = 0, Oval = 1 }
 
     public abstract class Drawable : Java.Lang.Object { }
 
@@ -71,6 +69,5 @@ namespace Android.Graphics.Drawables
         public virtual void SetCornerRadius(float radius) { }
         public virtual void SetShape(ShapeType shape) { }
         public virtual void SetColor(int argb) { }
-        public virtual void SetStroke(int width, Color color) { }
     }
 }

@@ -8,18 +8,16 @@ namespace Android.Net
 
     public class ConnectivityManager : Java.Lang.Object
     {
-        public virtual NetworkInfo ActiveNetworkInfo => HostState.Connected ? new NetworkInfo(HostState.WifiConnected ? ConnectivityType.Wifi : ConnectivityType.Mobile, true) : null;
+        public virtual NetworkInfo ActiveNetworkInfo => HostState.Connected ? new NetworkInfo(true) : null;
         public virtual NetworkInfo GetNetworkInfo(ConnectivityType networkType) =>
-            new NetworkInfo(networkType, HostState.Connected && (networkType == ConnectivityType.Wifi ? HostState.WifiConnected : !HostState.WifiConnected));
+            new NetworkInfo(HostState.Connected && (networkType == ConnectivityType.Wifi ? HostState.WifiConnected : !HostState.WifiConnected));
     }
 
     public class NetworkInfo : Java.Lang.Object
     {
         readonly bool connected;
-        internal NetworkInfo(ConnectivityType type, bool connected) { Type = type; this.connected = connected; }
-        public virtual ConnectivityType Type { get; }
+        internal NetworkInfo(bool connected) { this.connected = connected; }
         public virtual bool IsConnected => connected;
-        public virtual bool IsConnectedOrConnecting => connected;
         public virtual State GetState() => connected ? State.Connected : State.Disconnected;
 
         public sealed class State : Java.Lang.Enum
@@ -34,7 +32,6 @@ namespace Android.Net
     {
         internal string Value;
         public static Uri FromFile(Java.IO.File file) => new HostUri { Value = "file://" + file.AbsolutePath };
-        public static Uri Parse(string uriString) => new HostUri { Value = uriString };
         public override string ToString() => Value;
         sealed class HostUri : Uri { }
     }

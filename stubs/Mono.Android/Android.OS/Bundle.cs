@@ -11,25 +11,17 @@ namespace Android.OS
         T Get<T>(string key, T def) => Map.TryGetValue(key, out var v) && v is T t ? t : def;
         public virtual void PutString(string key, string value) => Map[key] = value;
         public virtual string GetString(string key) => Get<string>(key, null);
-        public virtual string GetString(string key, string defaultValue) => Get(key, defaultValue);
         public virtual void PutBoolean(string key, bool value) => Map[key] = value;
         public virtual bool GetBoolean(string key) => Get(key, false);
         public virtual bool GetBoolean(string key, bool defaultValue) => Get(key, defaultValue);
         public virtual void PutInt(string key, int value) => Map[key] = value;
-        public virtual int GetInt(string key) => Get(key, 0);
-        public virtual int GetInt(string key, int defaultValue) => Get(key, defaultValue);
         public virtual bool ContainsKey(string key) => Map.ContainsKey(key);
-        public virtual ICollection<string> KeySet() => Map.Keys;
-        public virtual void Remove(string key) => Map.Remove(key);
-        public virtual int Size() => Map.Count;
     }
 
     public sealed class Bundle : BaseBundle, IParcelable
     {
         public Bundle() { }
         public Bundle(Bundle b) { if (b != null) foreach (var kv in b.Map) Map[kv.Key] = kv.Value; }
-        public void PutParcelable(string key, IParcelable value) => Map[key] = value;
-        public Java.Lang.Object GetParcelable(string key) => Java.Lang.Object.Wrap(Map.TryGetValue(key, out var v) ? v : null);
         public int DescribeContents() => 0;
         public void WriteToParcel(Parcel dest, ParcelableWriteFlags flags) => dest.Write(new Bundle(this));
     }

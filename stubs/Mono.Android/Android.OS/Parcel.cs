@@ -7,7 +7,7 @@ using System.Reflection;
 namespace Android.OS
 {
     [Flags]
-    public enum ParcelableWriteFlags { None = 0, ReturnValue = 1 }
+    public enum ParcelableWriteFlags { None = 0 }
 
     public interface IParcelable : Android.Runtime.IJavaObject
     {
@@ -18,7 +18,6 @@ namespace Android.OS
     public interface IParcelableCreator : Android.Runtime.IJavaObject
     {
         Java.Lang.Object CreateFromParcel(Parcel source);
-        Java.Lang.Object[] NewArray(int size);
     }
 
     public sealed class Parcel : Java.Lang.Object
@@ -32,8 +31,6 @@ namespace Android.OS
         public string ReadString() => Read<string>();
         public void WriteInt(int val) => Write(val);
         public int ReadInt() => Read<int>();
-        public void WriteLong(long val) => Write(val);
-        public long ReadLong() => Read<long>();
         public void WriteDouble(double val) => Write(val);
         public double ReadDouble() => Read<double>();
 

@@ -3,7 +3,7 @@ using System;
 
 namespace Android.Runtime
 {
-    public enum JniHandleOwnership { DoNotTransfer = 0, TransferLocalRef = 1, TransferGlobalRef = 2 }
+    public enum JniHandleOwnership { DoNotTransfer = 0, TransferLocalRef = 1 }
 
     public struct JValue
     {
@@ -11,7 +11,6 @@ namespace Android.Runtime
         public JValue(bool value) { this.value = value ? 1 : 0; }
         public JValue(sbyte value) { this.value = value; }
         public JValue(int value) { this.value = value; }
-        public JValue(long value) { this.value = value; }
         public JValue(IntPtr value) { this.value = (long)value; }
         public JValue(IJavaObject value) { this.value = (long)(value?.Handle ?? IntPtr.Zero); }
     }
@@ -43,7 +42,6 @@ namespace Android.Runtime
         public static void CopyArray(byte[] src, IntPtr dest) => throw NoJvm();
         public static void CopyArray(IntPtr src, byte[] dest) => throw NoJvm();
         public static Array GetArray(IntPtr array_ptr, JniHandleOwnership transfer, Type element_type) => array_ptr == IntPtr.Zero ? null : throw NoJvm();
-        public static void CallVoidMethod(IntPtr jobject, IntPtr jmethod) => throw NoJvm();
         public static void CallVoidMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => throw NoJvm();
         public static void CallVoidMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => throw NoJvm();
         public static void CallNonvirtualVoidMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => throw NoJvm();

@@ -26,32 +26,19 @@ namespace Android.Support.V4.App
         public virtual bool UserVisibleHint { get; set; } = true;
         public virtual Java.Lang.Object EnterTransition { get; set; }
         public bool IsVisible => view != null && resumed && view.Visibility == ViewStates.Visible;
-        public bool IsAdded => activity != null;
         public View View => view;
-        public Android.Content.Res.Resources Resources => Android.Content.Res.Resources.Instance;
-        public string GetString(int resId) => Resources.GetString(resId);
 
         public virtual void OnCreate(Bundle savedInstanceState) { }
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
-        public virtual void OnViewCreated(View view, Bundle savedInstanceState) { }
-        public virtual void OnActivityCreated(Bundle savedInstanceState) { }
-        public virtual void OnStart() { }
         public virtual void OnResume() { }
-        public virtual void OnPause() { }
-        public virtual void OnStop() { }
-        public virtual void OnDestroyView() { }
-        public virtual void OnDestroy() { }
 
-        // Brings the fragment up to the host activity's state: create, view, start, resume.
+        // Brings the fragment up to the host activity's state: create, view, resume.
         internal View Attach(FragmentManager fm, ViewGroup container)
         {
             manager = fm; activity = fm.Activity;
             fm.Active.Add(this);
             if (!created) { created = true; OnCreate(null); }
             view = OnCreateView(LayoutInflater.From(activity), container, null);
-            if (view != null) OnViewCreated(view, null);
-            OnActivityCreated(null);
-            OnStart();
             if (activity.State == LifeState.Resumed) DoResume();
             return view;
         }
@@ -59,13 +46,12 @@ namespace Android.Support.V4.App
         internal void Detach()
         {
             DoPause();
-            OnStop(); OnDestroyView(); OnDestroy();
             manager?.Active.Remove(this);
             view = null; activity = null;
         }
 
         internal void DoResume() { if (resumed) return; resumed = true; OnResume(); }
-        internal void DoPause() { if (!resumed) return; resumed = false; OnPause(); }
+        internal void DoPause() => resumed = false;
     }
 
     public class FragmentActivity : Activity
@@ -89,7 +75,6 @@ namespace Android.Support.V4.App
     {
         Dialog dialog;
         public DialogFragment() { }
-        public Dialog Dialog => dialog;
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
 
         public virtual void Show(FragmentManager manager, string tag)
@@ -99,20 +84,11 @@ namespace Android.Support.V4.App
             dialog = OnCreateDialog(null);
             dialog.Show();
         }
-
-        public virtual void Dismiss() => dialog?.Dismiss();
     }
 
     public abstract class FragmentStatePagerAdapter : Android.Support.V4.View.PagerAdapter
     {
         protected FragmentStatePagerAdapter(FragmentManager fm) { Manager = fm; }
-        internal readonly FragmentManager Manager;
-        public abstract Fragment GetItem(int position);
-    }
-
-    public abstract class FragmentPagerAdapter : Android.Support.V4.View.PagerAdapter
-    {
-        protected FragmentPagerAdapter(FragmentManager fm) { Manager = fm; }
         internal readonly FragmentManager Manager;
         public abstract Fragment GetItem(int position);
     }

@@ -65,7 +65,7 @@ namespace Android.Support.V4.View
             for (int i = Math.Max(0, current - 1); i <= Math.Min(n - 1, current + 1); i++)
             {
                 if (pages.ContainsKey(i) || fm == null) continue;
-                var f = adapter is FragmentStatePagerAdapter s ? s.GetItem(i) : (adapter as FragmentPagerAdapter)?.GetItem(i);
+                var f = (adapter as FragmentStatePagerAdapter)?.GetItem(i);
                 if (f == null) continue;
                 pages[i] = f;
                 f.UserVisibleHint = i == current;

@@ -3,20 +3,10 @@ using System;
 
 namespace Android.Text
 {
-    public interface IEditable : Android.Runtime.IJavaObject { }
-
-    public class AfterTextChangedEventArgs : EventArgs
-    {
-        public AfterTextChangedEventArgs(IEditable editable) { Editable = editable; }
-        public IEditable Editable { get; }
-    }
+    public class AfterTextChangedEventArgs : EventArgs { }
 
     [Flags]
-    public enum InputTypes
-    {
-        Null = 0, ClassText = 1, ClassNumber = 2, ClassPhone = 3, ClassDatetime = 4,
-        TextVariationPassword = 0x80, NumberFlagSigned = 0x1000, NumberFlagDecimal = 0x2000, TextFlagMultiLine = 0x20000,
-    }
+    public enum InputTypes { Null = 0, ClassText = 1 }
 }
 
 namespace Android.Text.Method

@@ -3,38 +3,28 @@ using System;
 
 namespace Android.Util
 {
-    public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2, Pt = 3, In = 4, Mm = 5 }
+    public enum ComplexUnitType { Dip = 1, Sp = 2 }
 
-    [Flags]
-    public enum Base64Flags { Default = 0, NoPadding = 1, NoWrap = 2, Crlf = 4, UrlSafe = 8 }
+    public enum Base64Flags { Default = 0 }
 
     public sealed class Base64 : Java.Lang.Object
     {
+        // Default flags: lines of 76 characters, each ended by a newline.
         public static string EncodeToString(byte[] input, Base64Flags flags)
         {
             var s = Convert.ToBase64String(input);
-            if (flags.HasFlag(Base64Flags.UrlSafe)) s = s.Replace('+', '-').Replace('/', '_');
-            if (flags.HasFlag(Base64Flags.NoPadding)) s = s.TrimEnd('=');
-            if (!flags.HasFlag(Base64Flags.NoWrap))
-            {
-                var sb = new System.Text.StringBuilder();
-                for (int i = 0; i < s.Length; i += 76) sb.Append(s, i, Math.Min(76, s.Length - i)).Append(flags.HasFlag(Base64Flags.Crlf) ? "\r\n" : "\n");
-                s = sb.ToString();
-            }
-            return s;
+            var sb = new System.Text.StringBuilder();
+            for (int i = 0; i < s.Length; i += 76) sb.Append(s, i, Math.Min(76, s.Length - i)).Append('\n');
+            return sb.ToString();
         }
-        public static byte[] Decode(string str, Base64Flags flags) => Convert.FromBase64String(str.Replace('-', '+').Replace('_', '/').Replace("\n", "").Replace("\r", ""));
     }
 
     public sealed class Log : Java.Lang.Object
     {
-        public static bool Enabled = true;
-        static int Write(string level, string tag, string msg) { if (Enabled) Console.Error.WriteLine($"{level}/{tag}: {msg}"); return 0; }
+        static int Write(string level, string tag, string msg) { Console.Error.WriteLine($"{level}/{tag}: {msg}"); return 0; }
         public static int Error(string tag, string msg) => Write("E", tag, msg);
-        public static int Warn(string tag, string msg) => Write("W", tag, msg);
         public static int Info(string tag, string msg) => Write("I", tag, msg);
         public static int Debug(string tag, string msg) => Write("D", tag, msg);
-        public static int Verbose(string tag, string msg) => Write("V", tag, msg);
     }
 
     public class DisplayMetrics : Java.Lang.Object

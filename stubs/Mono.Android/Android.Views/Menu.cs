@@ -12,9 +12,6 @@ namespace Android.Views
     public interface IMenu : IJavaObject
     {
         IMenuItem FindItem(int id);
-        IMenuItem GetItem(int index);
-        int Size();
-        void Clear();
     }
 
     public interface IMenuItem : IJavaObject
@@ -23,7 +20,6 @@ namespace Android.Views
         bool IsVisible { get; }
         View ActionView { get; }
         IMenuItem SetVisible(bool visible);
-        IMenuItem SetEnabled(bool enabled);
         IMenuItem SetIcon(int iconRes);
     }
 
@@ -53,14 +49,11 @@ namespace Android.Views
     {
         public int ItemId { get; set; }
         public string IdName, Title;
-        public int Icon;
         public bool IsVisible { get; set; } = true;
-        public bool Enabled = true;
         public View ActionView { get; set; }
         public HostMenu SubMenu;
         public IMenuItem SetVisible(bool visible) { IsVisible = visible; return this; }
-        public IMenuItem SetEnabled(bool enabled) { Enabled = enabled; return this; }
-        public IMenuItem SetIcon(int iconRes) { Icon = iconRes; return this; }
+        public IMenuItem SetIcon(int iconRes) => this;
     }
 
     public class MenuInflater : Java.Lang.Object
@@ -74,17 +67,14 @@ namespace Android.Views
         {
             foreach (var x in e.Elements())
             {
-                if (x.Name.LocalName == "group") { Fill(menu, x); continue; }
                 if (x.Name.LocalName != "item") continue;
-                string A(string n) => (string)x.Attribute(ResourceTable.AndroidNs + n) ?? x.Attributes().FirstOrDefault(a => a.Name.LocalName == n)?.Value;
+                string A(string n) => (string)x.Attribute(ResourceTable.AndroidNs + n);
                 var id = A("id");
                 var item = new HostMenuItem
                 {
                     ItemId = HostState.Res.RefId(id, true),
                     IdName = id?.Substring(id.IndexOf('/') + 1),
                     Title = HostState.Res.Resolve(A("title")),
-                    IsVisible = A("visible") != "false",
-                    Enabled = A("enabled") != "false",
                 };
                 var cls = A("actionViewClass");
                 if (cls != null) item.ActionView = Inflater.CreateView(context, cls, null);

@@ -42,10 +42,7 @@ namespace Android.Views
         public virtual ViewGroup.LayoutParams LayoutParameters { get; set; }
         public virtual Android.OS.IBinder WindowToken => new Android.OS.Binder();
         public virtual bool HasFocus => focused;
-        public bool IsFocused => focused;
         public int Width => LayoutParameters?.Width > 0 ? LayoutParameters.Width : 480;
-        public int Height => LayoutParameters?.Height > 0 ? LayoutParameters.Height : 48;
-        internal int BackgroundColor, BackgroundResource;
 
         public event EventHandler Click;
         public event EventHandler<LongClickEventArgs> LongClick;
@@ -73,8 +70,6 @@ namespace Android.Views
             LongClick(this, e);
             return e.Handled;
         }
-
-        internal bool HasClickHandler => Click != null;
 
         // Key delivery as Android does it: the key listener (KeyPress) first; returns whether it was handled.
         internal virtual bool DispatchKey(KeyEvent e)
@@ -135,13 +130,12 @@ namespace Android.Views
             }
         }
 
-        public virtual void SetBackgroundColor(Color color) => BackgroundColor = color.ToArgb();
-        public virtual void SetBackgroundResource(int resid) => BackgroundResource = resid;
+        public virtual void SetBackgroundColor(Color color) { }
+        public virtual void SetBackgroundResource(int resid) { }
         public virtual void SetBackgroundDrawable(Drawable background) { }
         public virtual void SetPadding(int left, int top, int right, int bottom) { }
         public virtual void ScrollTo(int x, int y) { }
         public virtual void Invalidate() { }
-        public virtual void RequestLayout() { }
 
         public class LongClickEventArgs : EventArgs
         {
@@ -151,7 +145,7 @@ namespace Android.Views
 
         public class KeyEventArgs : EventArgs
         {
-            public KeyEventArgs(bool handled, Keycode keyCode, KeyEvent e) { Handled = handled; KeyCode = keyCode; Event = e; }
+            public KeyEventArgs(bool handled, Keycode keyCode, KeyEvent e) { Handled = handled; KeyCode = keyCode; }
             public bool Handled { get; set; }
             public Keycode KeyCode { get; }
             public KeyEvent Event { get; }

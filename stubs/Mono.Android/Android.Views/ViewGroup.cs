@@ -16,12 +16,10 @@ namespace Android.Views
 
         IViewParent IViewParent.Parent => Parent;
         public virtual int ChildCount => Children.Count;
-        public event EventHandler<ChildViewAddedEventArgs> ChildViewAdded;
         public event EventHandler<ChildViewRemovedEventArgs> ChildViewRemoved;
 
         public virtual View GetChildAt(int index) => index >= 0 && index < Children.Count ? Children[index] : null;
         public virtual void AddView(View child) => AddView(child, -1);
-        public virtual void AddView(View child, ViewGroup.LayoutParams @params) { child.LayoutParameters = @params; AddView(child, -1); }
 
         internal virtual LayoutParams NewParams(int width, int height) => new MarginLayoutParams(width, height);
 
@@ -31,7 +29,6 @@ namespace Android.Views
             if (child.parent != null) throw new InvalidOperationException("The specified child already has a parent. You must call removeView() on the child's parent first.");
             child.parent = this;
             if (index < 0 || index > Children.Count) Children.Add(child); else Children.Insert(index, child);
-            ChildViewAdded?.Invoke(this, new ChildViewAddedEventArgs(child));
             RaiseLayoutChange();
         }
 
@@ -52,12 +49,6 @@ namespace Android.Views
             return null;
         }
 
-        public class ChildViewAddedEventArgs : EventArgs
-        {
-            public ChildViewAddedEventArgs(View child) { Child = child; }
-            public View Child { get; }
-        }
-
         public class ChildViewRemovedEventArgs : EventArgs
         {
             public ChildViewRemovedEventArgs(View child) { Child = child; }
@@ -67,7 +58,6 @@ namespace Android.Views
         public class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1;
-            public const int FillParent = -1;
             public const int WrapContent = -2;
             public LayoutParams(int width, int height) { Width = width; Height = height; }
             public int Width { get; set; }
@@ -77,8 +67,7 @@ namespace Android.Views
         public class MarginLayoutParams : LayoutParams
         {
             public MarginLayoutParams(int width, int height) : base(width, height) { }
-            public int LeftMargin, TopMargin, RightMargin, BottomMargin;
-            public virtual void SetMargins(int left, int top, int right, int bottom) { LeftMargin = left; TopMargin = top; RightMargin = right; BottomMargin = bottom; }
+            public virtual void SetMargins(int left, int top, int right, int bottom) { }
         }
     }
 }

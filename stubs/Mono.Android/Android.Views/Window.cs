@@ -4,19 +4,19 @@ using Android.Runtime;
 
 namespace Android.Views
 {
-    public enum WindowFeatures { NoTitle = 1, Progress = 2, IndeterminateProgress = 5, ActionBar = 8, ActionBarOverlay = 9 }
+    public enum WindowFeatures { NoTitle = 1, IndeterminateProgress = 5, ActionBar = 8 }
 
     [Flags]
-    public enum SoftInput { StateUnspecified = 0, StateUnchanged = 1, StateHidden = 2, StateAlwaysHidden = 3, StateVisible = 4, StateAlwaysVisible = 5, AdjustResize = 16, AdjustPan = 32, AdjustNothing = 48 }
+    public enum SoftInput { StateHidden = 2, StateVisible = 4, AdjustResize = 16, AdjustPan = 32 }
 
-    public enum SurfaceOrientation { Rotation0 = 0, Rotation90 = 1, Rotation180 = 2, Rotation270 = 3 }
+    public enum SurfaceOrientation { Rotation0 = 0 }
 
     [Flags]
-    public enum GravityFlags { NoGravity = 0, CenterHorizontal = 1, Left = 3, Right = 5, CenterVertical = 16, Center = 17, Top = 48, Bottom = 80, Start = 8388611, End = 8388613 }
+    public enum GravityFlags { Bottom = 80 }
 
-    public enum KeyEventActions { Down = 0, Up = 1, Multiple = 2 }
+    public enum KeyEventActions { Down = 0, Up = 1 }
 
-    public enum Keycode { Unknown = 0, Back = 4, DpadCenter = 23, Tab = 61, Space = 62, Enter = 66, Del = 67, Menu = 82, Escape = 111 }
+    public enum Keycode { Back = 4, Enter = 66 }
 
     public abstract class InputEvent : Java.Lang.Object { }
 
@@ -29,10 +29,8 @@ namespace Android.Views
 
     public abstract class Window : Java.Lang.Object
     {
-        internal SoftInput SoftInputMode;
-        public virtual void SetSoftInputMode(SoftInput mode) => SoftInputMode = mode;
+        public virtual void SetSoftInputMode(SoftInput mode) { }
         public virtual void SetBackgroundDrawableResource(int resId) { }
-        public virtual void SetLayout(int width, int height) { }
     }
 
     internal sealed class HostWindow : Window { }
@@ -57,12 +55,12 @@ namespace Android.Views
 namespace Android.Views.InputMethods
 {
     [Flags]
-    public enum HideSoftInputFlags { None = 0, ImplicitOnly = 1, NotAlways = 2 }
+    public enum HideSoftInputFlags { None = 0, ImplicitOnly = 1 }
 
     [Flags]
-    public enum ShowFlags { Implicit = 1, Forced = 2 }
+    public enum ShowFlags { Forced = 2 }
 
-    public enum ImeAction { ImeNull = 0, Unspecified = 0, None = 1, Go = 2, Search = 3, Send = 4, Next = 5, Done = 6, Previous = 7 }
+    public enum ImeAction { Unspecified = 0, Search = 3, Next = 5, Done = 6 }
 
     public sealed class InputMethodManager : Java.Lang.Object
     {

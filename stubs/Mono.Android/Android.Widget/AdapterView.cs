@@ -26,14 +26,12 @@ namespace Android.Widget
         public virtual int Count => RawAdapter?.Count ?? 0;
         public virtual int SelectedItemPosition => selected;
         public virtual Java.Lang.Object SelectedItem => selected >= 0 && selected < Count ? RawAdapter.GetItem(selected) : null;
-        public virtual long SelectedItemId => selected >= 0 && selected < Count ? RawAdapter.GetItemId(selected) : long.MinValue;
         public virtual Java.Lang.Object GetItemAtPosition(int position) => position >= 0 && position < Count ? RawAdapter.GetItem(position) : null;
         public abstract void SetSelection(int position);
 
         public event EventHandler<ItemClickEventArgs> ItemClick;
         public event EventHandler<ItemLongClickEventArgs> ItemLongClick;
         public event EventHandler<ItemSelectedEventArgs> ItemSelected;
-        public event EventHandler<NothingSelectedEventArgs> NothingSelected;
 
         public virtual bool PerformItemClick(View view, int position, long id)
         {
@@ -92,7 +90,6 @@ namespace Android.Widget
             {
                 notified = selected;
                 if (selected >= 0) ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, RowView(selected), selected, a.GetItemId(selected)));
-                else NothingSelected?.Invoke(this, new NothingSelectedEventArgs(this));
             }
         }
 
@@ -143,12 +140,6 @@ namespace Android.Widget
             public View View { get; }
             public int Position { get; }
             public long Id { get; }
-        }
-
-        public class NothingSelectedEventArgs : EventArgs
-        {
-            public NothingSelectedEventArgs(AdapterView parent) { Parent = parent; }
-            public AdapterView Parent { get; }
         }
     }
 

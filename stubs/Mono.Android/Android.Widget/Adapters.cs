@@ -16,15 +16,9 @@ namespace Android.Widget
         View GetView(int position, View convertView, ViewGroup parent);
     }
 
-    public interface IListAdapter : IAdapter
-    {
-        bool IsEnabled(int position);
-    }
+    public interface IListAdapter : IAdapter { }
 
-    public interface ISpinnerAdapter : IAdapter
-    {
-        View GetDropDownView(int position, View convertView, ViewGroup parent);
-    }
+    public interface ISpinnerAdapter : IAdapter { }
 
     public abstract class BaseAdapter : Java.Lang.Object, IListAdapter, ISpinnerAdapter
     {
@@ -34,10 +28,6 @@ namespace Android.Widget
         public abstract Java.Lang.Object GetItem(int position);
         public abstract long GetItemId(int position);
         public abstract View GetView(int position, View convertView, ViewGroup parent);
-        public virtual View GetDropDownView(int position, View convertView, ViewGroup parent) => GetView(position, convertView, parent);
-        public virtual bool IsEnabled(int position) => true;
-        public virtual bool HasStableIds => false;
-        public virtual bool IsEmpty => Count == 0;
         public virtual void NotifyDataSetChanged() => Changed?.Invoke();
         public virtual void NotifyDataSetInvalidated() => Changed?.Invoke();
     }
@@ -53,15 +43,13 @@ namespace Android.Widget
     {
         internal readonly List<object> Items;
         readonly int resource;
-        int dropDownResource;
 
-        public ArrayAdapter(Context context, int textViewResourceId) : this(context, textViewResourceId, (IEnumerable)null) { }
         public ArrayAdapter(Context context, int textViewResourceId, IList objects) : this(context, textViewResourceId, (IEnumerable)objects) { }
 
         internal ArrayAdapter(Context context, int resource, IEnumerable objects)
         {
             Context = context;
-            this.resource = dropDownResource = resource;
+            this.resource = resource;
             Items = objects?.Cast<object>().ToList() ?? new List<object>();
         }
 
@@ -69,12 +57,9 @@ namespace Android.Widget
         public override int Count => Items.Count;
         public override Java.Lang.Object GetItem(int position) => Java.Lang.Object.Wrap(Items[position]);
         public override long GetItemId(int position) => position;
-        public override View GetView(int position, View convertView, ViewGroup parent) => Create(position, convertView, parent, resource);
-        public override View GetDropDownView(int position, View convertView, ViewGroup parent) => Create(position, convertView, parent, dropDownResource);
-
-        View Create(int position, View convertView, ViewGroup parent, int res)
+        public override View GetView(int position, View convertView, ViewGroup parent)
         {
-            var v = convertView ?? LayoutInflater.From(Context).Inflate(res, parent, false);
+            var v = convertView ?? LayoutInflater.From(Context).Inflate(resource, parent, false);
             var tv = v as TextView ?? v.FindViewById(Android.Resource.Id.Text1) as TextView ?? FirstText(v)
                 ?? throw new InvalidOperationException("ArrayAdapter requires the resource ID to be a TextView");
             tv.Text = Items[position]?.ToString() ?? "";
@@ -83,7 +68,7 @@ namespace Android.Widget
 
         static TextView FirstText(View v) => v as TextView ?? (v as ViewGroup)?.Children.Select(FirstText).FirstOrDefault(t => t != null);
 
-        public virtual void SetDropDownViewResource(int resource) => dropDownResource = resource;
+        public virtual void SetDropDownViewResource(int resource) { }
         public virtual void Clear() { Items.Clear(); NotifyDataSetChanged(); }
         public virtual int GetPosition(Java.Lang.Object item) { var u = Java.Lang.Object.Unwrap(item); return Items.FindIndex(x => Equals(x, u)); }
 
@@ -93,7 +78,6 @@ namespace Android.Widget
 
     public class ArrayAdapter<T> : ArrayAdapter
     {
-        public ArrayAdapter(Context context, int textViewResourceId) : base(context, textViewResourceId, (IEnumerable)null) { }
         public ArrayAdapter(Context context, int textViewResourceId, IList<T> objects) : base(context, textViewResourceId, (IEnumerable)objects) { }
         public ArrayAdapter(Context context, int textViewResourceId, T[] objects) : base(context, textViewResourceId, (IEnumerable)objects) { }
 
@@ -101,7 +85,5 @@ namespace Android.Widget
         public int GetPosition(T item) => Items.FindIndex(x => Equals(x, item));
         public void Add(T item) { Items.Add(item); NotifyDataSetChanged(); }
         public void AddAll(ICollection<T> collection) { Items.AddRange(collection.Cast<object>()); NotifyDataSetChanged(); }
-        public void Insert(T item, int index) { Items.Insert(index, item); NotifyDataSetChanged(); }
-        public void Remove(T item) { Items.Remove(item); NotifyDataSetChanged(); }
     }
 }

@@ -18,7 +18,7 @@ namespace Android.Widget
         public string Text
         {
             get => text;
-            set { text = value ?? ""; AfterTextChanged?.Invoke(this, new AfterTextChangedEventArgs(null)); }
+            set { text = value ?? ""; AfterTextChanged?.Invoke(this, new AfterTextChangedEventArgs()); }
         }
 
         public string Hint { get; set; }
@@ -27,13 +27,12 @@ namespace Android.Widget
         public virtual float TextSize { get; set; } = 14;
         public virtual PaintFlags PaintFlags { get; set; }
         public virtual Android.Text.Method.ITransformationMethod TransformationMethod { get; set; }
-        internal int TextColor;
 
         public event EventHandler<AfterTextChangedEventArgs> AfterTextChanged;
         public event EventHandler<EditorActionEventArgs> EditorAction;
 
         public virtual void SetTextSize(ComplexUnitType unit, float size) => TextSize = size;
-        public virtual void SetTextColor(Color color) => TextColor = color.ToArgb();
+        public virtual void SetTextColor(Color color) { }
         public virtual void SetCompoundDrawablesWithIntrinsicBounds(int left, int top, int right, int bottom) { }
 
         internal bool OnEditorAction(ImeAction action, KeyEvent e)
@@ -46,20 +45,18 @@ namespace Android.Widget
 
         public class EditorActionEventArgs : EventArgs
         {
-            public EditorActionEventArgs(bool handled, ImeAction actionId, KeyEvent e) { Handled = handled; ActionId = actionId; Event = e; }
+            public EditorActionEventArgs(bool handled, ImeAction actionId, KeyEvent e) { Handled = handled; ActionId = actionId; }
             public bool Handled { get; set; }
             public ImeAction ActionId { get; }
-            public KeyEvent Event { get; }
         }
     }
 
     public class EditText : TextView
     {
-        public EditText(Context context) : base(context) { Focusable = true; }
-        public EditText(Context context, IAttributeSet attrs) : base(context, attrs) { Focusable = true; }
-        internal int SelStart, SelEnd;
-        public virtual void SetSelection(int index) { SelStart = SelEnd = index; }
-        public virtual void SetSelection(int start, int stop) { SelStart = start; SelEnd = stop; }
+        public EditText(Context context) : base(context) { }
+        public EditText(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public virtual void SetSelection(int index) { }
+        public virtual void SetSelection(int start, int stop) { }
     }
 
     public class Button : TextView
@@ -68,19 +65,11 @@ namespace Android.Widget
         public Button(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
-    public interface ICheckable : Android.Runtime.IJavaObject
-    {
-        bool Checked { get; set; }
-        void Toggle();
-    }
-
-    public abstract class CompoundButton : Button, ICheckable
+    public abstract class CompoundButton : Button
     {
         bool isChecked;
         protected CompoundButton(Context context) : base(context) { }
         protected CompoundButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-
-        public event EventHandler<CheckedChangeEventArgs> CheckedChange;
 
         public virtual bool Checked
         {
@@ -91,7 +80,6 @@ namespace Android.Widget
                 isChecked = value;
                 if (value && this is RadioButton && parent is RadioGroup g)
                     foreach (var c in g.Children) if (c != this && c is RadioButton r) r.Checked = false;
-                CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value));
             }
         }
 
@@ -101,12 +89,6 @@ namespace Android.Widget
         {
             Toggle();
             return base.PerformClick();
-        }
-
-        public class CheckedChangeEventArgs : EventArgs
-        {
-            public CheckedChangeEventArgs(bool isChecked) { IsChecked = isChecked; }
-            public bool IsChecked { get; }
         }
     }
 

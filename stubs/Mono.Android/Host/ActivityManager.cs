@@ -25,36 +25,42 @@ namespace Android.Host
             if (type == null) { HostState.AddEvent("intent: " + intent); return; }
             var top = HostState.Top;
             var mode = type.GetCustomAttribute<ActivityAttribute>()?.LaunchMode ?? LaunchMode.Multiple;
-            Activity existing = null;
-            if (mode == LaunchMode.SingleInstance || mode == LaunchMode.SingleTask || intent.Flags.HasFlag(ActivityFlags.ClearTop))
-                existing = HostState.Stack.LastOrDefault(a => a.GetType() == type && !a.finishing);
-            else if (mode == LaunchMode.SingleTop || intent.Flags.HasFlag(ActivityFlags.SingleTop))
-                existing = top?.GetType() == type && !top.finishing ? top : null;
+            var existing = mode == LaunchMode.SingleInstance ? HostState.Stack.LastOrDefault(a => a.GetType() == type && !a.finishing) : null;
             if (existing != null)
             {
                 if (existing != top)
                 {
                     Pause(top);
-                    if (mode == LaunchMode.SingleInstance) { HostState.Stack.Remove(existing); HostState.Stack.Add(existing); }
-                    else foreach (var a in HostState.Stack.SkipWhile(a => a != existing).Skip(1).Reverse().ToList()) { a.finishing = true; HostState.Stack.Remove(a); Stop(a); Destroy(a); }
-                    if (HostState.Stack.Contains(top)) Stop(top);
+                    HostState.Stack.Remove(existing); HostState.Stack.Add(existing);
+                    Stop(top);
                 }
                 else Pause(existing);
                 existing.DoNewIntent(intent);
                 Resume(existing);
                 return;
             }
-            var act = (Activity)Activator.CreateInstance(type, true);
-            act.Intent = intent;
-            act.Caller = requestCode >= 0 ? caller : null;
-            act.RequestCode = requestCode;
+            var act = New(type, intent, requestCode >= 0 ? caller : null, requestCode);
             Pause(top);
             HostState.Stack.Add(act);
+            if (Create(act, null) && top != null && top.State == LifeState.Paused) Stop(top);
+        }
+
+        static Activity New(Type type, Intent intent, Activity caller, int requestCode)
+        {
+            var act = (Activity)Activator.CreateInstance(type, true);
+            act.Intent = intent; act.Caller = caller; act.RequestCode = requestCode;
+            return act;
+        }
+
+        // OnCreate (with the saved state, if any), then up to resumed unless the activity finished in OnCreate.
+        static bool Create(Activity act, Bundle state)
+        {
             act.State = LifeState.Created;
-            act.DoCreate(null);
-            if (act.finishing) { Remove(act); return; }
+            act.SavedState = state;
+            act.DoCreate(state);
+            if (act.finishing) { Remove(act); return false; }
             Resume(act);
-            if (top != null && top.State == LifeState.Paused) Stop(top);
+            return true;
         }
 
         // A configuration change (the host's `rotate`): the activity is saved, destroyed and created anew with its state.
@@ -69,15 +75,10 @@ namespace Android.Host
             a.DoSave(state);
             a.State = LifeState.Stopped; a.DoStop();
             Destroy(a);
-            var n = (Activity)Activator.CreateInstance(a.GetType(), true);
-            n.Intent = a.Intent; n.Caller = a.Caller; n.RequestCode = a.RequestCode;
+            var n = New(a.GetType(), a.Intent, a.Caller, a.RequestCode);
             foreach (var x in HostState.Stack) if (x.Caller == a) x.Caller = n;
             HostState.Stack[HostState.Stack.IndexOf(a)] = n;
-            n.State = LifeState.Created;
-            n.SavedState = state;
-            n.DoCreate(state);
-            if (n.finishing) { Remove(n); return; }
-            Resume(n);
+            Create(n, state);
         }
 
         static void Pause(Activity a)
@@ -99,7 +100,7 @@ namespace Android.Host
 
         static void Resume(Activity a)
         {
-            if (a.State == LifeState.Stopped) { a.DoRestart(); a.State = LifeState.Created; }
+            if (a.State == LifeState.Stopped) a.State = LifeState.Created;
             if (a.State == LifeState.Created)
             {
                 a.State = LifeState.Started; a.DoStart();
@@ -153,7 +154,7 @@ namespace Android.Host
             bool delivered = a.Caller == null || a.Caller.State == LifeState.Destroyed;
             if (wasTop && next != null)
             {
-                if (next.State == LifeState.Stopped) { next.DoRestart(); next.State = LifeState.Started; next.DoStart(); }
+                if (next.State == LifeState.Stopped) { next.State = LifeState.Started; next.DoStart(); }
                 if (a.Caller == next) { next.DoResult(a.RequestCode, a.ResultCode, a.ResultData); delivered = true; }
                 Resume(next);
             }

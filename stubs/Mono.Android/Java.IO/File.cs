@@ -8,7 +8,6 @@ namespace Java.IO
         readonly string path;
         public File(string pathname) { path = pathname; }
         public virtual string AbsolutePath => System.IO.Path.GetFullPath(path);
-        public virtual string Path => path;
         public override string ToString() => path;
     }
 }

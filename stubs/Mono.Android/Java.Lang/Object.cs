@@ -37,13 +37,6 @@ namespace Java.Lang
 
         public static implicit operator Object(string value) => Wrap(value);
         public static implicit operator Object(int value) => new Object(value);
-        public static implicit operator Object(long value) => new Object(value);
-        public static implicit operator Object(bool value) => new Object(value);
-        public static implicit operator Object(double value) => new Object(value);
-        public static explicit operator string(Object value) => value?.ToString();
         public static explicit operator int(Object value) => Convert.ToInt32(Unwrap(value));
-        public static explicit operator long(Object value) => Convert.ToInt64(Unwrap(value));
-        public static explicit operator bool(Object value) => Convert.ToBoolean(Unwrap(value));
-        public static explicit operator double(Object value) => Convert.ToDouble(Unwrap(value));
     }
 }

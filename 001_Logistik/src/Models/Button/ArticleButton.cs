@@ -1,6 +1,5 @@
 using Android.Content;
 using Android.Graphics;
-using Android.Util;
 
 namespace Logistik.Models.Button
 {
@@ -13,8 +12,6 @@ namespace Logistik.Models.Button
         private Color color;
 
         public ArticleButton(Context context) : base(context) { }
-
-        public ArticleButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public int Kollinr { get; set; }
         public string ArticleNr { get; set; }

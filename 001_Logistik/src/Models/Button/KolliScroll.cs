@@ -1,5 +1,4 @@
 using Android.Content;
-using Android.Util;
 using Android.Widget;
 
 namespace Logistik.Models.Button
@@ -10,8 +9,6 @@ namespace Logistik.Models.Button
     public class KolliScroll : ScrollView
     {
         public KolliScroll(Context context) : base(context) { }
-
-        public KolliScroll(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public int KolliNr { get; set; }
     }
