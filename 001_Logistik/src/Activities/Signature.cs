@@ -17,7 +17,7 @@ namespace Logistik.Activities
     [Activity(Label = "Signatur")]
     public class Signature : Activity
     {
-        private SignaturePadView signatureView;
+        private SignatureView signatureView;
 
         protected override void OnCreate(Bundle bundle)
         {
@@ -27,14 +27,14 @@ namespace Logistik.Activities
             ActionBar.SetHomeButtonEnabled(true);
             ActionBar.SetDisplayHomeAsUpEnabled(true);
 
-            signatureView = FindViewById<SignaturePadView>(Resource.Id.signatureView);
+            signatureView = FindViewById<SignatureView>(Resource.Id.signatureView);
             FindViewById<Button>(Resource.Id.SaveBtn).Click += SaveBtn_Click;
             FindViewById<Button>(Resource.Id.CancelBtn).Click += (s, e) => { SetResult(Result.Canceled); Finish(); };
         }
 
-        private async void SaveBtn_Click(object sender, EventArgs e)
+        private void SaveBtn_Click(object sender, EventArgs e)
         {
-            if (signatureView.IsBlank)
+            if (signatureView.IsEmpty)
             {
                 Toast.MakeText(this, "Ingen signatur", ToastLength.Short).Show();
                 return;
@@ -43,11 +43,7 @@ namespace Logistik.Activities
             try
             {
                 string filePath = ShellHelper.GetExternalStorageImagePath(Defs.deliveryImageName);
-                using (var image = await signatureView.GetImageStreamAsync(SignatureImageFormat.Png))
-                using (var stream = new FileStream(filePath, FileMode.Create))
-                {
-                    await image.CopyToAsync(stream);
-                }
+                File.WriteAllBytes(filePath, signatureView.ToPng());
                 SetResult(Result.Ok);
             }
             catch (Exception ex)

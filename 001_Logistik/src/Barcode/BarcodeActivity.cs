@@ -3,18 +3,17 @@ using System.Collections.Generic;
 using Android.App;
 using Android.OS;
 using Android.Support.V4.App;
-using Com.Cipherlab.Barcode;
+using CipherLab;
 using IntermecHoneywellLib;
-using BarcodeFormat = ZXing.BarcodeFormat;
 using ZXing.Mobile;
 
 namespace Logistik.Barcode
 {
     /// <summary>
     /// Base of the scanning screens. It finds the device's scanner from the manufacturer: the
-    /// CipherLab RS30 reader service, the Intermec/Honeywell reader (CN51 and others), or on other
-    /// devices the camera, started from a scan button. The screen in front holds the hardware
-    /// reader (taken in OnResume, given back in OnPause), and each read is raised as OnBarcode on
+    /// CipherLab RS30 reader, the Intermec/Honeywell reader (CN51 and others), or on other
+    /// devices the camera, started from a scan button. The screen in front has the hardware
+    /// reader enabled (in OnResume, disabled in OnPause), and each read is raised as OnBarcode on
     /// the UI thread.
     /// </summary>
     public class BarcodeActivity : FragmentActivity
@@ -32,9 +31,9 @@ namespace Logistik.Barcode
         public List<string> ManufacturorCLRS30 = new List<string> { "CIPHERLAB" };
         public List<string> CN51Manufacturors = new List<string> { "INTERMEC", "HONEYWELL" };
 
-        private ReaderManager cipherLabReader;
-        private BarcodeReader intermecReader;
-        private MobileBarcodeScanner cameraScanner;
+        private CipherLabReader cipherLabReader;
+        private IntermecReader intermecReader;
+        private CameraScanner cameraScanner;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -52,13 +51,14 @@ namespace Logistik.Barcode
         }
 
         /// <summary>
-        /// Connects to the CipherLab reader service. A second call keeps the first connection.
+        /// Opens the CipherLab reader. A second call keeps the first reader.
         /// </summary>
         public void InitCLRS30(Activity activity)
         {
             if (cipherLabReader != null)
                 return;
-            cipherLabReader = ReaderManager.InitInstance(activity);
+            cipherLabReader = new CipherLabReader();
+            cipherLabReader.CodeRead += RaiseBarcode;
             if (IsResumed)
                 TakeScanner();
         }
@@ -70,38 +70,36 @@ namespace Logistik.Barcode
         {
             if (intermecReader != null)
                 return;
-            intermecReader = new BarcodeReader(this);
-            intermecReader.BarcodeRead += (s, e) => RaiseBarcode(e.BarcodeData, e.Symbology);
+            intermecReader = new IntermecReader();
+            intermecReader.CodeRead += RaiseBarcode;
             if (IsResumed)
                 TakeScanner();
         }
 
         /// <summary>
-        /// A scan button: fires the hardware reader, or opens the camera where there is none.
+        /// A scan button: opens the camera where there is no hardware reader (a hardware read
+        /// needs no button here: the enabled reader raises it).
         /// </summary>
         public void StartScannersOnButtonClick()
         {
-            if (intermecReader != null)
-                intermecReader.SoftwareTrigger(true);
-            else if (cipherLabReader != null)
-                cipherLabReader.SoftScanTrigger();
-            else
+            if (intermecReader == null && cipherLabReader == null)
             {
                 if (cameraScanner == null)
-                    cameraScanner = new MobileBarcodeScanner();
+                    cameraScanner = new CameraScanner();
                 // Not awaited: the screen stays usable while the camera waits for a code.
-                cameraScanner.Scan().ContinueWith(t =>
+                cameraScanner.ReadAsync().ContinueWith(t =>
                 {
-                    if (t.Result != null)
-                        RunOnUiThread(() => RaiseBarcode(t.Result.Text, CameraSymbology(t.Result.BarcodeFormat)));
+                    if (t.Result.Code != null)
+                        RunOnUiThread(() => RaiseBarcode(t.Result.Code, t.Result.Symbology));
                 });
             }
         }
 
+        /// <summary>
+        /// Called after a read; the readers here stop by themselves, so there is nothing to stop.
+        /// </summary>
         public void StopScannerAfterButtonClick()
         {
-            if (intermecReader != null)
-                intermecReader.SoftwareTrigger(false);
         }
 
         private bool IsResumed { get; set; }
@@ -117,62 +115,25 @@ namespace Logistik.Barcode
         {
             IsResumed = false;
             if (intermecReader != null)
-                intermecReader.Release();
+                intermecReader.Disable();
             if (cipherLabReader != null)
-            {
-                cipherLabReader.DataReceived -= CipherLabReader_DataReceived;
-                cipherLabReader.SetActive(false);
-            }
-            base.OnPause();
-        }
-
-        protected override void OnDestroy()
-        {
-            if (intermecReader != null)
-                intermecReader.Close();
+                cipherLabReader.Disable();
             if (cameraScanner != null)
                 cameraScanner.Cancel();
-            base.OnDestroy();
+            base.OnPause();
         }
 
         private void TakeScanner()
         {
             if (intermecReader != null)
-                intermecReader.Claim();
+                intermecReader.Enable();
             if (cipherLabReader != null)
-            {
-                cipherLabReader.DataReceived -= CipherLabReader_DataReceived;
-                cipherLabReader.DataReceived += CipherLabReader_DataReceived;
-                cipherLabReader.SetActive(true);
-            }
-        }
-
-        private void CipherLabReader_DataReceived(object sender, ReaderDataEventArgs e)
-        {
-            RaiseBarcode(e.Data, e.CodeType);
+                cipherLabReader.Enable();
         }
 
         private void RaiseBarcode(string data, string symbology)
         {
             OnBarcode?.Invoke(this, new BarcodeEventArgs { Barcode = data, Symbology = symbology ?? string.Empty });
-        }
-
-        /// <summary>
-        /// The camera's formats under the symbology names the screens compare (Defs); others none.
-        /// </summary>
-        private static string CameraSymbology(BarcodeFormat format)
-        {
-            switch (format)
-            {
-                case BarcodeFormat.EAN_13: return "EAN13";
-                case BarcodeFormat.EAN_8: return "EAN8";
-                case BarcodeFormat.CODE_128: return "128";
-                case BarcodeFormat.CODE_39: return "Code_39";
-                case BarcodeFormat.ITF: return "Interleaved_2/5";
-                case BarcodeFormat.DATA_MATRIX: return "Datamatrix";
-                case BarcodeFormat.QR_CODE: return "QRCode";
-                default: return string.Empty;
-            }
         }
     }
 }

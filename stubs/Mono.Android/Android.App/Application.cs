@@ -41,5 +41,7 @@ namespace Android.App
 
         internal static bool RaiseScan(string code, string symbology) { var h = Scan; h?.Invoke(code, symbology); return h != null; }
         internal static bool RaiseSign() { var h = Sign; h?.Invoke(); return h != null; }
+        /// <summary>A new boot: nobody of an earlier app run listens.</summary>
+        internal static void Reset() { Scan = null; Sign = null; }
     }
 }

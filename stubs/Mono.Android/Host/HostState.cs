@@ -42,7 +42,7 @@ namespace Android.Host
         {
             Ui?.Quit();
             lock (Toasts) { Toasts.Clear(); Crashes.Clear(); Events.Clear(); }
-            Stack.Clear(); Dialogs.Clear(); App = null;
+            Stack.Clear(); Dialogs.Clear(); App = null; HostHooks.Reset();
             Android.Content.PreferenceStore.Clear();
             DataDir = Path.GetFullPath(dataDir);
             Directory.CreateDirectory(DataDir);

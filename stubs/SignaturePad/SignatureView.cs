@@ -1,75 +1,47 @@
-// Stand-in for SignaturePad.SignaturePadView (Xamarin.Controls.SignaturePad): the host's `sign` command draws a stroke, the image comes out as PNG.
+// Stand-in for the signature pad view the customer signs on: each host `sign` command draws one pen stroke; the image comes out as PNG bytes.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
-using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Android.Util;
 using Android.Views;
-using Android.Widget;
 
 namespace SignaturePad
 {
     /// <summary>
-    /// The pad the customer signs on. Each `sign` of the host adds one pen stroke (a wave across
-    /// the pad, a little lower each time) to the pad in front: the newest visible pad of a screen
-    /// not finished (screens stack in the order they open). The prompt "X" and, once signed, the
-    /// label "Clear" show as on the real pad.
+    /// Each `sign` adds a stroke (a wave across the pad, a little lower each time) to the pad of a
+    /// screen not finished.
     /// </summary>
-    public class SignaturePadView : RelativeLayout
+    public class SignatureView : View
     {
         const int W = 300, H = 150;
-        static readonly List<SignaturePadView> pads = new List<SignaturePadView>();
         readonly List<(int X, int Y)[]> strokes = new List<(int X, int Y)[]>();
-        readonly TextView clearLabel;
 
-        public SignaturePadView(Context context, IAttributeSet attrs) : base(context, attrs)
+        public SignatureView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
-            AddView(new TextView(context) { Text = "X" });
-            clearLabel = new TextView(context) { Text = "Clear", Visibility = ViewStates.Gone };
-            clearLabel.Click += (s, e) => Clear();
-            AddView(clearLabel);
-            if (pads.Count == 0)
-                HostHooks.Sign += OnSign;
-            pads.Add(this);
+            HostHooks.Sign += OnSign;
         }
 
-        public bool IsBlank => strokes.Count == 0;
+        public bool IsEmpty => strokes.Count == 0;
 
-        public void Clear()
+        void OnSign()
         {
-            strokes.Clear();
-            clearLabel.Visibility = ViewStates.Gone;
-        }
-
-        /// <summary>The signature as an image of the pad: black strokes on white.</summary>
-        public Task<Stream> GetImageStreamAsync(SignatureImageFormat format)
-        {
-            return Task.FromResult<Stream>(new MemoryStream(Png()));
-        }
-
-        static void OnSign()
-        {
-            pads.RemoveAll(p => (p.Context as Activity)?.IsFinishing ?? false);
-            if (pads.Count == 0)
+            if ((Context as Activity)?.IsFinishing == true)
+            {
                 HostHooks.Sign -= OnSign;
-            pads.FindLast(p => p.Visibility == ViewStates.Visible)?.AddStroke();
-        }
-
-        void AddStroke()
-        {
+                return;
+            }
             var k = strokes.Count;
             var points = new (int X, int Y)[(W - 40) / 4 + 1];
             for (int i = 0; i < points.Length; i++)
                 points[i] = (20 + 4 * i, 40 + 12 * (k % 6) + (int)(20 * Math.Sin(i / 5.0 + k)));
             strokes.Add(points);
-            clearLabel.Visibility = ViewStates.Visible;
         }
 
-        // 8-bit greyscale PNG of the strokes, drawn as lines two pixels wide.
-        byte[] Png()
+        /// <summary>The pad as an 8-bit greyscale PNG: the strokes black, two pixels wide, on white.</summary>
+        public byte[] ToPng()
         {
             var rows = new byte[H * (W + 1)];
             for (int y = 0; y < H; y++)
