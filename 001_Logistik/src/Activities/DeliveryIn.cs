@@ -113,22 +113,7 @@ namespace Logistik.Activities
             _editor.PutString(Defs.SharedPrefs.searchArticleInfo, spinner.SelectedItem.ToString());
             _editor.Commit();
 
-            var query = new SearchQueryProducts();
-            query.SearchName = spinnerText.Text;
-            query.buffer = ScannerBuffer.newInstance(BCType.NONE, Defs.ApplicationName.Logistik);
-            switch (spinner.SelectedItem.ToString())
-            {
-                case "Artnr":
-                    query.SearchField = TLogArtikelsokFalt.artnr_fuzzy;
-                    break;
-                case "Benämning":
-                    query.SearchField = TLogArtikelsokFalt.ben;
-                    break;
-                case "Streckkod":
-                    query.SearchField = TLogArtikelsokFalt.streckkod;
-                    query.buffer.OriginalBarcode = query.SearchName;
-                    break;
-            }
+            var query = DeliveryOut.TypedSearchQuery(spinnerText.Text, spinner.SelectedItem.ToString());
             _myDialog.Dismiss();
 
             if (!WifiHelper.VerifyConnectionState(this))

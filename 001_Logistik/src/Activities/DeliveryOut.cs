@@ -302,33 +302,42 @@ namespace Logistik.Activities
             }
         }
 
+        /// <summary>
+        /// The search for a typed article text under the chosen search field (DeliveryIn uses it too).
+        /// </summary>
+        internal static SearchQueryProducts TypedSearchQuery(string searchName, string field)
+        {
+            SearchQueryProducts myPL = new SearchQueryProducts();
+            myPL.SearchName = searchName;
+            // Typed searches start from a buffer with BCType.NONE. Because of this the GS1
+            // quantity step in SearchProductAsync never applies to them.
+            myPL.buffer = ScannerBuffer.newInstance(BCType.NONE, Defs.ApplicationName.Logistik);
+            // The filter is chosen by comparing the spinner's display text. These strings must
+            // match the entries in searchArticleFilters. Any other text leaves SearchField at
+            // its default.
+            switch (field)
+            {
+                case "Artnr":
+                    // Item numbers are searched with the fuzzy item-number field.
+                    myPL.SearchField = TLogArtikelsokFalt.artnr_fuzzy;
+                    break;
+                case "Benämning":
+                    myPL.SearchField = TLogArtikelsokFalt.ben;
+                    break;
+                case "Streckkod":
+                    myPL.SearchField = TLogArtikelsokFalt.streckkod;
+                    // For a barcode search the typed text is also kept as the buffer's
+                    // original barcode, so later steps that read OriginalBarcode see it.
+                    myPL.buffer.OriginalBarcode = myPL.SearchName;
+                    break;
+            }
+            return myPL;
+        }
+
         private async Task SearchArticle() {
             try
             {
-                SearchQueryProducts myPL = new SearchQueryProducts();
-                myPL.SearchName = spinnerText.Text;
-                // Typed searches start from a buffer with BCType.NONE. Because of this the GS1
-                // quantity step in SearchProductAsync never applies to them.
-                myPL.buffer = ScannerBuffer.newInstance(BCType.NONE, Defs.ApplicationName.Logistik);
-                // The filter is chosen by comparing the spinner's display text. These strings must
-                // match the entries in searchArticleFilters. Any other text leaves SearchField at
-                // its default.
-                switch (spinner.SelectedItem.ToString())
-                {
-                    case "Artnr":
-                        // Item numbers are searched with the fuzzy item-number field.
-                        myPL.SearchField = TLogArtikelsokFalt.artnr_fuzzy;
-                        break;
-                    case "Benämning":
-                        myPL.SearchField = TLogArtikelsokFalt.ben;
-                        break;
-                    case "Streckkod":
-                        myPL.SearchField = TLogArtikelsokFalt.streckkod;
-                        // For a barcode search the typed text is also kept as the buffer's
-                        // original barcode, so later steps that read OriginalBarcode see it.
-                        myPL.buffer.OriginalBarcode = myPL.SearchName;
-                        break;
-                }
+                SearchQueryProducts myPL = TypedSearchQuery(spinnerText.Text, spinner.SelectedItem.ToString());
 
                 // The worker thread does nothing but post to the UI thread, where the dialog is
                 // shown. Passing an empty BarcodeEventArgs adds no barcode text to the message.
