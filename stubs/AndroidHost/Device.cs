@@ -245,12 +245,15 @@ namespace AndroidHost
         }
 
         // Enter as the keyboard delivers it: the key listener first, then the field's editor action (its IME action, default Done).
+        // What follows a key that closed the field's window (activity finished, dialog dismissed) reaches that window no more.
         static void Enter(View v)
         {
             var sv = v as SearchView ?? v.parent as SearchView;
             if (sv != null) v = sv.Src;
-            if (v.DispatchKey(new KeyEvent(KeyEventActions.Down, Keycode.Enter))) return;
-            if (v.DispatchKey(new KeyEvent(KeyEventActions.Up, Keycode.Enter))) return;
+            var d = HostState.VisibleDialogs().LastOrDefault();
+            bool Closed() => d != null ? !d.IsShowing : v.Root != HostState.Top?.Decor || HostState.Top.IsFinishing;
+            if (v.DispatchKey(new KeyEvent(KeyEventActions.Down, Keycode.Enter)) || Closed()) return;
+            if (v.DispatchKey(new KeyEvent(KeyEventActions.Up, Keycode.Enter)) || Closed()) return;
             if (v is TextView t && t.OnEditorAction(t.ImeOptions == ImeAction.Unspecified ? ImeAction.Done : t.ImeOptions, null)) return;
             sv?.Submit();
         }

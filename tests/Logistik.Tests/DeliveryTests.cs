@@ -54,7 +54,7 @@ namespace Logistik.Tests
             Run("item deliveryOrdersListView 0");
             Run("item listView2 1");                                           // 4002: 2 of 3 delivered so far
             Run("type quantityOrdered 1");
-            Assert.Contains("[1] 4002 | Pensel 50 mm | 3.0", Run("tap saveQuantityBtn"));
+            Assert.Contains("[1] 4002 | Pensel 50 mm | 3.0", Run("key quantityOrdered enter"));
             Sign();
             var printed = ReceiptPrinterPort.Printed.Count;
 

@@ -44,7 +44,7 @@ namespace Logistik.Tests
             Run("select spinnerDiscount " + discountType);
             Run("type artDiscountTxt " + discount);
             Run("type artQuantityOrderedTxt " + quantity);
-            return Run("tap SaveQuantityartTxt");
+            return Run("key artQuantityOrderedTxt enter");
         }
 
         string LoadOrder(string no)

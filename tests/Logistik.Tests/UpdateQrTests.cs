@@ -79,7 +79,7 @@ namespace Logistik.Tests
             Assert.Contains("qtyLabel \"Lev/(Best)\"", screen);
             Assert.Contains("qtyTxt \"0/(10) \"", screen);
             Run("type pickTxt 4");
-            Assert.Contains("activity: MainActivity", Run("tap saveBtn"));
+            Assert.Contains("activity: MainActivity", Run("key pickTxt enter"));
             Assert.Equal((4m, 6d), (Saved().PickedItems, Saved().QuantityLeftToPick));
 
             Assert.Contains("qtyPicked \"4\"", Run(Line(4)));                                  // the list hands on what the line has picked
