@@ -139,10 +139,12 @@ namespace Logistik.Tests
         }
 
         [Fact]
-        public void With_the_kolli_mode_on_the_picked_rows_are_packed_into_a_parcel_and_reported_with_it()
+        public void With_the_kolli_mode_on_two_orders_picked_together_are_each_reported_with_their_own_parcel()
         {
-            OpenOrderList(p => (p.DisplayKolliDialogMode, p.IsEnabledBatchNo, p.IsEnabledSerialNo, p.IsEnabledBestBefore) = (1, 1, 1, 1));   // kolli: SingleAfterRows
+            OpenOrderList(p => (p.PicklistMode, p.DisplayKolliDialogMode, p.IsEnabledBatchNo, p.IsEnabledSerialNo, p.IsEnabledBestBefore) = (1, 1, 1, 1, 1));   // multiple orders, kolli: SingleAfterRows
             Run("item custom_listview 0");                                      // 5101
+            Run("item custom_listview 1");                                      // 5102
+            Run("tap btnnext");
             Assert.Contains("tabs: [0]\"Plocka\"* [1]\"Batch/Serienr\"", Run("item listview 2"));   // 3001
             Run("tab 1");
             Run("type batchNrTxt B77");
@@ -151,27 +153,32 @@ namespace Logistik.Tests
             Run("dialog date 2025-12-31");
             Run("dialog positive");
             Run("type pickTxt 1");
-            Assert.Contains("3001 | Borrmaskin 18 V | C0101 | 1 | 1", Run("tap saveBtn"));
+            Assert.Contains("3001 | Borrmaskin 18 V | #5101 | C0101 | 1 | 1", Run("tap saveBtn"));
             Run("menu menu_pickall");
             Run("dialog positive");                                             // Ja
             Assert.Contains("activity: OrderDetailsKolli ", Run("tap saveOrderBtn"));
 
             Run("tap KolliButton#0");
             Run("tap editKolliBtn");                                            // Lägg till artiklar i kolli
-            for (int i = 0; i < 3; i++) Run("item gridViewAddKolli " + i);
+            for (int i = 0; i < 3; i++) Run("item gridViewAddKolli " + i);      // 5101's rows
+            Run("tap addkolliBtnOk");
+            Run("menu dialogKolliAdd");                                         // Nytt kolli
+            for (int i = 0; i < 2; i++) Run("item gridViewAddKolli " + i);      // 5102's rows
             Assert.Contains("totalKollinotpickedarticles \"0,0\"", Run("tap addkolliBtnOk"));
-            Run("menu showHead");
+            Assert.Contains("kolliHeadKolliNrTxt \"1\"", Run("menu showHead"));
             Run("type packageQty");
             Assert.Contains("toast: \"Antal kolli är tomt för kollinr:1\"", Run("menu save_kolli"));
             Run("type packageQty 2");
             Run("select packageType Helpall");
             Run("type bWeight 12,5");
+            Run("type lenght 120");
+            Run("type height 50");
             Run("select dispatchers PostNord");
             Run("select wayOfDelivery Post");
 
             var screen = Run("menu save_kolli");
 
-            Assert.Contains("toast: \"Återrapporterade order 5101\"", screen);
+            Assert.Contains("toast: \"Återrapporterade order 5101,5102\"", screen);
             Assert.Contains("activity: OrderList ", screen);
             var o = Order(5101);
             Assert.Equal((Srv.OrderStatus.Picked, "PN", "POST"), (o.Status, o.Dispatcher, o.WayOfDelivery));
@@ -179,8 +186,10 @@ namespace Logistik.Tests
             Assert.Equal((1.0, "B77", "SN123", new DateTime(2025, 12, 31)), (drill.QuantityDelivered, drill.BatchNo, drill.SerialNo, drill.BestBefore?.Date));
             Assert.Equal((400.0, 700.0, 11.0), (Art("1001").Stock, Art("1002").Stock, Art("3001").Stock));
             var parcel = Assert.Single(o.Packages);
-            Assert.Equal((2, "PALL", "12,5"), (parcel.Quantity, parcel.PackageCode, parcel.GrossWeight));
+            Assert.Equal((2, "PALL", "12,5", 120.0, 50.0), (parcel.Quantity, parcel.PackageCode, parcel.GrossWeight, parcel.Length, parcel.Height));
             Assert.Equal(new[] { ("1001", 100.0), ("1002", 100.0), ("3001", 1.0) }, parcel.Lines.Select(l => (l.ArticleNo, l.Quantity)).OrderBy(l => l.ArticleNo));
+            parcel = Assert.Single(Order(5102).Packages);
+            Assert.Equal(new[] { ("1003", 50.0), ("6001", 5.0) }, parcel.Lines.Select(l => (l.ArticleNo, l.Quantity)).OrderBy(l => l.ArticleNo));
         }
     }
 }

@@ -2221,11 +2221,9 @@ namespace Logistik.Helpers
                     req.NetVolume = item.NettoVolume;
                     PopulateFromSettings(req, item);
                     req.SquareMeter = item.flakmeter;
-                    // Length is taken from Height and Height from Length. Width is taken
-                    // unchanged.
                     req.Width = item.Width.ConvertToDouble();
-                    req.Length = item.Height.ConvertToDouble();
-                    req.Height = item.Length.ConvertToDouble();
+                    req.Length = item.Length.ConvertToDouble();
+                    req.Height = item.Height.ConvertToDouble();
                     req.Identity = item.PackageIdentity;
                     req.Packagetext = item.PackageType;
                     req.PackageCode = GetPackageCode(Globals.Instance.ServerGeneralSettings.PackagesGalbemex, item.PackageType);

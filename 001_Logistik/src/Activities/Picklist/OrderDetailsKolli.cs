@@ -716,11 +716,6 @@ namespace Logistik.Activities.Picklist
                     Globals.Instance.Kolli.Add(item.kolliHead);
                 }
 
-                // Every parcel is assigned the first order's number. ReportOrderWithKolliToGalbemex
-                // filters parcels by order number, so with several orders only the first one
-                // receives parcels.
-                Globals.Instance.Kolli.ForEach(x => x.OrderNo = myorders.FirstOrDefault().OrderNo);
-
 
                 var groupToList = (from t in listOfArticleBtns
                                    group t by t.Kollinr into grp
@@ -749,7 +744,8 @@ namespace Logistik.Activities.Picklist
                                     Articlename = item.ArticleName,
                                     Articlenr = item.ArticleNr,
                                     Quantity = item.Quantity,
-                                    GalbemexRowNumber = item.GalbemexRowNumber
+                                    GalbemexRowNumber = item.GalbemexRowNumber,
+                                    OrderNo = item.OrderNo
                                 });
                             }
                         }
@@ -1812,9 +1808,11 @@ namespace Logistik.Activities.Picklist
                         #region send order
                         currentOrderTreated = ord;
                         var orderrows = ord.OrderRows;
-                        // Parcels are matched to the order by OrderNo, compared as the model
-                        // stores it.
-                        var kollidata = Globals.Instance.Kolli.Where(x => x.OrderNo == ord.OrderNo).ToList();
+                        // Each parcel that holds rows of the order goes with those rows; parcels
+                        // without rows go with the first order.
+                        var kollidata = Globals.Instance.Kolli.Where(x => x.KolliRows.Any(r => r.OrderNo.ToString() == ord.OrderNo) || !x.KolliRows.Any() && ord == myorders.First())
+                            .Select(x => JsonConvert.DeserializeObject<KolliModel>(JsonConvert.SerializeObject(x))).ToList();
+                        kollidata.ForEach(x => x.KolliRows.RemoveAll(r => r.OrderNo.ToString() != ord.OrderNo));
                         var applicationController = new ApplicationController();
                         if (isFirst)
                         {
