@@ -2600,14 +2600,13 @@ namespace Logistik
                     oController.UpdateOrderLineInDatabase(Globals.Instance.CurrentOrder_OOrderEntry);
 
                     Globals.Instance.IsDataChanged = false;
+
+                    var myitem = Globals.Instance.CurrentOrderLines_OOrderEntry.Where(x => x.ArtNr == Globals.Instance.CurrentOrder_OOrderEntry.ArtNr).FirstOrDefault();
+
+                    myitem.QuantityOrdered = Globals.Instance.CurrentOrder_OOrderEntry.QuantityOrdered;
+
+                    myitem.TextRow = Globals.Instance.CurrentOrder_OOrderEntry.TextRow;
                 }
-
-                var myitem = Globals.Instance.CurrentOrderLines_OOrderEntry.Where(x => x.ArtNr == Globals.Instance.CurrentOrder_OOrderEntry.ArtNr).FirstOrDefault();
-
-                myitem.QuantityOrdered = Globals.Instance.CurrentOrder_OOrderEntry.QuantityOrdered;
-
-                myitem.TextRow = Globals.Instance.CurrentOrder_OOrderEntry.TextRow;
-                
             }
 
         }
@@ -2647,10 +2646,10 @@ namespace Logistik
                 });
 
                 var orderLine = (listViewarticles.Adapter as OOrderEntryListViewAdapter).DataSource[e.Position];
-                Globals.Instance.CurrentOrder_OOrderEntry = orderLine;
 
                 //Save changes in article from last click
                 SaveOrderLineinSQLiteAfterChanged();
+                Globals.Instance.CurrentOrder_OOrderEntry = orderLine;
 
                 RunOnUiThread(() => { PopulateEditLayoutWithNewData(e.Position); });
             }
@@ -2691,10 +2690,10 @@ namespace Logistik
 
                 var orderLine = (gridViewarticles.Adapter as OOrderEntryGridViewAdapter).DataSource[e.Position];
 
-                Globals.Instance.CurrentOrder_OOrderEntry = orderLine;
 
                 //Save changes in article from last click
                 SaveOrderLineinSQLiteAfterChanged();
+                Globals.Instance.CurrentOrder_OOrderEntry = orderLine;
 
                 RunOnUiThread(() => { PopulateEditLayoutWithNewData(e.Position); });
             }

@@ -2008,17 +2008,17 @@ namespace Logistik
                     // later SaveAllCurrentOrderLinesSQLite call skips the full write.
                     oController.UpdateOrderLineInDatabase(Globals.Instance.CurrentOrder_OOrderEntry);
                     Globals.Instance.IsDataChanged = false;
+
+                    //Update and save the list with latest current article orderline if data is changed
+                    OrderLine currentorderline = Globals.Instance.CurrentOrderLines_OOrderEntry
+                        .Where(x => x.ArtNr == Globals.Instance.CurrentOrder_OOrderEntry.ArtNr)
+                        .Where(x => x.GalbemexRowNumber == Globals.Instance.CurrentOrder_OOrderEntry.GalbemexRowNumber)
+                        .FirstOrDefault();
+
+                    currentorderline.QuantityOrdered = Globals.Instance.CurrentOrder_OOrderEntry.QuantityOrdered;
+                    currentorderline.TextRow = Globals.Instance.CurrentOrder_OOrderEntry.TextRow;
+                    currentorderline.TotalSumma = Globals.Instance.CurrentOrder_OOrderEntry.TotalSumma;
                 }
-
-                //Update and save the list with latest current article orderline if data is changed
-                OrderLine currentorderline = Globals.Instance.CurrentOrderLines_OOrderEntry
-                    .Where(x => x.ArtNr == Globals.Instance.CurrentOrder_OOrderEntry.ArtNr)
-                    .Where(x => x.GalbemexRowNumber == Globals.Instance.CurrentOrder_OOrderEntry.GalbemexRowNumber)
-                    .FirstOrDefault();
-
-                currentorderline.QuantityOrdered = Globals.Instance.CurrentOrder_OOrderEntry.QuantityOrdered;
-                currentorderline.TextRow = Globals.Instance.CurrentOrder_OOrderEntry.TextRow;
-                currentorderline.TotalSumma = Globals.Instance.CurrentOrder_OOrderEntry.TotalSumma;
             }
         }
 
@@ -2052,15 +2052,14 @@ namespace Logistik
             try
             {
                 var pos = e.Position;
-                // The highlight is posted to the UI thread. The line itself is selected at once,
-                // and pending edits are saved before the panel is refilled.
+                // The highlight is posted to the UI thread. Pending edits of the line being left are
+                // saved, then the tapped line is selected and the panel refilled.
                 RunOnUiThread(() => (listViewarticles.Adapter as OOrderEntryListViewAdapter).SetActiveBackground(pos));
 
                 var orderlines = (listViewarticles.Adapter as OOrderEntryListViewAdapter).DataSource;
                 var selectedOrderItem = orderlines[e.Position];
-                Globals.Instance.CurrentOrder_OOrderEntry = selectedOrderItem;
-
                 SaveOrderLineinSQLiteAfterChanged();
+                Globals.Instance.CurrentOrder_OOrderEntry = selectedOrderItem;
 
                 PopulateEditLayoutWithNewData(e.Position);
             }
@@ -2085,9 +2084,8 @@ namespace Logistik
 
                 var datasource = (gridViewarticles.Adapter as OOrderEntryGridViewAdapter).DataSource;
                 var selectedOrderItem = datasource[e.Position];
-                Globals.Instance.CurrentOrder_OOrderEntry = selectedOrderItem;
-
                 SaveOrderLineinSQLiteAfterChanged();
+                Globals.Instance.CurrentOrder_OOrderEntry = selectedOrderItem;
 
                 PopulateEditLayoutWithNewData(e.Position);
             }

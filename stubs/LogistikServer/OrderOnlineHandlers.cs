@@ -120,7 +120,8 @@ namespace LogistikServer
                 var d = o.DeliveryAddress;
                 return new GetOrderResponse
                 {
-                    OrderHead = new OrderHead { ordernr = (int)o.OrderNo, kundnr = o.CustomerNo, kundnamn = o.CustomerName, levdatum = o.DeliveryDate ?? o.OrderDate, levnamn = d.Name, levadress = d.Address1, levadress2 = d.Address2, levpostnr = d.ZipCode, levort = d.City, levland = d.Country, levlandkod = d.CountryCode },
+                    OrderHead = new OrderHead { ordernr = (int)o.OrderNo, kundnr = o.CustomerNo, kundnamn = o.CustomerName, levdatum = o.DeliveryDate ?? o.OrderDate, levnamn = d.Name, levadress = d.Address1, levadress2 = d.Address2, levpostnr = d.ZipCode, levort = d.City, levland = d.Country, levlandkod = d.CountryCode,
+                        erref = o.YourReference, varref = o.OurReference, ertordernr = o.YourOrderNo, levsatt = o.WayOfDelivery },
                     OrderRows = o.Rows.Select(x => new OO4Service.OrderRow { radnr = x.RowNo, textrad = x.IsTextRow, artnr = x.ArticleNo, text = x.Text, enhet = x.Unit, antal = x.QuantityOrdered, pris = x.Price, rabatt = x.Discount, rabatttyp = x.DiscountType }).ToArray()
                 };
             });

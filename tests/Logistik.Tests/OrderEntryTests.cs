@@ -109,7 +109,9 @@ namespace Logistik.Tests
         public void Saving_an_order_whose_lines_have_no_quantity_is_refused()
         {
             Open();
-            NewOrder("Gamma");
+            Run("tap order_entry__main_button__new_order");
+            Assert.Contains("[2] 10003 - Gamma Måleri AB", Run("key searchView1 enter"));   // every customer, named
+            Assert.Contains("TxtVw_Order_CustomerName \"Gamma Måleri AB\"", Run("item orderentry_searchcustomer_listview 2"));
             Run("menu action_instertTextRow");
             Run("type TxtTw_OrderEntry_orderline_textRow Bara text");
             Run("tap orderline_lwc_save");
@@ -189,7 +191,7 @@ namespace Logistik.Tests
         }
 
         [Fact]
-        public void A_loaded_order_shows_its_parcels_and_a_changed_line_is_updated_in_the_erp()
+        public void A_loaded_order_shows_its_parcels_and_head_and_a_line_changed_before_another_is_tapped_is_updated_in_the_erp()
         {
             Open();
             Assert.Contains("[0] Kaffe mellanrost 500 g | Artnr: | 2001 | Antal: | 4,0", LoadOrder("5106"));
@@ -199,11 +201,19 @@ namespace Logistik.Tests
             Run("back");
             Run("item listViewarticles 0");
             Run("type article_Qty 6");
+            Run("item listViewarticles 1");
+            screen = Run("tap btnSearchCustomerInfo");                             // Orderhuvud
+            Assert.Contains("YourReference \"Beata Beta\"", screen);
+            Assert.Contains("OurReference \"Anna Svensson\"", screen);
+            Assert.Contains("deliveryWay = \"EXP | Express\"", screen);
+            Run("tap OrderEntryOrderHeadinfoSaveButton");
 
             screen = Run("tap btnUpdateOrder");
 
             Assert.Contains("\"Order 5106 är uppdaterad \"", screen);
-            Assert.Equal(6d, Row(Data.Orders.Single(o => o.OrderNo == 5106), "2001").QuantityOrdered);
+            var order = Data.Orders.Single(o => o.OrderNo == 5106);
+            Assert.Equal(6d, Row(order, "2001").QuantityOrdered);
+            Assert.Equal(("Beata Beta", "Anna Svensson", "EXP"), (order.YourReference, order.OurReference, order.WayOfDelivery));
         }
 
         [Fact]
@@ -262,6 +272,7 @@ namespace Logistik.Tests
         public void Favourites_added_ordered_and_deleted_start_a_new_order_and_go_to_the_erp_with_a_quantity()
         {
             Open();
+            Run("menu updategroupsarticles");                                      // the article groups stay apart from the favourites
             Run("menu sort");
             Run("tap addFavoriteBtn");
             Run("type mySearchView M6");

@@ -34,6 +34,8 @@ namespace Logistik
             ActionBar.SetDisplayHomeAsUpEnabled(true);
 
             oController = new OrderEntryController();
+            // The favourites are the default template's articles, whichever template another screen chose last.
+            Globals.Instance.CurrentOrderTemplate = OrderEntryController.OrderFavoritesTemplate.DefaultTemplate;
             favoritesListView = FindViewById<ListView>(Resource.Id.SortableDragListView);
             favoritesListView.ItemClick += (s, e) => SelectRow(e.Position, null);
 

@@ -15,5 +15,9 @@ namespace OO4Service
         public string levort { get; set; }
         public string levland { get; set; }
         public string levlandkod { get; set; }
+        public string erref { get; set; }
+        public string varref { get; set; }
+        public string ertordernr { get; set; }
+        public string levsatt { get; set; }
     }
 }

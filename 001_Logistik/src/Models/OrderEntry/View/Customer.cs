@@ -33,6 +33,14 @@ namespace Logistik.Models.OrderEntry.View
         public string DeliveryOption { get; set; }
         public string Currency { get; set; }
 
+        /// <summary>
+        /// The customer pick list's row, for example "10001 - Byggfirman Alfa AB".
+        /// </summary>
+        public override string ToString()
+        {
+            return $"{ this.Nr } - { this.Name }";
+        }
+
         public static Customer CreateFromSearchCustomerRequest(SearchCustomerResponseItem item)
         {
             return new Customer

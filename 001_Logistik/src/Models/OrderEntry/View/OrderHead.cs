@@ -27,6 +27,10 @@ namespace Logistik.Models.OrderEntry.View
         public string levort { get; set; }
         public string levlandkod { get; set; }
         public string levland { get; set; }
+        public string erref { get; set; }
+        public string varref { get; set; }
+        public string ertordernr { get; set; }
+        public string levsatt { get; set; }
         public string epost { get; set; }
         public string telefon1 { get; set; }
         public string telefon2 { get; set; }
@@ -69,6 +73,10 @@ namespace Logistik.Models.OrderEntry.View
                 levort = h.levort,
                 levland = h.levland,
                 levlandkod = h.levlandkod,
+                erref = h.erref,
+                varref = h.varref,
+                ertordernr = h.ertordernr,
+                levsatt = h.levsatt,
                 adress = customer.Address,
                 adress2 = customer.Address2,
                 postnr = customer.ZipCode,
