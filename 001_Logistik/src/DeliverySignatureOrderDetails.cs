@@ -989,6 +989,8 @@ namespace Logistik
                         };
                     }
                 }
+                // Whatever the settings gave, the request names the order being delivered.
+                EmailRequest.DocumentNo = Convert.ToInt64(order.OrderNo);
             }
             catch (Exception ex)
             {

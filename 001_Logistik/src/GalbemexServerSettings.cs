@@ -104,11 +104,12 @@ namespace Logistik
             _prefs = PreferenceManager.GetDefaultSharedPreferences(this);
 
             // A server scanned from a QR code (MainActivity, Inventory, DeliveryOut store it in the
-            // prefs) becomes the saved, active server listed here.
+            // prefs) becomes the saved, active server listed here; one saved under the same address is made active.
             SettingsServerModel scannedServer = SettingsServerModel.CreateFromPrefsLogistik(_prefs);
             if (!String.IsNullOrEmpty(scannedServer.ServersFullAddress))
             {
-                SQLiteController.SetActiveServer(scannedServer);
+                var saved = new SQLiteController().GetServers().FirstOrDefault(s => s.ServersFullAddress == scannedServer.ServersFullAddress);
+                SQLiteController.SetActiveServer(saved ?? scannedServer);
                 ((OOApplication)Application).DeleteSettingsFromPreferencesLogistik(_prefs);
             }
 

@@ -250,8 +250,9 @@ namespace AndroidHost
         {
             var sv = v as SearchView ?? v.parent as SearchView;
             if (sv != null) v = sv.Src;
-            var d = HostState.VisibleDialogs().LastOrDefault();
-            bool Closed() => d != null ? !d.IsShowing : v.Root != HostState.Top?.Decor || HostState.Top.IsFinishing;
+            var d = HostState.VisibleDialogs().LastOrDefault(x => x.Decor == v.Root);
+            var a = HostState.Top;
+            bool Closed() => d != null ? !d.IsShowing : HostState.Top != a || a.IsFinishing;
             if (v.DispatchKey(new KeyEvent(KeyEventActions.Down, Keycode.Enter)) || Closed()) return;
             if (v.DispatchKey(new KeyEvent(KeyEventActions.Up, Keycode.Enter)) || Closed()) return;
             if (v is TextView t && t.OnEditorAction(t.ImeOptions == ImeAction.Unspecified ? ImeAction.Done : t.ImeOptions, null)) return;

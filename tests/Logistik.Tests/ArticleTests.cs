@@ -18,7 +18,7 @@ namespace Logistik.Tests
             Boot();
             Run("menu search_article");
             Run("type spinnerText " + articleNo);
-            return Run("tap mOkBtn");
+            return Run("key spinnerText enter");
         }
 
         [Fact]

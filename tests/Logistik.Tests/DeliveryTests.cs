@@ -46,6 +46,7 @@ namespace Logistik.Tests
             Run("type printerNameTxt Kvitto");
             Run("type printerMacAddressTxt 00:11:22:33:44:55");
             Run("check PrintReceiptDeliveryModuleChk");
+            Run("check PrintServerPrinterChk");
             Run("tap SaveBtn");
             Assert.Contains("deliveryOrdersListView (2 rows)", Run("start DeliverySignatureSearchOrdersList"));
             Run("select deliverySearchFieldSpinner 2");                       // Ordernr
@@ -71,8 +72,11 @@ namespace Logistik.Tests
             Assert.Contains("Order: 5107", receipt);
             Assert.Contains("4002 Pensel 50 mm", receipt);
             Assert.Contains("3,0 st", receipt);
+            Assert.Contains("Lossning vid port 4", receipt);                   // the order's header and footer
+            Assert.Contains("Reklamation inom 8 dagar", receipt);
             Assert.Contains("Order: 5107", File.ReadAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "receipts.txt")));
-            Assert.DoesNotContain(Data.Printed, p => p.Kind == "Leveranskvittens");   // no e-mail or server print asked for
+            var claim = Assert.Single(Data.Printed, p => p.Kind == "Leveranskvittens");   // on the server's printer
+            Assert.Equal(("5107", true, false), (claim.Reference, claim.Printed, claim.Emailed));
             screen = Run("dialog neutral");
             Assert.Contains("activity: DeliverySignatureSearchOrdersList", screen);
             Assert.Contains("toast: \"Inga order att leverera\"", screen);      // 5107 is no longer ready for delivery

@@ -75,7 +75,11 @@ namespace Logistik.Tests
             OpenPurchase(TDeliveryBackOrderModes.NoBackOrder, 1, "20003");           // Levnr
             Run("item purchaseListView 0");
             Run("tap nextBtn");
-            Receive(0, 5);                                                           // 4001: 5 of 20
+            Run("menu Search");                                                      // 4001: 5 of 20, found by search
+            Run("type searchView1 4001");
+            Run("key searchView1 enter");
+            Run("type quantityOrdered 5");
+            Run("tap saveQuantityBtn");
             Run("type deliveryNoteNrTxt A");
             Assert.Contains("Fick följesedelsnr", Run("tap btnSaveLeveranstInfo"));
             Assert.Equal((0d, 50d), (Expected(7004, "4001"), Expected(7004, "4002")));
@@ -83,7 +87,7 @@ namespace Logistik.Tests
             Globals.Instance.ServerGeneralSettings.ServerSettings.delivery_settings.BackOrderModes = TDeliveryBackOrderModes.AlwaysBackOrder;
             Run("select searchSpinner 3");                                           // Levordernr
             Run("type searchValueTxt LN-981");
-            Assert.Contains("(1 rows)", Run("tap getPurchaseBtn"));
+            Assert.Contains("(1 rows)", Run("key searchValueTxt enter"));
             Run("item purchaseListView 0");
             Run("tap nextBtn");
             Receive(0, 4);                                                           // 2001: 4 of 24

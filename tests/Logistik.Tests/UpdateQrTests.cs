@@ -59,6 +59,10 @@ namespace Logistik.Tests
             Assert.Contains($"addressesspinner = \"{url}\" (1/2)", screen);
             Assert.Contains($"toast: \"Anslutningen lyckades. Serverversion: 3.1.0.0\\n{url}OO4Svc\"", Run("tap testGalbemexServerBtn"));
             Assert.Contains("activity: MainActivity", Run("tap saveGalbemexServerBtn"));        // saved: Loading starts again
+            Run("start DeliveryOut");
+            Run("scan {\"HostName\":\"127.0.0.1\",\"Port\":\"" + scanned.Port + "\",\"Message\":\"DPServices/\",\"AccessKey\":\"demo\"} QRCode");
+            Assert.Contains($"addressesspinner = \"{url}\" (1/2)", Run("dialog positive"));   // the same server again: no second entry
+            Run("tap saveGalbemexServerBtn");
 
             var active = SQLiteController.GetActiveServer1();
             Assert.Equal((url, "127.0.0.1", scanned.Port.ToString(), "demo"), (active.ServersFullAddress, active.ServerAddress, active.Port, active.AccessKey));

@@ -673,6 +673,7 @@ namespace Logistik.Activities
                         {
                             purchaseAux.Where(x => x.ProductNo == item.ProductNo).FirstOrDefault().QuantityPicked = item.QuantityPicked;
                             purchaseAux.Where(x => x.ProductNo == item.ProductNo).FirstOrDefault().QuantityAlreadyPicked = item.QuantityPicked;
+                            purchaseAux.Where(x => x.ProductNo == item.ProductNo).FirstOrDefault().ChangesMade = true;
                             // Matched articles are removed so the loop below only adds articles
                             // missing from the order.
                             articles.RemoveAll(x => x.ArtNr == item.ProductNo);

@@ -543,6 +543,8 @@ namespace Logistik.Controllers
                     order.DeliveryDate = returnorder.Orderhuvud.levdatum;
                     order.WayOfDelivery = returnorder.Orderhuvud.levsatt;
                     order.CustomerEmail = returnorder.Orderhuvud.epost;
+                    order.OrderHeader = returnorder.Header;
+                    order.OrderFooter = returnorder.Footer;
 
                     // Text rows are included in the delivery only when the server text row mode is
                     // above zero, and then only with their number and text.
