@@ -59,13 +59,17 @@ namespace Logistik.Tests
         public void The_offline_copy_holds_every_stock_article_and_no_other_until_it_is_erased()
         {
             Assert.Contains("offlineProdsNr \"14\"", Offline());
+            Run("back");
+            Run("start Inventory");                                           // no download this time
             Run("tap searcharticle");
             Run("select spinner Artnr");
             Run("type spinnerText 5001");
-            Assert.Contains("toast: \"Artikel hittas inte i databasen eller är inte markerad som lagervara i Administration\"", Run("tap spinnerOk"));
+            var screen = Run("tap spinnerOk");
+            Assert.Contains("toast: \"Artikel hittas inte i databasen eller är inte markerad som lagervara i Administration\"", screen);
+            Assert.DoesNotContain("ProgressDialog", screen);                  // the search's progress dialog is closed
             Run("tap searcharticle");
             Run("type spinnerText ");
-            var screen = Run("tap spinnerOk");                                // every article number starts with ""
+            screen = Run("tap spinnerOk");                                    // every article number starts with ""
 
             Assert.Contains("dialog: AlertDialog \"Välj artikel att inventera\"", screen);
             Assert.Contains("ListView (14 rows)", screen);                   // all downloaded articles count as stock goods

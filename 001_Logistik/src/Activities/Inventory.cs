@@ -568,7 +568,7 @@ namespace Logistik.Activities
 
 		/// <summary>
 		/// Without a known symbology, EAN is tried before GS1. Among scans, only this path starts
-		/// the progress dialog; the thread only posts to the UI thread.
+		/// the progress dialog.
 		/// </summary>
 		private SearchQueryProducts NoSymbologySearchQuery(BarcodeEventArgs e)
 		{	
@@ -603,13 +603,10 @@ namespace Logistik.Activities
 				search = SimpleCodesSearchQuery();
 			}
 
-			new Thread(delegate()
-			{
-				RunOnUiThread(() =>
-					{
-						StartProgressDialog("Hämtar alla artiklar med streckkod: " + search.SearchName);
-					});
-			}).Start();
+			RunOnUiThread(() =>
+				{
+					StartProgressDialog("Hämtar alla artiklar med streckkod: " + search.SearchName);
+				});
 
 			search.InventoryMode = inventoryModeState;
 
@@ -928,13 +925,10 @@ namespace Logistik.Activities
 						break;
 				}
 
-				new Thread(() =>
-					{	
-						RunOnUiThread(() =>
-							{
-								StartProgressDialog("Hämtar artiklar från Administration...");
-							});
-					}).Start();
+				RunOnUiThread(() =>
+					{
+						StartProgressDialog("Hämtar artiklar från Administration...");
+					});
 
 					search.InventoryMode = inventoryModeState;
 				await BackgroundWorkerGetProducts(search);
