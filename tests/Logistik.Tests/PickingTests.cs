@@ -141,6 +141,7 @@ namespace Logistik.Tests
         [Fact]
         public void With_the_kolli_mode_on_two_orders_picked_together_are_each_reported_with_their_own_parcel()
         {
+            Order(5102).Rows.Add(new Srv.OrderRow { RowNo = 3, ArticleNo = "1001", Text = "Skruv M6x20 förzinkad", Unit = "st", QuantityOrdered = 20 });   // an article both orders hold
             OpenOrderList(p => (p.PicklistMode, p.DisplayKolliDialogMode, p.IsEnabledBatchNo, p.IsEnabledSerialNo, p.IsEnabledBestBefore) = (1, 1, 1, 1, 1));   // multiple orders, kolli: SingleAfterRows
             Run("item custom_listview 0");                                      // 5101
             Run("item custom_listview 1");                                      // 5102
@@ -163,7 +164,7 @@ namespace Logistik.Tests
             for (int i = 0; i < 3; i++) Run("item gridViewAddKolli " + i);      // 5101's rows
             Run("tap addkolliBtnOk");
             Run("menu dialogKolliAdd");                                         // Nytt kolli
-            for (int i = 0; i < 2; i++) Run("item gridViewAddKolli " + i);      // 5102's rows
+            for (int i = 0; i < 3; i++) Run("item gridViewAddKolli " + i);      // 5102's rows
             Assert.Contains("totalKollinotpickedarticles \"0,0\"", Run("tap addkolliBtnOk"));
             Assert.Contains("kolliHeadKolliNrTxt \"1\"", Run("menu showHead"));
             Run("type packageQty");
@@ -184,12 +185,12 @@ namespace Logistik.Tests
             Assert.Equal((Srv.OrderStatus.Picked, "PN", "POST"), (o.Status, o.Dispatcher, o.WayOfDelivery));
             var drill = o.Rows.Single(r => r.ArticleNo == "3001");
             Assert.Equal((1.0, "B77", "SN123", new DateTime(2025, 12, 31)), (drill.QuantityDelivered, drill.BatchNo, drill.SerialNo, drill.BestBefore?.Date));
-            Assert.Equal((400.0, 700.0, 11.0), (Art("1001").Stock, Art("1002").Stock, Art("3001").Stock));
+            Assert.Equal((380.0, 700.0, 11.0), (Art("1001").Stock, Art("1002").Stock, Art("3001").Stock));
             var parcel = Assert.Single(o.Packages);
             Assert.Equal((2, "PALL", "12,5", 120.0, 50.0), (parcel.Quantity, parcel.PackageCode, parcel.GrossWeight, parcel.Length, parcel.Height));
-            Assert.Equal(new[] { ("1001", 100.0), ("1002", 100.0), ("3001", 1.0) }, parcel.Lines.Select(l => (l.ArticleNo, l.Quantity)).OrderBy(l => l.ArticleNo));
+            Assert.Equal(new[] { (1, "1001", 100.0), (2, "1002", 100.0), (4, "3001", 1.0) }, parcel.Lines.Select(l => (l.RowNo, l.ArticleNo, l.Quantity)).OrderBy(l => l.RowNo));
             parcel = Assert.Single(Order(5102).Packages);
-            Assert.Equal(new[] { ("1003", 50.0), ("6001", 5.0) }, parcel.Lines.Select(l => (l.ArticleNo, l.Quantity)).OrderBy(l => l.ArticleNo));
+            Assert.Equal(new[] { (1, "1003", 50.0), (2, "6001", 5.0), (3, "1001", 20.0) }, parcel.Lines.Select(l => (l.RowNo, l.ArticleNo, l.Quantity)).OrderBy(l => l.RowNo));
         }
     }
 }

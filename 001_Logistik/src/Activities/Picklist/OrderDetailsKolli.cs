@@ -2051,21 +2051,22 @@ namespace Logistik.Activities.Picklist
             if (allArticles != null && allArticles.Any())
             {
                 // Quantity left to pack for each picked order row is the picked quantity minus
-                // everything already on article buttons with the same article number, in any
-                // parcel. Example: 10 picked, with buttons of 4 and 3, leaves 3.
+                // everything already on article buttons for the same order row, in any parcel.
+                // Example: 10 picked, with buttons of 4 and 3, leaves 3.
                 var articlelist = allArticles.GroupJoin(
                listOfArticleBtns,
                // Outer Sequence
-               s => s.ProductNo,
+               s => new { OrderNo = Convert.ToInt32(s.OrderNo), Row = s.OrderLineNo },
                // Inner Sequences
-               ss => ss.ArticleNr,
+               ss => new { ss.OrderNo, Row = ss.GalbemexRowNumber },
                // Result Selector
                (x, newGroup) => new KolliRowModel
                {
                    Articlenr = x.ProductNo,
                    Quantity = Convert.ToDecimal(x.PickedItems) - newGroup.Sum(z => z.Quantity),
                    Articlename = x.ProductName,
-                   OrderNo = Convert.ToInt32(x.OrderNo)
+                   OrderNo = Convert.ToInt32(x.OrderNo),
+                   GalbemexRowNumber = x.OrderLineNo
 
                }).ToList();
 
