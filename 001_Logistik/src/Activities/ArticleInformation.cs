@@ -58,7 +58,7 @@ namespace Logistik.Activities
 		protected override void OnCreate(Bundle bundle)
 		{
 			base.OnCreate(bundle);
-			RequestWindowFeature(WindowFeatures.NoTitle);
+			RequestWindowFeature(WindowFeatures.ActionBar);
 			SetContentView(Resource.Layout.ZdetailsViewLayout);
 
 			ActionBar.NavigationMode = ActionBarNavigationMode.Standard;
