@@ -58,6 +58,7 @@ namespace Logistik.Activities
         bool _rememberProject;
         bool _rememberProfitCentre;
         bool _rememberComments;
+        bool _bcTypeVerified;
 
         protected override void OnCreate(Bundle bundle)
         {
@@ -187,7 +188,11 @@ namespace Logistik.Activities
         protected override void OnResume()
         {
             base.OnResume();
-            VerifyBCType(scannerBuffer);
+            if (!_bcTypeVerified)
+            {
+                VerifyBCType(scannerBuffer);
+                _bcTypeVerified = true;
+            }
         }
 
         /// <summary>
@@ -497,8 +502,8 @@ namespace Logistik.Activities
                 {
                     case BCType.GS1:
                         // OnResume runs after OnCreate, so the first buffered GS1 code sets the
-                        // starting quantity here. It runs again on every resume, which recomputes
-                        // the field from the buffer rather than keeping a typed value.
+                        // starting quantity here. It runs only on the first resume, so later
+                        // resumes keep the field as it stands.
                         if (BarcodeHelper.AiParserVerifyBarcode(new BarcodeEventArgs() { Barcode = scannerBuffer.OriginalBarcode, Symbology = string.Empty }, out ai))
                         {
                             AiCode code = ai.GetAiCode();
