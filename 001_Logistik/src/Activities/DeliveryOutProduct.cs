@@ -34,6 +34,7 @@ namespace Logistik.Activities
         ScannerBuffer scannerBuffer;
         EANParser ep;
         AiParser ai;
+        bool gs1QuantityAccumulated;
 
         bool _rememberProject;
         bool _rememberProfitCentre;
@@ -42,7 +43,7 @@ namespace Logistik.Activities
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
-            RequestWindowFeature(WindowFeatures.NoTitle);
+            RequestWindowFeature(WindowFeatures.ActionBar);
             SetContentView(Resource.Layout.delivery_out_product);
             ActionBar.NavigationMode = ActionBarNavigationMode.Standard;
             ActionBar.SetHomeButtonEnabled(true);
@@ -84,7 +85,7 @@ namespace Logistik.Activities
             products = Intent.GetParcelableArrayListExtra("ProductsDelivery").Cast<ProductDeliveryModel>().ToList();
             // The buffer carries the barcode that led here and its parsed items, including the
             // quantity. A missing extra leaves the buffer null and disables scanning.
-            scannerBuffer = JsonConvert.DeserializeObject<ScannerBuffer>(Intent.GetStringExtra("ScannerBuffer"));
+            scannerBuffer = Intent.GetStringExtra("ScannerBuffer") is string bufferJson ? JsonConvert.DeserializeObject<ScannerBuffer>(bufferJson) : null;
             PopulateView(products);
             PopulateSpinner(prefs);
             PopulatecommentFieldFromHistory(prefs);
@@ -527,8 +528,8 @@ namespace Logistik.Activities
                     StartActivity(settingsActivity);
                     break;
                 case Resource.Id.InfoMenuAction:
-                    // This blocks the UI thread until the info lookup and navigation finish.
-                    Task.Run(async () => { await ShowarticleInfo(); }).Wait();
+                    // The info lookup and navigation run without blocking the UI thread.
+                    _ = ShowarticleInfo();
                     break;
                 case Android.Resource.Id.Home:
                     OnBackPressed();
@@ -597,11 +598,11 @@ namespace Logistik.Activities
                 switch (scannerBuffer.BCType)
                 {
                     case BCType.GS1:
-                        // On resume, the original buffered barcode is parsed again so the quantity
-                        // field can be refilled from it. This wraps the barcode in event args with
-                        // an empty symbology, because the parser takes the same shape as a live
-                        // scan.
-                        if (BarcodeHelper.AiParserVerifyBarcode(new BarcodeEventArgs()
+                        // On resume, until scans have added to the buffered quantity, the original
+                        // buffered barcode is parsed again so the quantity field can be refilled
+                        // from it. This wraps the barcode in event args with an empty symbology,
+                        // because the parser takes the same shape as a live scan.
+                        if (!gs1QuantityAccumulated && BarcodeHelper.AiParserVerifyBarcode(new BarcodeEventArgs()
                         {
                             Barcode = scannerBuffer.OriginalBarcode,
                             Symbology = string.Empty
@@ -724,6 +725,7 @@ namespace Logistik.Activities
             // Adding to a null quantity yields null. The callers only pass non-null values.
             quantity = quantity + existingQuantity;
             scannerBuffer.Items[DataType.QUANTITY].Value = SVCultureInvaraint.ToStringCultureInfo(quantity);
+            gs1QuantityAccumulated = true;
             this.RunOnUiThread(() =>
             {
                 artQuantity.Text = scannerBuffer.Items[DataType.QUANTITY].Value;
