@@ -145,7 +145,15 @@ namespace Logistik.Activities
 
 			if (offlineProducts != null && offlineProducts.Count() > 0) //Result kan vara null
 			{	
-				if(SQLiteController.SaveOfflineInventoryProductsSqlite(offlineProducts))
+				if(!SQLiteController.SaveOfflineInventoryProductsSqlite(offlineProducts))
+				{
+					RunOnUiThread(()=> 
+						{
+							Toast.MakeText(this, "Misslyckades att spara artiklar i databasen", ToastLength.Short).Show();
+						});
+					DismissProgressDialog();
+				}
+				else
 				{
 					RunOnUiThread(()=> 
 						{
@@ -163,7 +171,7 @@ namespace Logistik.Activities
 					DismissProgressDialog();
 				}
 			}
-			else if(offlineProducts == null)
+			else
 			{
 				RunOnUiThread(()=> 
 					{
@@ -405,14 +413,16 @@ namespace Logistik.Activities
 		}
 
 		/// <summary>
-		/// The unreported check runs on every Back press, and the key still goes on to the base
-		/// handler.
+		/// The unreported check runs on every Back press, and the key goes on to the base handler
+		/// only when no dialog was shown.
 		/// </summary>
 		public override bool OnKeyDown(Android.Views.Keycode keyCode, KeyEvent e)
 		{
 			if (keyCode == Keycode.Back)
 			{
 				UnreportedOfflineInventoriedProducts();
+				if (dialog != null && dialog.IsShowing)
+					return true;
 			}
 
 			return base.OnKeyDown(keyCode, e);
@@ -541,9 +551,8 @@ namespace Logistik.Activities
 
 					search.InventoryMode = inventoryModeState;
 
-					// A connection is checked in both modes, so offline lookups from SQLite are
-					// also refused without network.
-					if (WifiHelper.VerifyConnectionState(this))
+					// A connection is checked only in online mode; offline lookups read SQLite.
+					if (search.InventoryMode == Defs.InventoryModeStates.OfflineState || WifiHelper.VerifyConnectionState(this))
 					{
 						await BackgroundWorkerGetProducts(search); //here switch between NeInventory and OfflineInventory happen						
 					}
@@ -659,6 +668,11 @@ namespace Logistik.Activities
 			catch (System.Exception ex)
 			{
 				Android.Util.Log.Error("BackgroundWorkerProducts exception", ex.Message);
+				RunOnUiThread(() =>
+					{
+						Toast.MakeText(this, "Fel vid hämtning av artiklar", ToastLength.Short).Show();
+					});
+				DismissProgressDialog();
 				return;
 			}
 
@@ -773,6 +787,11 @@ namespace Logistik.Activities
 			catch (System.Exception ex)
 			{
 				Android.Util.Log.Error("BackgroundWorkerProductsEX", ex.Message);
+				RunOnUiThread(() =>
+					{
+						Toast.MakeText(this, "Fel vid hämtning av artiklar", ToastLength.Short).Show();
+					});
+				DismissProgressDialog();
 			}
 		}
 		#endregion
