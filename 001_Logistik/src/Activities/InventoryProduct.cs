@@ -187,20 +187,24 @@ namespace Logistik.Activities
         /// <summary>
         /// On resume need to handle green black screen scanning
         /// </summary>
-        protected override void OnResume()
+        protected override async void OnResume()
         {
             base.OnResume();
 
-                // Blocks the UI thread until the view is filled, so the scanned quantity below is
+            // Once a product is chosen, a later resume keeps the choice and the typed count.
+            if (currentProduct == null)
+            {
+                // Waits until the view is filled, so the scanned quantity below is
                 // written after product data is in place.
-                Task.Run(async () =>
+                await Task.Run(async () =>
                 {
                     await PopulateView(products);
 
-                }).Wait();
+                });
 
-            //Jump to scanner buffer set scanning types
-            VerifyBCType(scannerBuffer);
+                //Jump to scanner buffer set scanning types
+                VerifyBCType(scannerBuffer);
+            }
         }
 
         /// <summary>
@@ -239,13 +243,12 @@ namespace Logistik.Activities
                     }
                 case Resource.Id.goto_productinfo:
                     {
-                        // Blocks the UI thread while the article is fetched from the business
-                        // system.
+                        // The article is fetched from the business system in the background.
                         Task.Run(async () =>
                         {
                             await ShowArticleInfo();
 
-                        }).Wait();
+                        });
 
                         break;
                     }
@@ -331,9 +334,11 @@ namespace Logistik.Activities
                         var controller = new ApplicationController();
 
                         var reportedProductsFromGalbemexMethod = await controller.GetarticleFromGalbemexInventoryModel(currentProduct.ProdNo, this, TLogArtikelsokFalt.artnr_exakt);
-                        // If the business system returns nothing, currentProduct becomes null and
-                        // the UI step below throws.
-                        currentProduct = reportedProductsFromGalbemexMethod.FirstOrDefault();
+                        // If the business system returns nothing, the fields stay blank and the
+                        // send button stays disabled.
+                        currentProduct = reportedProductsFromGalbemexMethod?.FirstOrDefault();
+                        if (currentProduct == null)
+                            return;
                     }
                     
                     RunOnUiThread(() =>
