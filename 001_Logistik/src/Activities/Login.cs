@@ -82,8 +82,11 @@ namespace Logistik.Activities
                 }
                 catch 
                 {
-
-
+                    RunOnUiThread(() =>
+                    {
+                        login_failed.SetTextColor(Android.Graphics.Color.Red);
+                        login_failed.Text = "Inloggningen misslyckades.";
+                    });
                 }
 
             }
