@@ -74,12 +74,27 @@ namespace Logistik.Activities.OrderEntry
                 // Clear customer in global
                 OOApplicationData.Instance.OrderData.CurrentOOCustomer = null;
                 // Get customer by customerno here so it is fetched when needed
-                OOApplicationData.Instance.OrderData.CurrentOOCustomer = await Task.Run(() => Controllers.ApplicationController.GetCustomer(SelectedOrder.CustomerNumber));
+                try
+                {
+                    OOApplicationData.Instance.OrderData.CurrentOOCustomer = await Task.Run(() => Controllers.ApplicationController.GetCustomer(SelectedOrder.CustomerNumber));
+                }
+                catch (Exception ex)
+                {
+                    this.DismissProgressDialog();
+                    Toast.MakeText(this, ex.Message, ToastLength.Short).Show();
+                    return;
+                }
 
                 this.DismissProgressDialog();
 
-                // This reads Currency from the fetched customer, so a null customer throws here
-                // before any order screen opens.
+                // This reads Currency from the fetched customer, so without a customer no order
+                // screen opens.
+                if (OOApplicationData.Instance.OrderData.CurrentOOCustomer == null)
+                {
+                    Toast.MakeText(this, "Kunde inte hämta kund information", ToastLength.Short).Show();
+                    return;
+                }
+
                 var fakecurrency = OOApplicationData.Instance.OrderData.CurrentOOCustomer.Currency;
 
                 // Mode 0 opens the plain order screen; only the grouped mode opens the
