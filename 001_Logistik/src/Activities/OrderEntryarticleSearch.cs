@@ -725,8 +725,8 @@ namespace Logistik.Activities
                             ShowarticleQtyDialog(article, temptitle);
                         }
                     }
-                    // These re-enable lines run only on success. After an exception the SearchView
-                    // field and spinner stay disabled.
+                    // These re-enable lines run on success. The finally block also re-enables the
+                    // SearchView field and spinner after an exception.
                     myEdittext.Enabled = true;
                     spinnerSearchView.Enabled = true;
                     return 1;
@@ -746,6 +746,11 @@ namespace Logistik.Activities
                     Toast.MakeText(this, "Problem med att söka artiklar", ToastLength.Long).Show();
                 });
                 Android.Util.Log.Error("OrderEntryarticleSearch.PerformSearch", ex.Message);
+            }
+            finally
+            {
+                myEdittext.Enabled = true;
+                spinnerSearchView.Enabled = true;
             }
             return 0;
         }
@@ -867,7 +872,7 @@ namespace Logistik.Activities
                         Discount = localOrderLine.Discount,
                         DiscountType = localOrderLine.DiscountType,
                         Price = localOrderLine.Price,
-                        GalbemexPrice = localOrderLine.Price,
+                        GalbemexPrice = localOrderLine.GalbemexPrice,
                         TextRow = localOrderLine.TextRow,
                         GroupNr = localOrderLine.GroupNr,
                         GroupName = localOrderLine.GroupName,
@@ -1003,7 +1008,7 @@ namespace Logistik.Activities
         /// only a decimal point allowed, so a negative sign or grouping is rejected. In favourite
         /// mode the article is simply stored under the current template.
         /// </summary>
-        private void Savearticle(Article article)
+        private async void Savearticle(Article article)
         {
             if (myDialog != null)
             {
@@ -1019,9 +1024,9 @@ namespace Logistik.Activities
                             oController.AddorUpdateFavoriteToSqlite(article);
                         }
                         article.Quantity = nr;
-                        // This call is not awaited, so Finish runs before the order line has been
+                        // This call is awaited, so Finish runs after the order line has been
                         // written.
-                        PerformarticleSelection(article);
+                        await PerformarticleSelection(article);
                         if (myDialog != null)
                             myDialog.Dismiss();
                         Finish();
