@@ -656,7 +656,10 @@ namespace Logistik.Activities.Picklist
                                 var relOrder = await ApplicationController.ReleaseOrder(item, this);
                                 if (!relOrder)
                                 {
-                                    Toast.MakeText(this, "Misslyckades att släppa ordernr: " + item.OrderNo, ToastLength.Short).Show();
+                                    RunOnUiThread(() =>
+                                    {
+                                        Toast.MakeText(this, "Misslyckades att släppa ordernr: " + item.OrderNo, ToastLength.Short).Show();
+                                    });
                                 }
 
                             }).Wait();
@@ -882,6 +885,10 @@ namespace Logistik.Activities.Picklist
             selectedLines = new List<KolliRowModel>();
             var MasterKolli = new KolliButton(this);
             MasterKolli = KolliList.FirstOrDefault();
+            if (MasterKolli == null)
+            {
+                return;
+            }
             KolliList.Remove(MasterKolli);
 
 
@@ -915,7 +922,10 @@ namespace Logistik.Activities.Picklist
             // articles.
             AddArticlesToKolliLayoutByKolliNr(MasterKolli.KolliNr);
 
-            listOfKolli.Add(MasterKolli);
+            if (!listOfKolli.Contains(MasterKolli))
+            {
+                listOfKolli.Add(MasterKolli);
+            }
             totalKolliTxt.Text = listOfKolli.Count.ToString();
             var notpickedArticles = GetArticlesLeftToPick();
             totalNotPickedArticles.Text = GetArticlesLeftToPick().Sum(x => x.Quantity).ToStringCultureInfo();
@@ -1865,7 +1875,8 @@ namespace Logistik.Activities.Picklist
 
                     catch
                     {
-                        // Do nothing but also not remove order            
+                        success = false;
+                        // Mark as failed but do not remove order
 
                     }
                 }
@@ -1890,17 +1901,20 @@ namespace Logistik.Activities.Picklist
                 });
             }
 
-            // On any failure, only the last order processed is released back.
+            // On any failure, every order that is not finished is released back.
             try
             {
                 Task.Run(async () =>
                 {
-                    if (!await ApplicationController.ReleaseOrder(currentOrderTreated, this))
+                    foreach (var unfinished in myorders.Where(o => !o.IsFinished))
                     {
-                        RunOnUiThread(() =>
+                        if (!await ApplicationController.ReleaseOrder(unfinished, this))
                         {
-                            Toast.MakeText(this, "Misslyckades att släppa ordernr: " + currentOrderTreated.OrderNo, ToastLength.Short).Show();
-                        });
+                            RunOnUiThread(() =>
+                            {
+                                Toast.MakeText(this, "Misslyckades att släppa ordernr: " + unfinished.OrderNo, ToastLength.Short).Show();
+                            });
+                        }
                     }
 
                 }).Wait();
@@ -2019,10 +2033,10 @@ namespace Logistik.Activities.Picklist
                                 selectedLines.Remove(found);
                             }
 
+                            lastItemSelected = null;
                             artnrTxt.Text = string.Empty;
                             artNameTxt.Text = string.Empty;
                             addkolliartQty.Text = string.Empty;
-                            lastItemSelected = null;
 
                             (gridview.Adapter as GridViewWithKolliMarks).SetActiveBackground();
                         }
@@ -2602,9 +2616,9 @@ namespace Logistik.Activities.Picklist
             // Convert.ToInt32 is applied before dividing, so a remainder such as 250 still gives
             // 2.5 because the division is done as decimal afterwards.
             decimal x_last = (decimal)System.Convert.ToInt32(_newQty % _oldQty) / 100;
-            // When the rounded-up ratio leaves a remainder above 1, one full parcel is taken away
-            // again, so the remainder is packed in its own parcel.
-            if (x_last > 1M)
+            // When the ratio was rounded up, one full parcel is taken away again, so the full
+            // parcels never exceed the quantity and the remainder is packed in its own parcel.
+            if (x * _oldQty > _newQty)
                 x--;
             // From here _oldQty holds the real per-parcel quantity again, not hundredths.
             _oldQty = _oldQty / 100;
@@ -2667,9 +2681,9 @@ namespace Logistik.Activities.Picklist
                 }
 
 
-                // The remainder parcel is created only for a positive remainder. An exact division
-                // such as 9 by 3 yields just the x full parcels.
-                if (x_last > 0)
+                // The remainder parcel is created only for a positive remainder after the source
+                // parcel was split. An exact division such as 9 by 3 yields just the x full parcels.
+                if (x > 0 && x_last > 0)
                 {
 
                     kolliIndex++;
