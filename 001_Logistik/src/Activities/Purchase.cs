@@ -340,6 +340,7 @@ namespace Logistik.Activities {
 		/// </summary>
 		private void StartProgressDialog(string tit, string mess) {
 			if (progressDialog != null) {
+				progressDialog.Dismiss();
 				progressDialog = null;
 			}
 			progressDialog = new ProgressDialog(this, 1);
