@@ -128,7 +128,7 @@ namespace Logistik.Activities
                     StartActivity(settingsActivity);
                     break;
                 case Resource.Id.artInfo:
-                    Task.Run(async () => { await ShowarticleInfo();}).Wait();
+                    _ = ShowarticleInfo();
                     break;
                 case Android.Resource.Id.Home:
                     OnBackPressed();
