@@ -70,7 +70,7 @@ namespace Logistik.Adapters
 
             // A line whose article number is the literal "Artnr." acts as a column header and gets
             // the header background colour.
-            if (listItems[position].ArtNo.Equals("Artnr."))
+            if ("Artnr.".Equals(listItems[position].ArtNo))
             {
                 item.FindViewById<RelativeLayout>(Resource.Id.Deliverysignatureordercontentlistrow_liveo_Descrow).SetBackgroundColor(Color.ParseColor("#5a87a1"));
                 item.FindViewById<LinearLayout>(Resource.Id.Deliverysignatureordercontentlistrow_liveo_LLROW).SetBackgroundColor(Color.ParseColor("#5a87a1"));

@@ -73,7 +73,7 @@ namespace Logistik.Adapters
             listItems[position].Barcode = searchItem.Barcode;
             // A row whose ArtNo is "Artnr." acts as a header and skips the numeric checks, which
             // would throw on its non-numeric text.
-            if (listItems[position].ArtNo.Equals("Artnr."))
+            if ("Artnr.".Equals(listItems[position].ArtNo))
             {
                 item.FindViewById<RelativeLayout>(Resource.Id.item).SetBackgroundColor(Color.ParseColor("#5a87a1"));
                 item.FindViewById<LinearLayout>(Resource.Id.parent_item).SetBackgroundColor(Color.ParseColor("#5a87a1"));
