@@ -89,8 +89,8 @@ namespace Logistik.Adapters
                 item2.SetBackgroundResource(Resource.Layout.stroked_shape_normal);
                 isSelected.Checked = line.isSelected;
                 // A new view is inflated on each call, so each handler belongs to a single view.
-                // The Tag is never set in the code shown, so the cast in this handler depends on a
-                // Tag being set somewhere else.
+                // The Tag holds the row position, which the cast in this handler reads back.
+                isSelected.Tag = position;
                 isSelected.Click += delegate (object sender, EventArgs e)
                 {
                     var index = (int)((CheckBox)sender).Tag;
