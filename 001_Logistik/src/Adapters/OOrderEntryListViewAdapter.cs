@@ -178,9 +178,6 @@ namespace Logistik.Adapters
 					}
 
 					holder = (OrderEntryListHolder)convertView.Tag;
-
-					// Each call invalidates the whole list from inside GetView.
-					NotifyDataSetChanged();
 				}
 				else
 				{
@@ -206,8 +203,6 @@ namespace Logistik.Adapters
                     holder.Art_qty_label.Text = string.Empty;
 
 					holder = (OrderEntryListHolder)convertView.Tag;
-
-					NotifyDataSetChanged();
 				}
 
 				return convertView;
