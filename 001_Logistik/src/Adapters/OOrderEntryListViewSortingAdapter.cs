@@ -23,6 +23,7 @@ namespace Logistik.Adapters
 		public EditText artQtyEditText;
 		public int artId;
         public int sortId;
+		public int position;
 	}
 
 	public class articleSearchHolder : Java.Lang.Object
@@ -186,16 +187,16 @@ namespace Logistik.Adapters
 					holder.artQtyEditText.RequestFocus();
 					holder.artQtyEditText.RequestFocusFromTouch();
 
-					// The handlers are attached only when a view is first inflated, so position is
-					// fixed at that moment; a recycled view keeps changing the article it was
-					// created for.
+					// The handlers are attached only when a view is first inflated, so they read the
+					// position stored on the holder at each bind.
 					holder.AddQtyBtnHolder.Click += (object sender, EventArgs e) =>
 					{
-						var item = lines[position];
+						var pos = holder.position;
+						var item = lines[pos];
 						var qty = item.Quantity;
 						qty = qty + 1m;
 						item.Quantity = qty;
-						lines[position] = item;
+						lines[pos] = item;
 
 						NotifyDataSetChanged();
 
@@ -204,7 +205,8 @@ namespace Logistik.Adapters
 					// Quantity is clamped at zero; for example 0.5 minus 1 gives 0, not -0.5.
 					holder.RemoveQtyBtnHolder.Click += (object sender, EventArgs e) =>
 					{
-						var item = lines[position];
+						var pos = holder.position;
+						var item = lines[pos];
 						var qty = item.Quantity;
 						qty = qty - 1m;
 
@@ -212,8 +214,20 @@ namespace Logistik.Adapters
 							qty = 0m;
 
 						item.Quantity = qty;
-						lines[position] = item;
+						lines[pos] = item;
 						NotifyDataSetChanged();
+					};
+
+					holder.artQtyEditText.AfterTextChanged += (object sender, Android.Text.AfterTextChangedEventArgs e) =>
+					{
+						decimal typed;
+						if(decimal.TryParse(holder.artQtyEditText.Text, out typed))
+						{
+							var pos = holder.position;
+							var item = lines[pos];
+							item.Quantity = typed;
+							lines[pos] = item;
+						}
 					};
 
 					convertView.Tag = holder;
@@ -223,11 +237,12 @@ namespace Logistik.Adapters
 					holder = (ViewHolder)convertView.Tag;
 				}
 
+				holder.position = position;
 				holder.artNameTxtHolder.Text = c.Description;
 				holder.artNrTxtHolder.Text = c.ArtNr;
 
-				// Rewritten on every bind, so any edit not yet stored in Quantity is overwritten
-				// when the row redraws.
+				// Rewritten on every bind from Quantity, which the text handler keeps up to date
+				// with typed values.
 				holder.artQtyEditText.Text = c.Quantity.ToString();
 
 				if(selectedpos == position)
