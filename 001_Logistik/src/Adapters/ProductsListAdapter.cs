@@ -79,6 +79,10 @@ namespace Logistik.Adapters
                 item.FindViewById<LinearLayout>(Resource.Id.parent_item).SetBackgroundColor(Color.ParseColor("#5a87a1"));
                 item.FindViewById<RelativeLayout>(Resource.Id.textrow_layout).SetBackgroundColor(Color.ParseColor("#5a87a1"));
             }
+            else if ((searchItem.Picked != null && !double.TryParse(searchItem.Picked, out _)) || (searchItem.Ordered != null && !double.TryParse(searchItem.Ordered, out _)))
+            {
+                // A row whose Picked or Ordered is not a number keeps the default colours.
+            }
             else if (Convert.ToDouble(searchItem.Picked) > 0 && Convert.ToDouble(searchItem.Picked) == Convert.ToDouble(searchItem.Ordered))
             {
                 if (!string.IsNullOrEmpty(listItems[position].TextRows))
