@@ -2515,12 +2515,13 @@ namespace Logistik.Controllers
             }
             catch (Exception exc)
             {
-                // When building the request fails, the error is only logged and the partly filled
-                // request is still sent to CreateOrder below.
+                // When building the request fails, the error is logged and null is returned, as
+                // OO4Helper.CreateOrder does on failure, so no partly filled request is sent below.
                 Android.Util.Log.Error("GetOrderById", exc.Message);
+                return null;
             }
 
-            // The order is created on the server even when loading the local order failed above.
+            // The order is created on the server only when loading the local order succeeded above.
             return await OO4Helper.CreateOrder(createOrderReq);
         }
 
