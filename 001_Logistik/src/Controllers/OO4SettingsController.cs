@@ -50,13 +50,21 @@ namespace Logistik.Controllers
             catch (Exception e)
             {
                 Android.Util.Log.Error("ServiceHelper.PostRequestAsync", e.Message);
-                throw new Exception("Kunde inte utföra operationen.", e);
+                return null;
             }
         }
         protected override void OnPostExecute(Java.Lang.Object result)
         {
             base.OnPostExecute(result);
             _progressDialog.Hide();
+            if (result == null)
+            {
+                new AlertDialog.Builder(_context)
+                    .SetTitle("Fel")
+                    .SetMessage("Kunde inte utföra operationen.")
+                    .Show();
+                return;
+            }
             new AlertDialog.Builder(_context)
                 .SetTitle("Login Successful")
                 .SetMessage("Great success!")
