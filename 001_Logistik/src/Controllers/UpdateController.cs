@@ -116,7 +116,14 @@ namespace Logistik.Controllers
 
 		public static async Task<Boolean> Update(UpdateModel data, Context c)
 		{
-			await GetUpdate(data);
+			try
+			{
+				await GetUpdate(data);
+			}
+			catch (Exception)
+			{
+				return false;
+			}
 			InstallUpdate(data, c);
 			return true;
 		}
@@ -159,6 +166,7 @@ namespace Logistik.Controllers
 			catch (Exception e)
 			{
 				Log.Error("GetUpdate", e.Message);
+				throw;
 			}
 		}
 		private static async Task DownloadFile(UpdateFile f, string localfilename)
