@@ -184,6 +184,8 @@ namespace Logistik
                         {
                             if (Helpers.BarcodeHelper.AiParserVerifyBarcode(e, out _aiParser))
                                 searchQuery = Helpers.BarcodeHelper.GS1_Read_Create_SearchQuery(e, _aiParser, Defs.ApplicationName.Logistik);
+                            else
+                                searchQuery = Helpers.BarcodeHelper.SimpleBarcodes_Read_CreateSearchQuery(e, Defs.ApplicationName.Logistik);
                         }
                         else
                         {
@@ -199,6 +201,8 @@ namespace Logistik
                             {
                                 if (Helpers.BarcodeHelper.EANParserVerifyBarcode(e.Barcode, out _eanParser))
                                     searchQuery = Helpers.BarcodeHelper.EAN_Read_Create_SearchQuery(_eanParser, e.Barcode, Defs.ApplicationName.Logistik);
+                                else
+                                    searchQuery = Helpers.BarcodeHelper.SimpleBarcodes_Read_CreateSearchQuery(e, Defs.ApplicationName.Logistik);
                             }
                             else
                             {
