@@ -1110,8 +1110,16 @@ namespace Logistik.Fragments
 
             if (!string.IsNullOrEmpty(pickTxt.Text))
             {
-                PopulateScannerBuffer_FromView();
-                AddNewSubModuleFromScannerBuffer((Activity as ProductPickingMainView).Get_ScannerBuffer());
+                if (scannerBuffer != null)
+                {
+                    PopulateScannerBuffer_FromView();
+                    AddNewSubModuleFromScannerBuffer((Activity as ProductPickingMainView).Get_ScannerBuffer());
+                }
+                else
+                {
+                    GetOrderSubModuleList();
+                    AddNewSubModuleInListFromView();
+                }
             }
 
             SaveOrderLineSqlite();
@@ -1189,6 +1197,7 @@ namespace Logistik.Fragments
                 BatchNumber = batchNrTxt.Text,
                 SerialNumber = serialNrTxt.Text,
                 BestBefore = bestBeforeTxt.Text,
+                SSCC = SSCCTxt.Text,
             };
 
             subModuleList.Add(foo);
@@ -1208,9 +1217,17 @@ namespace Logistik.Fragments
         private void AddNewItemBtn_Click(object sender, EventArgs e)
         {
 
-            Verify_ScannerBuffer_WithView();
-            AddNewSubModuleFromScannerBuffer(scannerBuffer);
-            SetScannerBufferValuesToDefault();
+            if (scannerBuffer != null)
+            {
+                Verify_ScannerBuffer_WithView();
+                AddNewSubModuleFromScannerBuffer(scannerBuffer);
+                SetScannerBufferValuesToDefault();
+            }
+            else
+            {
+                GetOrderSubModuleList();
+                AddNewSubModuleInListFromView();
+            }
             ClearTheView();
 
         }
@@ -1268,7 +1285,7 @@ namespace Logistik.Fragments
             // With a quantity still in the buffer the field gets the value from
             // ScannerBuffer.SetSerialValueToDefault; otherwise it is emptied and the hint shows
             // the sum picked over all parts.
-            if (!string.IsNullOrEmpty(scannerBuffer.Items[DataType.QUANTITY].Value))
+            if (scannerBuffer != null && !string.IsNullOrEmpty(scannerBuffer.Items[DataType.QUANTITY].Value))
             {
                 pickTxt.Text = ScannerBuffer.SetSerialValueToDefault(scannerBuffer);
             }
