@@ -214,9 +214,9 @@ namespace Logistik.Fragments
 				//quantity EditText.
 				else
 				{
-					// Reads the QUANTITY entry without checking that it exists, unlike the hide
+					// Reads the QUANTITY entry only when it exists, like the hide
 					// branch above.
-					if(pickTxt != null && scannerBuffer != null)
+					if(pickTxt != null && scannerBuffer != null && scannerBuffer.Items.ContainsKey(DataType.QUANTITY))
 					{
 					    pickTxt.Text = scannerBuffer.Items[DataType.QUANTITY].Value;
 					    pickTxt.SetSelection(0, pickTxt.Text.Length);
@@ -849,7 +849,7 @@ namespace Logistik.Fragments
 			{
 				//Select non-pre-marked required fields, excluding quantity (maybe there are more types added in the future)
                 var additionalInfoRequired = scannerBuffer.Items
-                    .Where(x => x.Value.Required && x.Key != DataType.QUANTITY);
+                    .Where(x => x.Value.Required && x.Key != DataType.QUANTITY && String.IsNullOrEmpty(x.Value.Value));
 
 				if (additionalInfoRequired.Any())
 				{
