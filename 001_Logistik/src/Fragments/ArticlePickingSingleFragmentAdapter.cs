@@ -28,7 +28,7 @@ namespace Logistik.Fragments
             Globals.Instance.Current_Picklist_OrderLine_Logistik.SubModules = JsonConvert.DeserializeObject<List<OrderSubModule>>(sub_modules_serialized);
             Globals.Instance.Current_ScannerBuffer = JsonConvert.DeserializeObject<ScannerBuffer>(bundle.GetString("ScannerBuffer"));
 
-            // Nothing adds to this dictionary, so GetFragment throws for any position.
+            // GetItem records each page it creates in this dictionary for GetFragment.
             data = new Dictionary<int, Android.Support.V4.App.Fragment>();
         }
         public override int Count
@@ -44,7 +44,9 @@ namespace Logistik.Fragments
         {
             // Every position gets a new main page; false is passed where the three-page adapter
             // passes true.
-            return ArticlePickingMainFragment.newInstance(false, context);
+            Android.Support.V4.App.Fragment fragment = ArticlePickingMainFragment.newInstance(false, context);
+            data[position] = fragment;
+            return fragment;
         }
 
         internal Android.Support.V4.App.Fragment GetFragment(int v)
