@@ -82,7 +82,7 @@ namespace Logistik.Helpers
                 Sq = new SearchQueryProducts();
                 Sq.SearchName = Barcode;
                 Sq.SearchField = TLogArtikelsokFalt.streckkod;
-                Sq.buffer = ScannerBuffer.newInstance(BCType.EAN13, Defs.ApplicationName.Logistik);
+                Sq.buffer = ScannerBuffer.newInstance(BCType.EAN13, appName);
                 Sq.buffer.OriginalBarcode = Barcode;
             }
             //EAN_WEIGHT_PRICE
