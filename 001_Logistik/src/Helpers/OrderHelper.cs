@@ -108,7 +108,7 @@ namespace Logistik.Helpers
                         Price = article.Price,
                         GroupNr = article.GroupNr,
                         GroupName = article.GroupName,
-                        Currency = OOApplicationData.Instance.OrderData.CurrentOOCustomer.Currency
+                        Currency = (OOApplicationData.Instance.OrderData.CurrentOOCustomer ?? customer).Currency
                     });
                 }
 
@@ -1741,9 +1741,10 @@ namespace Logistik.Helpers
             string second = string.Empty;
 
             // Joins the path parts again, each followed by "/". A trailing slash in the URL leaves
-            // an empty last part, which adds an extra "/".
+            // an empty last part, which is skipped.
             for (int i = 5; i < address.Count(); i++)
             {
+                if (i == address.Count() - 1 && address[i] == string.Empty) break;
                 second = second + address[i] + "/";
             }
 
@@ -1778,6 +1779,7 @@ namespace Logistik.Helpers
 
             for (int i = 5; i < address.Count(); i++)
             {
+                if (i == address.Count() - 1 && address[i] == string.Empty) break;
                 second = second + address[i] + "/";
             }
 
