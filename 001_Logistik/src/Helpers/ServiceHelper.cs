@@ -436,14 +436,14 @@ namespace Logistik.Helpers
                 SQLiteController.SaveServerAddress(logisikmodell);
 
             }
-            else if (ordermodel != null && !ordermodel.NewAddress)
+            else if (logisikmodell != null && ordermodel != null && !ordermodel.NewAddress)
             {
                 logisikmodell.Port = ordermodel.Port;
                 logisikmodell.Suffix = "DPServices";
                 logisikmodell.NewAddress = true;
+                logisikmodell.ServersFullAddress = CreateFullAddress(logisikmodell);
                 SQLiteController.DeleteAllServerAddresses();
                 SQLiteController.SaveServerAddress(logisikmodell);
-                logisikmodell.ServersFullAddress = CreateFullAddress(logisikmodell);
             }
         }
 
