@@ -901,6 +901,8 @@ namespace Logistik
 
                 btn_Save_Txtrow.Click += (object c, EventArgs d) =>
                 {
+                    // The keyboard is hidden before the dialog is dismissed, while the field still has a window.
+                    ShowHideKeyboard.HideKeyboard(textRowTxt, this);
 
                     if (getorientation == OrderEntryController.ScreenOrientation.Portrait)
                     {
@@ -981,7 +983,6 @@ namespace Logistik
                         SaveAllCurrentOrderLinesSQLite();
 
                     }
-                    ShowHideKeyboard.HideKeyboard(textRowTxt, this);
 
                 };
 

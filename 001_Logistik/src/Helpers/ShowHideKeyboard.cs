@@ -22,8 +22,7 @@ namespace Logistik.Helpers
 
             pview.ClearFocus();
             var inputMethodManager = (InputMethodManager)activity.GetSystemService(Context.InputMethodService);
-            inputMethodManager.HideSoftInputFromWindow(pview.WindowToken, HideSoftInputFlags.ImplicitOnly);
-            inputMethodManager.ToggleSoftInput(ShowFlags.Forced, HideSoftInputFlags.ImplicitOnly);
+            inputMethodManager.HideSoftInputFromWindow(pview.WindowToken, HideSoftInputFlags.None);
         }
     }
 }
