@@ -83,7 +83,7 @@ namespace Logistik
             try
             {
                 base.OnCreate(bundle);
-                RequestWindowFeature(WindowFeatures.NoTitle);
+                RequestWindowFeature(WindowFeatures.ActionBar);
                 SetContentView(Resource.Layout.Start);
 
                 // Actionbar
@@ -443,6 +443,8 @@ namespace Logistik
                             {
                                 search = Helpers.BarcodeHelper.GS1_Read_Create_SearchQuery(e, ai, Defs.ApplicationName.Logistik);
                             }
+                            else
+                                search = Helpers.BarcodeHelper.SimpleBarcodes_Read_CreateSearchQuery(e, Defs.ApplicationName.Logistik);
                         }
                         else
                             search = Helpers.BarcodeHelper.SimpleBarcodes_Read_CreateSearchQuery(e, Defs.ApplicationName.Logistik);
@@ -458,6 +460,8 @@ namespace Logistik
                                 {
                                     search = Helpers.BarcodeHelper.EAN_Read_Create_SearchQuery(ep, e.Barcode, Defs.ApplicationName.Logistik);
                                 }
+                                else
+                                    search = Helpers.BarcodeHelper.SimpleBarcodes_Read_CreateSearchQuery(e, Defs.ApplicationName.Logistik);
                             }
                             else
                                 search = Helpers.BarcodeHelper.SimpleBarcodes_Read_CreateSearchQuery(e, Defs.ApplicationName.Logistik);
