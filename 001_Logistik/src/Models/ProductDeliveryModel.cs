@@ -70,8 +70,8 @@ namespace Logistik.Models
 
 
         /// <summary>
-        /// Reads follow the WriteToParcel order: four strings, three doubles, four strings. Id,
-        /// DeliveryIn and DeliveryOut are not carried, so a received delivery has both flags false.
+        /// Reads follow the WriteToParcel order: four strings, three doubles, four strings, then
+        /// DeliveryIn and DeliveryOut as ints. Id is not carried.
         /// </summary>
         private ProductDeliveryModel(Parcel parcel1)
         {
@@ -86,6 +86,8 @@ namespace Logistik.Models
             this.Account = parcel1.ReadString();
             this.Resenh = parcel1.ReadString();
             this.Project = parcel1.ReadString();
+            this.DeliveryIn = parcel1.ReadInt() != 0;
+            this.DeliveryOut = parcel1.ReadInt() != 0;
         }
 
         public int DescribeContents()
@@ -109,6 +111,8 @@ namespace Logistik.Models
             dest.WriteString(this.Account);
             dest.WriteString(this.Resenh);
             dest.WriteString(this.Project);
+            dest.WriteInt(this.DeliveryIn ? 1 : 0);
+            dest.WriteInt(this.DeliveryOut ? 1 : 0);
         }
     }
 }
