@@ -572,6 +572,7 @@ namespace Logistik
                     {
                         // Multiple Order Lines found with GS1/Company prefix from within ai codes.
                         // Save GS1 logic and ai codes to buffer.
+                        Globals.Instance.Current_Picklist_OrderLine_Logistik = tempFoundOrderLines.FirstOrDefault();
                         PopulateGS1_ScannerBuffer(gs1buffer, aicodes);
                         // The dialog gets the raw scan, but for GS1 buffers it does not overwrite
                         // OriginalBarcode.
@@ -1295,6 +1296,7 @@ namespace Logistik
                         if (myitems.Any())
                         {
                             list.AddRange(myitems); // Adding order from galbemex where there is no connecting order from sqlite.
+                            SQLiteController.SaveOrderLineItemsSQLite(myitems);
                         }
                     }
                 }
@@ -1640,7 +1642,7 @@ namespace Logistik
 
         /// <summary>
         /// Sets every row's picked quantity to its ordered quantity and marks it as changed.
-        /// Nothing is saved to SQLite here.
+        /// The rows are then saved to SQLite.
         /// </summary>
         private void PickAllRows()
         {
@@ -1649,6 +1651,11 @@ namespace Logistik
                 item.ChangesMade = true;
                 item.PickedItems = Convert.ToDecimal(item.QuantityOrdered);
             }
+            foreach (var ord in myOrders) // Remove old stuff, prevents doublets
+            {
+                SQLiteController.DeleteOrdersSQLiteByOrderNo(ord.OrderNo);
+            }
+            SQLiteController.SaveOrderLineItemsSQLite(orderLinesToReport);
             PopulateListViewWithItems(orderLinesToReport);
         }
 
