@@ -262,6 +262,8 @@ namespace Logistik
             //OrderEntry By Barcode
             btn_OrderEntry_SearchByBarcode.Click += async (c, d) =>
             {
+                if (Globals.Instance.CurrentOrder_OOrderEntry == null)
+                    return;
                 await GetarticleInfo(Globals.Instance.CurrentOrder_OOrderEntry.ArtNr);
             };
         }
@@ -1087,7 +1089,7 @@ namespace Logistik
             btn_insert_textRow.Click += (object c, EventArgs d) =>
             {
 
-                var gridViewAdapter = (listViewarticles.Adapter as OOrderEntryListViewAdapter);
+                var gridViewAdapter = (listViewarticles != null) ? (listViewarticles.Adapter as OOrderEntryListViewAdapter) : null;
                 if (!String.IsNullOrEmpty(textRowTxt.Text))
                 {
                     var orderLine = new OrderEntry.View.Order.OrderLine()
@@ -1103,9 +1105,18 @@ namespace Logistik
                     Globals.Instance.CurrentOrderLines_OOrderEntry.Add(orderLine);
                 }
 
-                gridViewAdapter.DataSource = Globals.Instance.CurrentOrderLines_OOrderEntry;
                 Globals.Instance.IsDataChanged = true;
-                gridViewAdapter.NotifyDataSetChanged();
+                if (gridViewAdapter != null)
+                {
+                    gridViewAdapter.DataSource = Globals.Instance.CurrentOrderLines_OOrderEntry;
+                    gridViewAdapter.NotifyDataSetChanged();
+                }
+                else if (gridViewarticles != null && gridViewarticles.Adapter != null)
+                {
+                    var landscapeAdapter = (gridViewarticles.Adapter as OOrderEntryGridViewAdapter);
+                    landscapeAdapter.DataSource = Globals.Instance.CurrentOrderLines_OOrderEntry;
+                    landscapeAdapter.NotifyDataSetChanged();
+                }
 
                 myDialog.Dismiss();
 
