@@ -292,6 +292,13 @@ namespace Logistik
 					// search starts, so a grouped order never begins with an empty article list.
 					RunOnUiThread(() => this.StartProgressDialog("Hämtar grupperade artiklar från tjänsten..."));
 					var result = await ApplicationController.GetArticlesAndGroupsFromServer(0);
+					if (result == null)
+					{
+						RunOnUiThread(() => Toast
+						.MakeText(this, "Fel att hämta/uppdatera grupperade artiklar", ToastLength.Short)
+						.Show());
+						return 0;
+					}
 
 					var controller = new OrderEntryController();
 					foreach (var item in result)
@@ -310,7 +317,7 @@ namespace Logistik
 			}
 			catch (Exception ex)
 			{
-				throw new Exception(ex.Message);
+				RunOnUiThread(() => Toast.MakeText(this, "Ett fel uppstod: " + ex.Message, ToastLength.Short).Show());
 			}
 			finally
 			{
@@ -728,7 +735,7 @@ namespace Logistik
 				case Resource.Id.logout:
 					// Logging out returns to the main activity only when the app status flag is
 					// set; otherwise nothing happens.
-					if (Globals.Instance.ServerGeneralSettings.LogistikAppStatus)
+					if (Globals.Instance.ServerGeneralSettings != null && Globals.Instance.ServerGeneralSettings.LogistikAppStatus)
 					{
 						var intentLogout = new Intent(this, typeof(MainActivity));
 						StartActivity(intentLogout);
