@@ -132,7 +132,6 @@ namespace Logistik
 			saveButton.Click += (object s, EventArgs e) =>
 			{
 				SaveOrderHeadToSqlite();
-				Finish();
 			};
 
 
@@ -175,6 +174,11 @@ namespace Logistik
 					// ---get the information from WEB ---
 					await PopulateViewWithInfo();
 				}
+				catch (Exception ex)
+				{
+					Android.Util.Log.Error("StartProgressDialogBeforeData", ex.Message);
+					Toast.MakeText(this, ex.Message, ToastLength.Long).Show();
+				}
 				finally
 				{
 					// ----  Dismiss  ---
@@ -193,11 +197,11 @@ namespace Logistik
 				// cust is replaced only when the server returns a customer; otherwise the one from
 				// the intent is kept.
 				cust = custie;
-				// Views may only be touched on the UI thread, so the update is posted there.
-				RunOnUiThread (() => {
-					PopulateCustomerInfo (cust);
-				});
 			}
+			// Views may only be touched on the UI thread, so the update is posted there.
+			RunOnUiThread (() => {
+				PopulateCustomerInfo (cust);
+			});
 			return 0;
 		}
 
@@ -357,6 +361,7 @@ namespace Logistik
 			catch (Exception ex)
 			{
 				Android.Util.Log.Error("SaveOrderHeadSqlite", ex.Message);
+				Toast.MakeText(this, ex.Message, ToastLength.Long).Show();
 			}
 		}
 
