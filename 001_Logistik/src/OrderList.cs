@@ -75,7 +75,7 @@ namespace Logistik
             {
                 base.OnCreate(bundle);
 
-                RequestWindowFeature(WindowFeatures.NoTitle); // remove title bar
+                RequestWindowFeature(WindowFeatures.ActionBar);
                 SetContentView(Resource.Layout.SelectOrders);
 
                 // Set the application icon to be an On (up) / Off(app icon) affordance
