@@ -112,8 +112,9 @@ namespace Logistik
             supplier = new Suppliers();
             purchaseLineRows = new List<PurchaseLineModel>();
             // This overwrites the instance made two lines up. If the "Supplier" extra is missing,
-            // the deserialized value is null and no head is added.
-            supplier = JsonConvert.DeserializeObject<Suppliers>(Intent.GetStringExtra("Supplier"));
+            // supplier is null and no head is added.
+            string supplierJson = Intent.GetStringExtra("Supplier");
+            supplier = supplierJson != null ? JsonConvert.DeserializeObject<Suppliers>(supplierJson) : null;
 
             purchaseHead = new List<PurchaseModel>();
             if (supplier != null)
