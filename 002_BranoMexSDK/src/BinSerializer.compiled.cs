@@ -67,6 +67,7 @@ namespace BranoMex.SDK
       var lStream = new MemoryStream();
       
       lSer.WriteToStream(lStream);
+      lStream.Seek(0, SeekOrigin.Begin);
       
       return lStream;
     }
