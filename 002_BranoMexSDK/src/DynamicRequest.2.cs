@@ -83,20 +83,21 @@ namespace BranoMex.SDK
         }
 
         /// <summary>
-        /// Writes into RemoteService.Message itself, never a clone, so two overlapping asynchronous
-        /// calls on one service share and overwrite the same message.
+        /// With CloneMessage set, each call writes into its own clone of RemoteService.Message;
+        /// otherwise overlapping asynchronous calls on one service share the same message.
         /// </summary>
         public IAsyncResult BeginMakeRequest(AsyncCallback cb, object state)
         {
             Validate();
-            RemoteService.Message.InitializeRequestMessage(RemoteService.Channel, RemoteService.ServiceName, MethodName);
+            IMessage msg = RemoteService.CloneMessage ? RemoteService.Message.Clone() : RemoteService.Message;
+            msg.InitializeRequestMessage(RemoteService.Channel, RemoteService.ServiceName, MethodName);
             foreach (var par in Parameters)
             {
                 if (par.Direction == ParameterDirection.In || par.Direction == ParameterDirection.InOut)
-                    RemoteService.Message.Write(par.Name, par.Value, par.DataType, par.StreamingFormat);
+                    msg.Write(par.Name, par.Value, par.DataType, par.StreamingFormat);
             }
-            RemoteService.Message.FinalizeMessage();
-            return RemoteService.Channel.AsyncDispatch(RemoteService.Message, cb, state);
+            msg.FinalizeMessage();
+            return RemoteService.Channel.AsyncDispatch(msg, cb, state);
         }
 
         public void EndMakeRequest(IAsyncResult ar)
