@@ -464,9 +464,9 @@ namespace BranoMex.SDK
                 lMessage.ReadFromStream(aStream);
                 aStream.Seek(lPos, SeekOrigin.Begin);
                 Dispatch(lMessage);
-                // Disposing here runs before a UI-thread dispatch that is still queued may read
-                // the message.
-                if (lMessage is IDisposable)
+                // With a SynchronizeControl the queued UI-thread dispatch still needs the message,
+                // so it is only disposed here when dispatch has already completed.
+                if (fSynchronizeControl == null && lMessage is IDisposable)
                     ((IDisposable)lMessage).Dispose();
             }
 
@@ -481,7 +481,7 @@ namespace BranoMex.SDK
                 string lInterface = aMessage.InterfaceName;
                 Type lEventSinkClass = GetEventSinkClass(lInterface);
                 // Events for interfaces with no registered handler are silently dropped.
-                if (lEventSinkClass != null)
+                if (lEventSinkClass != null && fHandlers.ContainsKey(lEventSinkClass))
                 {
                     Type lInvoker = GetInvokerClass(lEventSinkClass);
                     EventSinkInvoker.InvokeEvent(lInvoker, fHandlers[lEventSinkClass], aMessage, this as IEventReceiver);
