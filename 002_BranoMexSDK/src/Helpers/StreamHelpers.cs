@@ -79,12 +79,12 @@ namespace BranoMex.SDK.Helpers
             long totalBytes = 0L;
             long writtenBytes = 0L;
             int bytes;
-            while ((bytes = source.Read(buffer, 0, bufferSize)) > 0 && (!hasSize || writtenBytes < count))
+            while ((bytes = source.Read(buffer, 0, hasSize ? (int)Math.Min(bufferSize, count - writtenBytes) : bufferSize)) > 0 && (!hasSize || writtenBytes < count))
             {
                 totalBytes += bytes;
                 int toWrite;
-                // A read that passes count is trimmed: 1500 bytes in total against a count of 1000
-                // leaves 500 from the last read.
+                // Each read asks only for the bytes still owed, so the source is never read past
+                // count.
                 if (hasSize && totalBytes > count)
                 {
                     toWrite = bytes - (int)(totalBytes - count);
