@@ -108,6 +108,7 @@ namespace BranoMex.SDK
       if (lArray == null)
       return null;
       
+      var lOldIndex = fArrayIndex;
       fArrayIndex = 0;
       var lOldCurr = fOwner.fCurrObject;
       fOwner.fCurrObject = lArray;
@@ -126,6 +127,7 @@ namespace BranoMex.SDK
       
       fNested = lPrevNested;
       fOwner.fCurrObject = lOldCurr;
+      fArrayIndex = lOldIndex;
 
       return result;
     }
@@ -143,6 +145,7 @@ namespace BranoMex.SDK
       if (lSourceArray == null)
         return null;
 
+      var lOldIndex = fArrayIndex;
       fArrayIndex = 0;
       var lOldCurr = fOwner.fCurrObject;
       fOwner.fCurrObject = lSourceArray;
@@ -161,7 +164,7 @@ namespace BranoMex.SDK
       else
       {
         result = (IList)System.Activator.CreateInstance(iType);
-        lElementType = iType.GetElementType();
+        lElementType = iType.IsGenericType ? iType.GetGenericArguments()[0] : iType.BaseType.GetGenericArguments()[0];
       }
 
       var lCustom = result as ICustomArrayType;
@@ -177,6 +180,7 @@ namespace BranoMex.SDK
 
       fNested = lPrevNested;
       fOwner.fCurrObject = lOldCurr;
+      fArrayIndex = lOldIndex;
       return result;
     }
     
