@@ -64,9 +64,10 @@ namespace BranoMex.SDK
 
             lSource = aSource as NamedPipeClientChannel;
             base.CopyProperties(aSource);
-            // NetworkByteOrder is not copied, so a clone always starts with the default of true.
+            // NetworkByteOrder is copied along with the server and path.
             this.fServer = lSource.fServer;
             this.fPath = lSource.fPath;
+            this.fNetworkByteOrder = lSource.fNetworkByteOrder;
         }
 
 		public NamedPipeClientChannel() : base()
