@@ -384,15 +384,15 @@ namespace BranoMex.SDK.Native
 
 			public void Close()
 			{
-				if (fHandle != IntPtr.Zero)
+				IntPtr handle = Interlocked.Exchange(ref fHandle, IntPtr.Zero);
+				if (handle != IntPtr.Zero)
 				{
 					uint read;
 					// Connecting to its own pipe with a 1 ms timeout lets a thread blocked in
 					// ConnectNamedPipe return before the handle is closed.
 					CallNamedPipe(fPath, IntPtr.Zero, 0, IntPtr.Zero, 0, out read, 1);
 
-					CloseHandle(fHandle);
-					fHandle = IntPtr.Zero;
+					CloseHandle(handle);
 				}
 			}
 		}
