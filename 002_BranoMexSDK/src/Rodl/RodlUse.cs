@@ -157,6 +157,7 @@ namespace BranoMex.SDK.Rodl
 			(aNode as XmlElement).SetAttribute("UID", EntityID.ToString("B"));
 			(aNode as XmlElement).SetAttribute("Rodl", FileName);
 			(aNode as XmlElement).SetAttribute("AbsoluteRodl", AbsoluteRodl);
+			(aNode as XmlElement).SetAttribute("GenerateCode", GenerateCode ? "1" : "0");
 		}
 		#endregion
 		#region Validation
