@@ -258,7 +258,7 @@ namespace BranoMex.SDK
         if (this.fShowClientId && this.fUseDocument && this.fUseLiteral)
         {
           this.WriteLn("<wsdl:message name=\"ROClientIDHeaderMessage\">", 2);
-          this.WriteLn("<wsdl:part name=\"ROClientID\" element=\"ro:ROClientIDHeader\" />", 4);
+          this.WriteLn("<wsdl:part name=\"ROClientID\" element=\"tns:ROClientIDHeader\" />", 4);
           this.WriteLn("</wsdl:message>", 2);
         }
 
@@ -1006,9 +1006,9 @@ namespace BranoMex.SDK
     private string GetPrefix(string aType, string aNamespace)
     {
       aNamespace = NotNull(aNamespace);
-      if (NotNull(this.fTargetXsd) == "" && aNamespace == this.fTargetXsd)
+      if (NotNull(this.fTargetXsd) == "" && aNamespace == NotNull(this.fXsdTns))
         return "tns:" + aType;
-      if (aNamespace != "")
+      if (aNamespace != "" && this.fExternalRefs.IndexOf(aNamespace) != -1)
         return "ns" + this.fExternalRefs.IndexOf(aNamespace).ToString() + ":" + this.Unprefix(aType);
       return "tns:" + aType;
     }
