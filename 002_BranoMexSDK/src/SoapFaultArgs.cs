@@ -18,23 +18,23 @@ namespace BranoMex.SDK
     /// <summary>
     /// The faultnode for the SOAP fault.
     /// </summary>
-    XmlNode FaultNode { get { return fFaultNode; } }
+    public XmlNode FaultNode { get { return fFaultNode; } }
     /// <summary>
     /// The faultcode for the SOAP fault.
     /// </summary>
-    string FaultCode { get { return fFaultCode; } }
+    public string FaultCode { get { return fFaultCode; } }
     /// <summary>
     /// The actor for the SOAP fault.
     /// </summary>
-    string FaultActor { get { return fFaultActor; } }
+    public string FaultActor { get { return fFaultActor; } }
     /// <summary>
     /// The faultstring for the SOAP fault.
     /// </summary>
-    string FaultString { get { return fFaultString; } }
+    public string FaultString { get { return fFaultString; } }
     /// <summary>
     /// The deatail for the SOAP fault.
     /// </summary>
-    string FaultDetail { get { return fFaultDetail; } }
+    public string FaultDetail { get { return fFaultDetail; } }
 
     /// <summary>
     /// Stores each argument unchanged, with no null checks, so any part the fault lacked stays
