@@ -244,6 +244,9 @@ namespace BranoMex.SDK {
 
         private static Boolean TagIsNil(XmlNode aNode) {
             XmlAttribute lAttr;
+            if (aNode.Attributes == null) {
+                return false;
+            }
             lAttr = aNode.Attributes["nil"];
             if (lAttr == null) {
                 return false;
@@ -259,11 +262,11 @@ namespace BranoMex.SDK {
             // Values without a zone are returned exactly as written, with no shift to local time.
             if (lOffset != Int32.MaxValue) {
                 try {
-                    // The shift is the wire offset minus the local offset, in minutes. With a wire
-                    // offset of +60 and a local offset of +120 the result moves by -60 minutes.
+                    // The shift is the local offset minus the wire offset, in minutes. With a wire
+                    // offset of +60 and a local offset of +120 the result moves by +60 minutes.
                     // The empty catch keeps the unshifted value when the shift would pass
                     // DateTime.MinValue or MaxValue.
-                    lResult = lResult.AddMinutes(lOffset - XsDateTime.LocalOffset());
+                    lResult = lResult.AddMinutes(XsDateTime.LocalOffset() - lOffset);
                 } catch {
                 }
             }
@@ -537,10 +540,9 @@ namespace BranoMex.SDK {
             aName = SoapMessage.RemoveROPrefix(aName);
             XmlNode lResult = fNode;
 
-            // A '#' name selects an attribute of fNode. The lookup below then searches that
-            // attribute's children for the same name.
+            // A '#' name selects an attribute of fNode, which is returned as it is.
             if (aName.StartsWith("#")) {
-                lResult = fNode.Attributes[aName.Substring(1)];
+                return fNode.Attributes[aName.Substring(1)];
             }
 
             // The href is followed hop by hop until a node without one is reached. A dangling
@@ -892,6 +894,9 @@ namespace BranoMex.SDK {
             if ((lNode == null) || TagIsNil(lNode)) {
                 return null;
             }
+            if (lNode.NodeType == XmlNodeType.Attribute) {
+                return lNode.Value;
+            }
             XmlAttribute lAttr;
             lAttr = lNode.Attributes["xsi:null"];
             if ((lAttr != null) && StrToBool(lAttr.Value, 1)) {
@@ -966,9 +971,9 @@ namespace BranoMex.SDK {
                     case VariantHelpers.VariantCodes.varByte:
                     case VariantHelpers.VariantCodes.varWord:
                     case VariantHelpers.VariantCodes.varLongWord:
-                        // These codes are cast straight to Int32, so the boxed value must already
-                        // be an Int32 for the cast to succeed.
-                        WriteInt32(iName, (Int32)iValue);
+                        // These codes are converted to Int32, so each of these integer widths is
+                        // written as an int.
+                        WriteInt32(iName, Convert.ToInt32(iValue, CultureInfo.InvariantCulture));
                         break;
                     case VariantHelpers.VariantCodes.varInt64:
                         WriteInt64(iName, (Int64)iValue);
@@ -1066,7 +1071,7 @@ namespace BranoMex.SDK {
                     // Each item is named after its own runtime type without the prefix, so an int
                     // item is written as <int>. A derived item gets its own type name, not the
                     // declared element type's name.
-                    String name = GetSoapType(lObj.GetType(), null);
+                    String name = GetSoapType(lObj != null ? lObj.GetType() : lType, null);
                     if (name.IndexOf(':') != -1) {
                         name = name.Substring(name.IndexOf(':') + 1);
                     }
@@ -1203,7 +1208,7 @@ namespace BranoMex.SDK {
 
                 for (int i = 0; i < iValue.Count; i++) {
                     Object lObj = iValue[i];
-                    string name = GetSoapType(lObj.GetType(), null);
+                    string name = GetSoapType(lObj != null ? lObj.GetType() : lType, null);
                     if (name.IndexOf(':') != -1) {
                         name = name.Substring(name.IndexOf(':') + 1);
                     }
@@ -1335,12 +1340,11 @@ namespace BranoMex.SDK {
         }
 
         public override object BeginReadObject(String iName, Type aType) {
-            fPrevNodeList.Add(fNode);
-
             XmlNode lNode = ReadCurrentNode(iName);
             if ((lNode == null) || TagIsNil(lNode)) {
                 return null;
             }
+            fPrevNodeList.Add(fNode);
             fNode = lNode;
 
             XmlAttribute lAttr;
