@@ -731,8 +731,10 @@ namespace BranoMex.SDK
 		fClientGuid = new System.Guid(lGuid);
 		fRemoteMaxPackageLen = Int32FromBuffer(lBuffer, 22);
 		
-		// The server returns the same GUID and its own package limit in the same buffer, then
-		// writes it back.
+		// The server returns the client's GUID, or a new one if the client sent an empty GUID,
+		// and its own package limit in the same buffer, then writes it back.
+		if (fClientGuid == System.Guid.Empty)
+		  fClientGuid = System.Guid.NewGuid();
 		lGuid = fClientGuid.ToByteArray();
 		
 		PutInArray(lBuffer, lGuid, 6); // new guid
