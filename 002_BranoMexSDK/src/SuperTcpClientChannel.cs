@@ -465,6 +465,7 @@ namespace BranoMex.SDK
             catch (Exception) // any error; can happen if the server is not available.
             {
                 this.fActive = false;
+                this.fWorker = null;
                 throw;
             }
 
@@ -507,7 +508,8 @@ namespace BranoMex.SDK
             // a lot of sessions that we can't use.
             if (iMessage.ClientID == Guid.Empty)
             {
-                iMessage.ClientID = Guid.NewGuid();
+                fClientGuid = Guid.NewGuid();
+                iMessage.ClientID = fClientGuid;
             }
 
             Stream requestStream = iMessage.GetStream();
@@ -706,8 +708,8 @@ namespace BranoMex.SDK
             /// <summary>
             /// Runs on the thread that delivered the reply. A handled SessionNotFoundException, or
             /// an exception that OnException asks to retry, resends the saved bytes and waits again
-            /// instead of finishing. The loop only repeats when the handler finishes processing
-            /// synchronously, because a resend completes later through this same handler.
+            /// instead of finishing. After a resend it returns; the reply completes the call later
+            /// through this same handler.
             /// </summary>
             internal void Trigger(object sender, EventArgs args)
             {
@@ -787,13 +789,24 @@ namespace BranoMex.SDK
                             fRequest.Id = id;
                             fOwner.fWaitingRequests.Add(fRequest);
                         }
+                        return;
                     }
                 }
                 while (retry);
                 // Clearing fRequest marks the call completed before the callback runs, so
                 // IsCompleted is already true inside the callback.
                 this.fRequest = null;
-                this.fCallback(this);
+                lock (this)
+                {
+                    if (fWaitHandle != null)
+                    {
+                        fWaitHandle.Set();
+                    }
+                }
+                if (this.fCallback != null)
+                {
+                    this.fCallback(this);
+                }
             }
 
             public object AsyncState
