@@ -47,7 +47,8 @@ namespace BranoMex.SDK
 
 		public static TypeActivator FindTypeActivator(Type aType)
 		{
-			return fTypeActivators.ContainsKey(aType) ? fTypeActivators[aType] : null;
+			lock (fTypes)
+				return fTypeActivators.ContainsKey(aType) ? fTypeActivators[aType] : null;
 		}
 
         [Obsolete("Mistyped method - use CreateInstanceOfType instead")]
@@ -69,16 +70,14 @@ namespace BranoMex.SDK
 		}
 
 		/// <summary>
-		/// The first lookup takes no lock. The second lookup under the lock keeps two threads from
-		/// both registering the same name, which would throw in InternalAddType.
+		/// The lookup runs under the lock, so no read meets another thread's write, and two threads never
+		/// both register the same name, which would throw in InternalAddType.
 		/// </summary>
 		public static Type FindType(string aTypeName)
 		{
-			// Try fast lookup first
-			if (fTypes.ContainsKey(aTypeName)) return fTypes[aTypeName];
 			lock (fTypes)
 			{
-				// Lookup cache again
+				// Lookup cache
 				if (fTypes.ContainsKey(aTypeName)) return fTypes[aTypeName];
 
                 string lElementTypeName = GetArrayElementTypeName(aTypeName);
