@@ -146,12 +146,11 @@ namespace BranoMex.SDK.Types
         }
 		
         /// <summary>
-        /// The hash uses the raw offset and time, so equal values with different offsets can hash
-        /// differently.
+        /// The hash uses the UTC instant, so equal values with different offsets hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-			return 23*TimeZoneOffset+37*DateTime.GetHashCode();
+			return ToUtc().GetHashCode();
         }
 	}
 	
