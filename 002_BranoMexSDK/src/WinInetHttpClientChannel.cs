@@ -237,6 +237,7 @@ namespace BranoMex.SDK {
             // Passed by ref so a handler can replace the stream, for example with a wrapped one.
             // ContentLength is read after this, so it matches the stream that is actually sent.
             TriggerBeforeSendStream(ref aAsyncState.fRequestStream);
+            aAsyncState.fRequestStream.Seek(0, SeekOrigin.Begin);
 
             RequestWrapper aRequest = new RequestWrapper(this.TargetUrl);
             aRequest.fUseAuth = fUseAuth;
@@ -636,9 +637,25 @@ namespace BranoMex.SDK {
             /// </summary>
             public void GotRequestStream(IAsyncResult ar)
             {
-                using (Stream requestStream = fWebRequest.EndGetRequestStream(ar))
-                        BranoMex.SDK.Helpers.StreamHelpers.CopyFromStreamToStream(fRequestStream, requestStream, fRequestStream.Length);
-                fWebRequest.BeginGetResponse(new AsyncCallback(GotResponse), null);
+                try
+                {
+                    using (Stream requestStream = fWebRequest.EndGetRequestStream(ar))
+                            BranoMex.SDK.Helpers.StreamHelpers.CopyFromStreamToStream(fRequestStream, requestStream, fRequestStream.Length);
+                    fWebRequest.BeginGetResponse(new AsyncCallback(GotResponse), null);
+                }
+                catch (Exception exc)
+                {
+                    fError = exc;
+                    lock (this)
+                    {
+                        fRequestStream = null;
+                        fRequest = null;
+                        if (fWaitHandle != null)
+                            fWaitHandle.Set();
+                    }
+                    if (fCallback != null)
+                        fCallback(this);
+                }
             }
 
             /// <summary>
@@ -670,7 +687,8 @@ namespace BranoMex.SDK {
                                 if (fWaitHandle != null)
                                     fWaitHandle.Set();
                             }
-                            fCallback(this);
+                            if (fCallback != null)
+                                fCallback(this);
                             return;
                         }
                     }
@@ -745,7 +763,8 @@ namespace BranoMex.SDK {
                         if (fWaitHandle != null)
                             fWaitHandle.Set();
                     }
-                    fCallback(this);
+                    if (fCallback != null)
+                        fCallback(this);
                 }
             }
         }
