@@ -64,12 +64,11 @@ namespace BranoMex.SDK
 
         /// <summary>
         /// Expects the cursor to be on the fault element that ReadFromStream set. Throws if
-        /// faultCode is not an i4 or faultString is not a string, so a fault that uses int for the
-        /// code is rejected here.
+        /// faultCode is not an i4 or int, or faultString is not a string.
         /// </summary>
         public void ReadException(out string Val, out int Code)
         {
-            XmlElement xe = fCurrentParamElement.SelectSingleNode("value/struct/member[name='faultCode']/value/i4") as XmlElement;
+            XmlElement xe = fCurrentParamElement.SelectSingleNode("value/struct/member[name='faultCode']/value/*[self::i4 or self::int]") as XmlElement;
             if (xe == null)
                 throw new XmlRpcSerializationException();
             Code = int.Parse(xe.InnerText);
@@ -282,9 +281,9 @@ namespace BranoMex.SDK
         {
             BeginValue(iName);
             fWriter.WriteStartElement("dateTime.iso8601");
-            // Formatted without an explicit culture, so the separators come from the current
-            // culture.
-            fWriter.WriteString(iValue.ToString(DateFormat));
+            // Formatted with the invariant culture, so the separators and calendar do not depend
+            // on the current culture.
+            fWriter.WriteString(iValue.ToString(DateFormat, System.Globalization.DateTimeFormatInfo.InvariantInfo));
             fWriter.WriteEndElement();
             EndValue();
         }
@@ -466,8 +465,8 @@ namespace BranoMex.SDK
                 throw new XmlRpcSerializationException();
 
             // Climbs from the struct back to the element the outer level iterates over: the value
-            // in an array, the param in params, or the member in a struct. The cursor then moves
-            // to that element's sibling.
+            // in an array or the param in params, and the cursor then moves to that element's
+            // sibling. In a struct the cursor returns to the enclosing struct.
             switch (fCurrState)
             {
                 case StateKind.Array:
@@ -477,8 +476,8 @@ namespace BranoMex.SDK
                     xe = xe.ParentNode.ParentNode as XmlElement;
                     break;
                 case StateKind.Struct:
-                    xe = xe.ParentNode.ParentNode.ParentNode as XmlElement;
-                    break;
+                    fCurrentParamElement = xe.ParentNode.ParentNode.ParentNode as XmlElement;
+                    return result;
             }
             fCurrentParamElement = xe.NextSibling as XmlElement;
             return result;
@@ -535,8 +534,8 @@ namespace BranoMex.SDK
                     xe = xe.ParentNode.ParentNode as XmlElement;
                     break;
                 case StateKind.Struct:
-                    xe = xe.ParentNode.ParentNode.ParentNode as XmlElement;
-                    break;
+                    fCurrentParamElement = xe.ParentNode.ParentNode.ParentNode as XmlElement;
+                    return;
             }
             fCurrentParamElement = xe.NextSibling as XmlElement;
         }
