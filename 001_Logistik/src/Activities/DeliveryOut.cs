@@ -569,6 +569,8 @@ namespace Logistik.Activities
             catch (System.Exception ex)
             {
                 Log.Error("BackgroundWorkerProducts exception", ex.Message);
+                Toast.MakeText(this, "Fel vid hämtning av artiklar", ToastLength.Short).Show();
+                DismissProgressDialog();
                 return;
             }
 
