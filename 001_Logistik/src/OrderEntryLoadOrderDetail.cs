@@ -245,7 +245,7 @@ namespace Logistik
                 StartActivity(intent);
             };
 
-            artinfo.Click += (object sender, EventArgs args) => { GetarticleInfo(Globals.Instance.CurrentOrder_OOrderEntry.Id, Globals.Instance.CurrentOrder_OOrderEntry.ArtNr); };
+            artinfo.Click += (object sender, EventArgs args) => { if (Globals.Instance.CurrentOrder_OOrderEntry == null) return; GetarticleInfo(Globals.Instance.CurrentOrder_OOrderEntry.Id, Globals.Instance.CurrentOrder_OOrderEntry.ArtNr); };
 
             #endregion eventhandling
         }
