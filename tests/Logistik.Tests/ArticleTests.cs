@@ -47,6 +47,8 @@ namespace Logistik.Tests
             Run("back");
             Assert.Contains("txtDetailsProd \"2001\"", Run("scan 010735005385001910ABC123 GS1_128"));
             Run("back");
+            Assert.Contains("txtDetailsProd \"1001\"", Run("scan 7312345000014 128"));   // a Code 128 that is no GS1: a plain search
+            Run("back");
 
             var screen = Run("scan 2012345012509 EAN13");
 

@@ -42,7 +42,9 @@ namespace Logistik.Tests
         public void An_offline_count_is_kept_on_the_device_until_it_is_reported_on_leaving()
         {
             Assert.Contains("toast: \"Fick 14 artiklar från Administration\"", Offline());
-            Run("scan 7312345000014 EAN13");
+            Run("set connected false");                                       // offline needs no network
+            Assert.Contains("artNumberText \"1001\"", Run("scan 7312345000014 EAN13"));
+            Run("set connected true");
             Run("type quantityInvTxt 12");
             Assert.Matches(@"\[0\] 1001 \| 12 \| .* \| Offline", Run("tap btnSendInventoryToGalbemex"));
             Assert.Equal(500, Art("1001").Stock);

@@ -184,6 +184,10 @@ namespace Logistik.Tests
             screen = Run("tap okBtn");
             Assert.Contains("SavedOrdersListOrderEntry_lv (1 rows)", screen);
             Assert.Contains("[0] Delta Livs", screen);
+            Server.Dispose();                                                      // the ERP is out of reach
+            screen = Run("item SavedOrdersListOrderEntry_lv 0");
+            Assert.Contains("activity: SavedOrdersListOrderEntry ", screen);
+            Assert.DoesNotContain("ProgressDialog", screen);
             Run("tap SavedOrdersListOrderEntry_BtnDeleteAll");
             screen = Run("dialog positive");                                       // Ja
             Assert.Contains("SavedOrdersListOrderEntry_lv (0 rows)", screen);

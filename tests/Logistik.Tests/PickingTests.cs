@@ -136,6 +136,11 @@ namespace Logistik.Tests
             Assert.Contains("message=\"Order har redan behandlats tidigare av handdator. Fortsätt eller börja om?\"", screen);
             Assert.Contains("1001 | Skruv M6x20 förzinkad | A0101 | 30 | 100", Run("dialog positive"));   // Fortsätt
             Assert.Equal(Srv.OrderStatus.Picking, Order(5101).Status);
+
+            Run("menu menu_pickall");
+            Run("dialog positive");
+            Run("item listview 0");
+            Assert.Contains("1002 | Mutter M6 förzinkad | A0102 | 100 | 100", Run("back"));   // still all picked after a row
         }
 
         [Fact]
