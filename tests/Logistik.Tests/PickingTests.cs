@@ -1,6 +1,7 @@
 extern alias server;
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 using Srv = server::LogistikServer;
 
@@ -196,6 +197,34 @@ namespace Logistik.Tests
             Assert.Equal(new[] { (1, "1001", 100.0), (2, "1002", 100.0), (4, "3001", 1.0) }, parcel.Lines.Select(l => (l.RowNo, l.ArticleNo, l.Quantity)).OrderBy(l => l.RowNo));
             parcel = Assert.Single(Order(5102).Packages);
             Assert.Equal(new[] { (1, "1003", 50.0), (2, "6001", 5.0), (3, "1001", 20.0) }, parcel.Lines.Select(l => (l.RowNo, l.ArticleNo, l.Quantity)).OrderBy(l => l.RowNo));
+        }
+
+        [Fact]
+        public void A_split_article_keeps_its_quantity_and_merged_parcels_are_reported_as_one()
+        {
+            OpenOrderList(p => (p.PicklistMode, p.DisplayKolliDialogMode) = (0, 1));   // one order, kolli: SingleAfterRows
+            Run("item custom_listview 1");                                      // 5102
+            Run("menu menu_pickall");
+            Run("dialog positive");
+            Run("tap saveOrderBtn");
+            Run("tap KolliButton#0");
+            Run("tap editKolliBtn");
+            Run("item gridViewAddKolli 0");                                     // 1003 x50
+            Run("tap addkolliBtnOk");
+            Run("tap ArticleButton#0");
+            Run("tap splitArticleBtn");
+            Run("type qtyPerKolli 20");
+
+            var screen = Run("tap splitByQtyBtnOk");
+
+            Assert.Equal(new[] { "20", "20", "10" }, Regex.Matches(screen, @"Antal: (\d+)").Select(m => m.Groups[1].Value));
+            Run("tap KolliButton#0");
+            Run("tap mergeKollisBtn");
+            Run("type chooseKolliBtnTxt 1,2,3,");
+            Assert.Contains("totalkolliLayout \"1\"", Run("tap MergeKolliBtnOk"));
+            Assert.Contains("toast: \"Återrapporterade order 5102\"", Run("menu save_kolli"));
+            var parcel = Assert.Single(Order(5102).Packages);
+            Assert.Equal(new[] { 20.0, 20, 10 }, parcel.Lines.Select(l => l.Quantity));
         }
     }
 }
