@@ -146,6 +146,7 @@ namespace Logistik.Tests
             Run("tap Art_qty_add#0");
             Run("tap Art_qty_add#0");                                              // 1001 x2
             Run("tap Art_qty_add#1");                                              // 1002 x1
+            Run("type Art_qty#2 3");                                               // 1003 x3, typed
             Assert.Contains("[0] Kaffe mellanrost 500 g", Run("item GroupedArticlesGridView 1"));   // LIVS
             Run("tap Art_qty_add#0");                                              // 2001 x1
 
@@ -154,7 +155,7 @@ namespace Logistik.Tests
             var order = Created();
             Assert.Contains($"\"Skapade order {order.OrderNo}\"", screen);
             Assert.Equal("10001", order.CustomerNo);
-            Assert.Equal(new[] { ("1001", 2d), ("1002", 1d), ("2001", 1d) }, order.Rows.Select(r => (r.ArticleNo, r.QuantityOrdered)));
+            Assert.Equal(new[] { ("1001", 2d), ("1002", 1d), ("1003", 3d), ("2001", 1d) }, order.Rows.Select(r => (r.ArticleNo, r.QuantityOrdered)));
         }
 
         [Fact]
