@@ -1187,7 +1187,7 @@ namespace Logistik.Fragments
 
         private void AddNewSubModuleInListFromView()
         {
-            OrderSubModule foo = new OrderSubModule()
+            OrderSubModule subModule = new OrderSubModule()
             {
                 ArtNr = prod.ProductNo,
                 ArtName = prod.ProductName,
@@ -1200,7 +1200,7 @@ namespace Logistik.Fragments
                 SSCC = SSCCTxt.Text,
             };
 
-            subModuleList.Add(foo);
+            subModuleList.Add(subModule);
 
             prod.PickedItems = subModuleList.Sum(q => q.PickedItems);
 
