@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Logistik.Tests
 {
-    /// <summary>The program starts (issue 7): the first start with an empty data folder through the app's own server
+    /// <summary>The program starts: the first start with an empty data folder through the app's own server
     /// settings to the main menu, the settings screens UserSettings lists, and Login when OrderOnline requires it.</summary>
     public class StartTests : AppTest
     {

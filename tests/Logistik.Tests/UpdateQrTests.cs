@@ -8,7 +8,7 @@ using Srv = server::LogistikServer;
 
 namespace Logistik.Tests
 {
-    /// <summary>Issue 15: the update check on the main menu, the server settings from a QR code, and the older picking
+    /// <summary>The update check on the main menu, the server settings from a QR code, and the older picking
     /// screen OrderProduct. The app's own version is 1.0.0.0.</summary>
     public class UpdateQrTests : AppTest
     {
