@@ -1055,8 +1055,7 @@ namespace Logistik
             try
             {
                 var pickingLine = items[e.Position];
-                var product = new Models.ProductInfoModel();
-                product = _products.Where(x => x.ProdNo == pickingLine.Item1).FirstOrDefault();
+                var product = _products.Where(x => x.ProdNo == pickingLine.Item1).FirstOrDefault();
                 ScannerBuffer buffer = ScannerBuffer.newInstance(BCType.NONE, Defs.ApplicationName.Logistik);
                 buffer.OriginalBarcode = product.Barcode;
                 var resultArticle = new Article

@@ -545,8 +545,7 @@ namespace Logistik
         {
             try
             {
-                Helpers.QRCodeInfoData data = new Helpers.QRCodeInfoData();
-                data = Helpers.BarcodeHelper.PopulateQRCodeServerInfo(BarcodeData);
+                Helpers.QRCodeInfoData data = Helpers.BarcodeHelper.PopulateQRCodeServerInfo(BarcodeData);
                 if( !string.IsNullOrEmpty(data.FullURL))
                 {
                     
@@ -1031,8 +1030,7 @@ namespace Logistik
                     {
 
                         _products = res.items.Cast<ProductInfoModel>().ToList();
-                        var item = new ProductInfoModel();
-                        item = _products.FirstOrDefault();
+                        var item = _products.FirstOrDefault();
                         Intent intent = new Intent(this, typeof(Activities.ArticleInformation));
                         intent.PutExtra("Application", "Logistik");
                         intent.PutExtra("Product", item);

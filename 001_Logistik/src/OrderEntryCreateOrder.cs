@@ -452,7 +452,6 @@ namespace Logistik
 
 					var art = articles.First();
 
-					scannedarticle = new OrderEntry.View.Article();
 					scannedarticle = art;
 
 					scannedarticle.Currency = OOApplication.OOApplicationData.Instance.OrderData.CurrentOOCustomer.Currency;
@@ -1538,8 +1537,7 @@ namespace Logistik
         private void addQuantityBtn_Click(object sender, EventArgs e)
         {
             int add = 1;
-            var artLine = new OrderEntry.View.Order.OrderLine();
-            artLine = Globals.Instance.CurrentOrder_OOrderEntry;
+            var artLine = Globals.Instance.CurrentOrder_OOrderEntry;
 
             decimal? i = artLine.QuantityOrdered + add;
 

@@ -1123,8 +1123,7 @@ namespace Logistik
         {
             int value = 1;
 
-            OrderLine orderLine = new OrderLine();
-            orderLine = Globals.Instance.CurrentOrder_OOrderEntry;
+            OrderLine orderLine = Globals.Instance.CurrentOrder_OOrderEntry;
             // With a null QuantityOrdered the sum is null and the text field is left as it was, so
             // the quantity is then re-read from the unchanged text.
             var artqty = orderLine.QuantityOrdered + (decimal)value;

@@ -369,7 +369,6 @@ namespace Logistik
 							return null;
 						}
 					});
-					products = new List<ProductInfoModel>();
 					products = result;
 
 					if ((products == null) || products.Count() == 0)
@@ -380,8 +379,7 @@ namespace Logistik
 
 					if (products.Count == 1)
 					{
-						var product = new ProductInfoModel();
-						product = products.FirstOrDefault();
+						var product = products.FirstOrDefault();
 
 						var intent = new Intent(this, typeof(ArticleInformation));
 						intent.PutExtra("Application", "OrderOnline");
@@ -420,7 +418,6 @@ namespace Logistik
 			// Looks up by barcode and opens only the first match, even when several articles are
 			// returned.
 			var result = await ApplicationController.GetarticlesInfo(e.Barcode.Trim(), SearchArticleFields.bybarcode);
-			products = new List<ProductInfoModel>();
 			products = result;
 
 			if ((products == null) || products.Count() == 0)
@@ -431,8 +428,7 @@ namespace Logistik
 				return;
 			}
 
-			var product = new ProductInfoModel();
-			product = products.FirstOrDefault();
+			var product = products.FirstOrDefault();
 
 			var intent = new Intent(this, typeof(ArticleInformation));
 			intent.PutExtra("Application", "OrderOnline");
@@ -548,7 +544,6 @@ namespace Logistik
 				RunOnUiThread(() => this.StartProgressDialog("Hämtar artiklar från Administration..."));
 
 				var result = await ApplicationController.GetarticlesInfo(searcharticleText.Text, myChoice);
-				products = new List<ProductInfoModel>();
 				products = result;
 
 				// Null means the search itself failed; an empty list means it ran and found
@@ -575,8 +570,7 @@ namespace Logistik
 
 				if (products.Count == 1)
 				{
-					var product = new ProductInfoModel();
-					product = products.FirstOrDefault();
+					var product = products.FirstOrDefault();
 
 					var intent = new Intent(this, typeof(ArticleInformation));
 					intent.PutExtra("Application", "OrderOnline");

@@ -351,8 +351,7 @@ namespace Logistik
 
 				if (orderid != null)
 				{
-					Models.OrderEntry.Order order = new Models.OrderEntry.Order ();
-					order = Controllers.SQLiteController.Get_Loaded_Order(Convert.ToInt32(orderid));
+					Models.OrderEntry.Order order = Controllers.SQLiteController.Get_Loaded_Order(Convert.ToInt32(orderid));
 					SaveOrderHeadInfoFromGUI (order, DelDate, delWay);
 					Controllers.SQLiteController.Update_Loaded_Order(order);
 					Finish();

@@ -590,8 +590,7 @@ namespace Logistik
                     {
                         if (purchaseAux.Count() == 1)
                         {
-                            PurchaseLineModel purchaseLine = new PurchaseLineModel();
-                            purchaseLine = purchaseAux.FirstOrDefault();
+                            PurchaseLineModel purchaseLine = purchaseAux.FirstOrDefault();
                             PurchaseController.Instance.PurchaseProduct = purchaseLine;
                             // Blocks the calling thread until the lookup and navigation finish.
                             // The matched line is stored first, so the article screen can read it.

@@ -167,8 +167,7 @@ namespace Logistik.Activities
         private void PopulateServerInfoQRCode(string BarcodeData) {
             try
             {
-                QRCodeInfoData qRCodeInfoModel = new QRCodeInfoData();
-                qRCodeInfoModel = BarcodeHelper.PopulateQRCodeServerInfo(BarcodeData);
+                QRCodeInfoData qRCodeInfoModel = BarcodeHelper.PopulateQRCodeServerInfo(BarcodeData);
 
                 // If the QR data gives no full URL, nothing is shown and nothing is saved.
                 if (!string.IsNullOrEmpty(qRCodeInfoModel.FullURL))

@@ -577,8 +577,7 @@ namespace Logistik.Activities
                 products = await ApplicationController.GetarticleFromGalbemexProductInfoModel(artNo.Text,
                     this, TLogArtikelsokFalt.artnr_exakt);
 
-                ProductInfoModel p = new ProductInfoModel();
-                p = products.FirstOrDefault();
+                ProductInfoModel p = products.FirstOrDefault();
 
                 var activity = new Intent(this, typeof(Activities.ArticleInformation));
                 activity.PutExtra("Application", "Logistik");

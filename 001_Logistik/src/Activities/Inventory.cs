@@ -140,7 +140,6 @@ namespace Logistik.Activities
 		/// </summary>
 		private void WorkerInventoryOffline_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			offlineProducts = new List<InventoryOfflineModel>();
 			offlineProducts = e.Result as List<InventoryOfflineModel>;
 
 			if (offlineProducts != null && offlineProducts.Count() > 0) //Result kan vara null
@@ -816,8 +815,7 @@ namespace Logistik.Activities
 		{	
 			try
 			{
-				var qrCodeOrderInfo = new QRCodeInfoData();
-				qrCodeOrderInfo = BarcodeHelper.PopulateQRCodeServerInfo(BarcodeData);
+				var qrCodeOrderInfo = BarcodeHelper.PopulateQRCodeServerInfo(BarcodeData);
 
 				if (!string.IsNullOrEmpty(qrCodeOrderInfo.FullURL))
 				{	

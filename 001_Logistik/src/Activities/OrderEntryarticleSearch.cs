@@ -364,7 +364,6 @@ namespace Logistik.Activities
                         ArtNr = article.ArtNr,
                         Description = article.Description
                     };
-                    scannedarticle = new Article();
                     scannedarticle = article;
                     // The quantity depends on the code type. GS1 derives it from the AI codes and
                     // settings. Variable-weight keeps the weight set above. All other types use

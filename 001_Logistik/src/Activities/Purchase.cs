@@ -252,8 +252,7 @@ namespace Logistik.Activities {
 					})).Start();
 				}
 
-				List<PurchaseLineModel> purchaseLines = new List<PurchaseLineModel>();
-				purchaseLines = e.Result as List<PurchaseLineModel>;
+				List<PurchaseLineModel> purchaseLines = e.Result as List<PurchaseLineModel>;
 				PurchaseController.Instance.PurchaseItems = purchaseLines;
 
 				if (purchaseLines != null) {

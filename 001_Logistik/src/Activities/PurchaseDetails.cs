@@ -465,8 +465,7 @@ namespace Logistik.Activities
                     {
                         if (articles.Count() == 1)
                         {
-                            PurchaseLineModel item = new PurchaseLineModel();
-                            item = articles.FirstOrDefault();
+                            PurchaseLineModel item = articles.FirstOrDefault();
                             Logistik.Controllers.PurchaseController.Instance.PurchaseProduct = item;
                             // The lookup runs on a worker thread and the scan handler blocks until
                             // it finishes, so the next intent starts only after the product data

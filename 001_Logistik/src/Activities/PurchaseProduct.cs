@@ -80,7 +80,6 @@ namespace Logistik.Activities
 
             OnBarcode += PurchaseProduct_OnBarcode;
 
-            purchaseModel = new PurchaseLineModel();
             purchaseModel = PurchaseController.Instance.PurchaseProduct;
 
             if (Intent.GetParcelableExtra("ArticleInformation").JavaCast<ProductInfoModel>() != null)
@@ -141,11 +140,9 @@ namespace Logistik.Activities
         {
             try
             {
-                List<ProductInfoModel> productinfoModel = new List<ProductInfoModel>();
-                productinfoModel = await ApplicationController.GetarticleFromGalbemexProductInfoModel(purchaseModel.ProductNo, this, TLogArtikelsokFalt.artnr_exakt);
+                List<ProductInfoModel> productinfoModel = await ApplicationController.GetarticleFromGalbemexProductInfoModel(purchaseModel.ProductNo, this, TLogArtikelsokFalt.artnr_exakt);
 
-                ProductInfoModel productinfoModel_one = new ProductInfoModel();
-                productinfoModel_one = productinfoModel.FirstOrDefault();
+                ProductInfoModel productinfoModel_one = productinfoModel.FirstOrDefault();
 
                 Intent articleInformation = new Intent(this, typeof(ArticleInformation));
 

@@ -579,8 +579,7 @@ namespace Logistik.Activities
                     {
                         DismissProgressDialog();
                         products = res.items.Cast<ProductInfoModel>().ToList();
-                        List<Article> articleItems = new List<Article>();
-                        articleItems = ConvertArticleModel(products);
+                        List<Article> articleItems = ConvertArticleModel(products);
                         PopulateList(articleItems.ToArray());
                     }
 

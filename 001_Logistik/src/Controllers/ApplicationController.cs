@@ -69,8 +69,7 @@ namespace Logistik.Controllers
             // loaded yet. Only the package default values are copied from the fetched settings.
             if (string.IsNullOrEmpty(Globals.Instance.ServerGeneralSettings.TKolliSettings.quantity))
             {
-                TServerDefinedSettings settings = new TServerDefinedSettings();
-                settings = ToLogistikSettings(await SettingsHelper.GetLogistikSettings());
+                TServerDefinedSettings settings = ToLogistikSettings(await SettingsHelper.GetLogistikSettings());
                 Globals.Instance.ServerGeneralSettings.TKolliSettings = settings.kollidefaultvalues;
             }
 

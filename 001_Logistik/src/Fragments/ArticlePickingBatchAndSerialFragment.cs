@@ -200,10 +200,8 @@ namespace Logistik.Fragments
         /// </summary>
         private void PopulateUIControllersWithData(   TextView orderedLabel, TextView orderedItemsTxt   )
         {
-            prod = new OrderLineModel();
             prod = Globals.Instance.Current_Picklist_OrderLine_Logistik;
 
-            subModuleList = new List<OrderSubModule>();
             subModuleList = Globals.Instance.Current_Picklist_OrderLine_Logistik.SubModules;
 
             scannerBuffer = Globals.Instance.Current_ScannerBuffer;
