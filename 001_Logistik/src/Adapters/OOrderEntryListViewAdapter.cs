@@ -121,7 +121,7 @@ namespace Logistik.Adapters
 				holder.layoutTextRows.Visibility = ViewStates.Gone;
 				/* END HIDE  TEXTROW */
 
-				if(c.RowType != 0)
+				if(c.RowType != Defs.TypeOfRow.Text)
 				{
 
 					if(string.IsNullOrEmpty(data.Description))

@@ -99,7 +99,7 @@ namespace Logistik.Activities.OrderEntry
 
                 // Mode 0 opens the plain order screen; only the grouped mode opens the
                 // grouped-articles screen, and any other value opens nothing.
-                if (Globals.Instance.OrderOnline_OrderMode == 0)
+                if (Globals.Instance.OrderOnline_OrderMode == Defs.OrderOnlineOrderMode.SimpleMode)
                 {
                     // Open order page
                     var intent = new Intent(this, typeof(OrderEntryCreateOrder));
