@@ -302,7 +302,7 @@ namespace Logistik.Activities
         }
 
         /// <summary>
-        /// The search for a typed article text under the chosen search field (DeliveryIn uses it too).
+        /// The search for a typed article text under the chosen search field (DeliveryIn and Inventory use it too).
         /// </summary>
         internal static SearchQueryProducts TypedSearchQuery(string searchName, string field)
         {

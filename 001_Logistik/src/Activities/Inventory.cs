@@ -919,28 +919,7 @@ namespace Logistik.Activities
 		{
 			try
 			{	
-				var search = new SearchQueryProducts();
-				search.SearchName = spinnerText.Text;
-
-				search.buffer = ScannerBuffer.newInstance(BCType.NONE, Defs.ApplicationName.Logistik);
-	
-				switch (spinner.SelectedItem.ToString())
-				{
-					case "Artnr": //galbemex Server does some sort of fuzzy find when doing query
-
-						search.SearchField = TLogArtikelsokFalt.artnr_fuzzy;
-						break;
-
-					case "Benämning":
-
-						search.SearchField = TLogArtikelsokFalt.ben;
-						break;
-
-					case "Streckkod":
-						search.SearchField = TLogArtikelsokFalt.streckkod;
-						search.buffer.OriginalBarcode = search.SearchName;
-						break;
-				}
+				var search = DeliveryOut.TypedSearchQuery(spinnerText.Text, spinner.SelectedItem.ToString());
 
 				RunOnUiThread(() =>
 					{
