@@ -645,17 +645,26 @@ namespace BranoMex.SDK {
                 }
                 catch (Exception exc)
                 {
-                    fError = exc;
-                    lock (this)
-                    {
-                        fRequestStream = null;
-                        fRequest = null;
-                        if (fWaitHandle != null)
-                            fWaitHandle.Set();
-                    }
-                    if (fCallback != null)
-                        fCallback(this);
+                    FinishWithError(exc);
                 }
+            }
+
+            /// <summary>
+            /// Finishes the call with an error: the request is dropped, a waiter is released and the
+            /// callback, if any, is invoked.
+            /// </summary>
+            void FinishWithError(Exception exc)
+            {
+                fError = exc;
+                lock (this)
+                {
+                    fRequestStream = null;
+                    fRequest = null;
+                    if (fWaitHandle != null)
+                        fWaitHandle.Set();
+                }
+                if (fCallback != null)
+                    fCallback(this);
             }
 
             /// <summary>
@@ -679,16 +688,7 @@ namespace BranoMex.SDK {
                         fWebResponse = exc.Response;
                         if (fWebResponse == null)
                         {
-                            fError = exc;
-                            lock (this)
-                            {
-                                fRequestStream = null;
-                                fRequest = null;
-                                if (fWaitHandle != null)
-                                    fWaitHandle.Set();
-                            }
-                            if (fCallback != null)
-                                fCallback(this);
+                            FinishWithError(exc);
                             return;
                         }
                     }
