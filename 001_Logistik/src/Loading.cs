@@ -249,6 +249,9 @@ namespace Logistik
                             if (secs > 0)
                             {
                                 var mlisecs = secs * 1000;
+                                // The Logistik timer is stopped first; else it keeps firing, and its
+                                // handler disposes this one.
+                                _timer?.Dispose();
                                 _timer = new Timer(mlisecs);
                                 _timer.Enabled = true;
                                 _timer.Elapsed += _timer_Elapsed1;

@@ -118,6 +118,24 @@ namespace Logistik.Tests
         }
 
         [Fact]
+        public void OrderOnline_settings_that_miss_the_timeout_are_reported_and_the_main_menu_opens()
+        {
+            Boot();
+            Run("menu menu_settings");
+            Run("item listView1 0");                                                      // Server
+            Run("check checkboxTimeout");
+            Run("type txtTimeout 1");
+            Run("back");
+            NewProcess();                                                                 // the app starts again
+            Server.Log = line => { if (line.Contains("OO4Svc/GetSettings ")) System.Threading.Thread.Sleep(3000); };
+
+            var screen = Run("start Loading");
+
+            Assert.Contains("toast: \"OrderOnline tjänsten svarar inte\"", screen);
+            Assert.StartsWith("activity: MainActivity", screen);
+        }
+
+        [Fact]
         public void With_logon_required_Login_refuses_a_wrong_password_and_signs_in_a_user_of_the_services()
         {
             Data.OO4Settings.Picklist.REQUIRE_LOGON = 1;
