@@ -676,6 +676,12 @@ namespace Logistik
                     RunOnUiThread(() => Toast.MakeText(this, "Ingen nätverksanslutning", ToastLength.Short).Show());
                 }
             }
+            catch (Exception err)
+            {
+                // A failed article search ends here, as an async void method must not let it escape.
+                RunOnUiThread(() => Toast.MakeText(this, "Kunde inte söka artikel: " + err.Message, ToastLength.Long).Show());
+                Android.Util.Log.Error("OrderEntryOrder.FindBarcode", err.Message);
+            }
             finally
             {
                 allowscan = true;

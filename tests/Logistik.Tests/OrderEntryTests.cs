@@ -219,6 +219,11 @@ namespace Logistik.Tests
             var order = Data.Orders.Single(o => o.OrderNo == 5106);
             Assert.Equal(6d, Row(order, "2001").QuantityOrdered);
             Assert.Equal(("Beata Beta", "Anna Svensson", "EXP"), (order.YourReference, order.OurReference, order.WayOfDelivery));
+
+            Server.Dispose();                                                      // the ERP is out of reach
+            screen = Run("scan 7312345000014 EAN13");
+            Assert.Contains("activity: OrderEntryLoadOrderDetail", screen);
+            Assert.Contains("toast: \"Kunde inte söka artikel", screen);
         }
 
         [Fact]
