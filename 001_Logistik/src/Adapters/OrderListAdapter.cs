@@ -137,9 +137,6 @@ namespace Logistik.Adapters
                     convertView.FindViewById<LinearLayout>(Resource.Id.item).Visibility = ViewStates.Visible;
                     convertView.FindViewById<LinearLayout>(Resource.Id.linearLayoutCustomerInfo).Visibility = ViewStates.Visible;
                     convertView.FindViewById<LinearLayout>(Resource.Id.flera_artiklar_KundItem).Visibility = ViewStates.Visible;
-                    // NotifyDataSetChanged is called from inside GetView, which causes the list to
-                    // be laid out again while it is being drawn.
-                    NotifyDataSetChanged();
                 }
                 else
                 {
@@ -148,7 +145,6 @@ namespace Logistik.Adapters
                     convertView.FindViewById<LinearLayout>(Resource.Id.item).Visibility = ViewStates.Gone;
                     convertView.FindViewById<LinearLayout>(Resource.Id.linearLayoutCustomerInfo).Visibility = ViewStates.Gone;
                     convertView.FindViewById<LinearLayout>(Resource.Id.flera_artiklar_KundItem).Visibility = ViewStates.Gone;
-                    NotifyDataSetChanged();
                 }
             }
             else
