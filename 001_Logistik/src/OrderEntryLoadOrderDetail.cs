@@ -1407,8 +1407,7 @@ namespace Logistik
         protected override void OnNewIntent(Intent intent)
         {
             base.OnNewIntent(intent);
-            // This reads this.Intent and not the new intent argument.
-            CreateOrderFromIntent(this.Intent);
+            CreateOrderFromIntent(intent);
         }
 
         #region Override
@@ -2257,6 +2256,12 @@ namespace Logistik
         private void PopulateOrderFromDbLandscape(int orderId, int position)
         {
             Order order = oController.Get_Loaded_Order_FromDatabase(orderId);
+            if (order == null)
+            {
+                Toast.MakeText(this, "No order was loaded for id" + loadedOrderId.ToString(), ToastLength.Short).Show();
+                this.Finish();
+                return;
+            }
 
             customerName.Text = order.CustomerName;
             customerNumber.Text = order.CustomerNumber;

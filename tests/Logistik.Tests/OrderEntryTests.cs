@@ -227,6 +227,20 @@ namespace Logistik.Tests
         }
 
         [Fact]
+        public void An_order_screen_whose_order_cannot_be_made_closes_in_landscape_too()
+        {
+            Open();
+            Run("rotate");                                                         // landscape
+            try
+            {
+                var screen = Run("start OrderEntryLoadOrderDetail INPUT_ORDERENTRY_ORDER=x");
+                Assert.StartsWith("activity: OrderEntryMainView", screen);
+                Assert.Contains("toast: \"No order was loaded for id0\"", screen);
+            }
+            finally { Run("rotate"); }
+        }
+
+        [Fact]
         public void An_order_without_parcels_says_so_and_a_delivered_order_is_not_updated()
         {
             Open();
