@@ -106,8 +106,9 @@ namespace Logistik
             {
                 Toast.MakeText(this, "Misslyckades visa dialog:" + err.Message, ToastLength.Long).Show();
             }
-            // This runs even when setup failed and the error toast was shown.
-            this.pickTxt.RequestFocus();
+            // This runs even when setup failed and the error toast was shown; a setup that failed
+            // before the field was found leaves nothing to focus.
+            this.pickTxt?.RequestFocus();
         }
 
         private void PopulateViewControllers(TextView ordNo, TextView artTxt, TextView NameTxt, TextView qtyLabel, TextView qtyTxt, TextView textRowTxt)
