@@ -200,7 +200,7 @@ namespace Logistik.Tests
         }
 
         [Fact]
-        public void A_split_article_keeps_its_quantity_and_merged_parcels_are_reported_as_one()
+        public void An_article_split_by_quantity_or_weight_keeps_its_quantity_and_merged_parcels_are_reported_as_one()
         {
             OpenOrderList(p => (p.PicklistMode, p.DisplayKolliDialogMode) = (0, 1));   // one order, kolli: SingleAfterRows
             Run("item custom_listview 1");                                      // 5102
@@ -218,13 +218,18 @@ namespace Logistik.Tests
             var screen = Run("tap splitByQtyBtnOk");
 
             Assert.Equal(new[] { "20", "20", "10" }, Regex.Matches(screen, @"Antal: (\d+)").Select(m => m.Groups[1].Value));
+            Run("tap ArticleButton#2");
+            Run("tap splitByWeightBtn");
+            Run("type artWeightPerKolli 4");
+            screen = Run("tap splitByQtyBtnOk");
+            Assert.Equal(new[] { "20", "20", "4", "4", "2" }, Regex.Matches(screen, @"Antal: (\d+)").Select(m => m.Groups[1].Value));
             Run("tap KolliButton#0");
             Run("tap mergeKollisBtn");
-            Run("type chooseKolliBtnTxt 1,2,3,");
+            Run("type chooseKolliBtnTxt 1,2,3,4,5,");
             Assert.Contains("totalkolliLayout \"1\"", Run("tap MergeKolliBtnOk"));
             Assert.Contains("toast: \"Återrapporterade order 5102\"", Run("menu save_kolli"));
             var parcel = Assert.Single(Order(5102).Packages);
-            Assert.Equal(new[] { 20.0, 20, 10 }, parcel.Lines.Select(l => l.Quantity));
+            Assert.Equal(new[] { 20.0, 20, 4, 4, 2 }, parcel.Lines.Select(l => l.Quantity));
         }
     }
 }

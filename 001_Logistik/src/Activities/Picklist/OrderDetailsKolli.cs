@@ -2574,11 +2574,11 @@ namespace Logistik.Activities.Picklist
                         break;
                 }
 
-                // Both split modes end in the quantity split, and it uses the text of the quantity
-                // field.
+                // Both split modes end in the quantity split, each with the text of its own field;
+                // by weight, the quantity is the weight, as the total above shows.
                 OkBtn.Click += delegate
                     {
-                        CreateKolliByQtyPerKolli(artButton, artQtyPerKolliTxt.Text);
+                        CreateKolliByQtyPerKolli(artButton, split == Defs.SplitArticlesBy.Weight ? artWeightPerKollixt.Text : artQtyPerKolliTxt.Text);
                     };
 
                 cancelBtn.Click += delegate
