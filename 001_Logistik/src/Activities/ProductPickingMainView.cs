@@ -210,11 +210,11 @@ namespace Logistik.Activities
 
         /// <summary>
         /// The shared globals are saved as JSON so they can be restored if the process is
-        /// recreated.
+        /// recreated. The fragments are not: live fragments do not survive JSON, and the
+        /// fragment manager restores them itself.
         /// </summary>
         protected override void OnSaveInstanceState(Bundle outState)
         {
-            outState.PutString("GlobalFragments", Newtonsoft.Json.JsonConvert.SerializeObject(Globals.Instance.CurrentFragmetsDictionary));
             outState.PutString("GlobalScannerBuffer", Newtonsoft.Json.JsonConvert.SerializeObject(Globals.Instance.Current_ScannerBuffer));
             outState.PutString("GlobalCurrentLine", Newtonsoft.Json.JsonConvert.SerializeObject(Globals.Instance.Current_Picklist_OrderLine_Logistik));
             base.OnSaveInstanceState(outState);
@@ -224,13 +224,10 @@ namespace Logistik.Activities
         {
             var buffer = savedInstanceState.GetString("GlobalScannerBuffer");
             var currentLine = savedInstanceState.GetString("GlobalCurrentLine");
-            var fragments = savedInstanceState.GetString("GlobalFragments");
 
 
             Globals.Instance.Current_ScannerBuffer = Newtonsoft.Json.JsonConvert.DeserializeObject<ScannerBuffer>(buffer);
             Globals.Instance.Current_Picklist_OrderLine_Logistik = Newtonsoft.Json.JsonConvert.DeserializeObject<OrderLineModel>(currentLine);
-            // Fragments are round-tripped through JSON here.
-            Globals.Instance.CurrentFragmetsDictionary = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<int, Android.Support.V4.App.Fragment>>(fragments);
 
             base.OnRestoreInstanceState(savedInstanceState);
         }
