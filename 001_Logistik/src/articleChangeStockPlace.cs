@@ -315,14 +315,13 @@ namespace Logistik
 
                     if (result == null)
                     {
-                        // Called from a background thread without RunOnUiThread.
-                        Toast.MakeText(this, "Kommunikationen med servern fungerar inte", ToastLength.Short).Show();
+                        RunOnUiThread(() => Toast.MakeText(this, "Kommunikationen med servern fungerar inte", ToastLength.Short).Show());
                         DismissProgressDialog();
                         return;
                     }
                     if (result.items.Cast<ProductInfoModel>().ToList().Count == 0)
                     {
-                        Toast.MakeText(this, "Fann ingen artikel med streckod " + result.buffer.OriginalBarcode, ToastLength.Short).Show();
+                        RunOnUiThread(() => Toast.MakeText(this, "Fann ingen artikel med streckod " + result.buffer.OriginalBarcode, ToastLength.Short).Show());
                         DismissProgressDialog();
                         return;
                     }
@@ -476,8 +475,9 @@ namespace Logistik
             searchView = searchItem.ActionView.JavaCast<SearchView>();
             searchView.QueryTextSubmit += (sender, e) =>
             {
-                // Disabled during the search to block repeated submissions; re-enabled at the end
-                // of PerformSearch.
+                // Disabled while the search is started to block repeated submissions; re-enabled at
+                // the end of PerformSearch, and the progress dialog covers the screen until the
+                // search ends.
                 searchView.Enabled = false;
                 PerformSearch(e.Query);
             };
@@ -525,9 +525,9 @@ namespace Logistik
             {
                 StartProgressDialog(message);
 
-                // Blocks the UI thread until the search finishes, and the search's own UI posts
-                // only run after this returns.
-                Task.Run(async () => await SearchArticlesAsync(search)).Wait();
+                // Not awaited; the search dismisses the progress dialog itself when it completes
+                // or fails.
+                Task.Run(async () => await SearchArticlesAsync(search));
             });
             // Remembers the search field so OnCreate can restore it next time.
             SaveSpinnerSelection();
