@@ -16,11 +16,10 @@ namespace Logistik.WS
         internal static async Task<GetCustomerResponse> GetCustomerAsync(string custNr)
         {
             var settingsModel = SQLiteController.GetActiveServer(ServerStaticPrefix.Logistik);
-            // custNr is never copied onto the request, so the body holds only the access key and
-            // user.
             GetCustomerRequest req = new GetCustomerRequest();
             req.AccessKey = settingsModel.AccessKey;
             req.UserId = ApplicationController.GetCurrentUser();
+            req.CustomerNo = custNr;
             JsonSerializerSettings microsoftDateFormatSettings = new JsonSerializerSettings
             {
                 DateFormatHandling = DateFormatHandling.MicrosoftDateFormat,

@@ -4,5 +4,6 @@ namespace LogistikService
     {
         public string AccessKey { get; set; }
         public int UserId { get; set; }
+        public string CustomerNo { get; set; }
     }
 }
