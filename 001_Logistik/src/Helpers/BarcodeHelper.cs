@@ -14,7 +14,8 @@ namespace Logistik.Helpers
         {
             var separators = new[] { "]C1" };
             var arrParts = p.Split(separators, 2, StringSplitOptions.None);
-            return arrParts[1];
+            // A code without the Code 128 marker is returned as it is.
+            return arrParts[arrParts.Length - 1];
         }
 
         public static QRCodeInfoData PopulateQRCodeServerInfo(string BarcodeData)
