@@ -127,7 +127,19 @@ namespace BranoMex.SDK.Pooling
                 }
                 else
                 {
-                    T = OnCreateInstance();
+                    try
+                    {
+                        T = OnCreateInstance();
+                    }
+                    catch
+                    {
+                        // The slot taken above is given back when the factory fails.
+                        if (this.Semaphore != null)
+                        {
+                            this.Semaphore.Release();
+                        }
+                        throw;
+                    }
                 }
 
                 this.fAcquiredInstancesCount++;
@@ -231,13 +243,14 @@ namespace BranoMex.SDK.Pooling
                 {
                     if (MaxPoolSize != value)
                     {
-                        this.fMaxPoolSize = value;
-                        this.CloseSemaphore();
+                        // A refused value leaves the maximum and the semaphore as they were.
                         int nInitialCount = value - AcquiredInstancesCount;
                         if (nInitialCount < 0)
                         {
                             throw new ArgumentOutOfRangeException("MaxPoolSize", String.Format("More objects are already acquired from pool ({0}) than new value of MaxPoolSize is ({1})", PoolSize, value));
                         }
+                        this.fMaxPoolSize = value;
+                        this.CloseSemaphore();
 
                         this.Semaphore = new Semaphore(nInitialCount, value);
                     }
@@ -318,7 +331,9 @@ namespace BranoMex.SDK.Pooling
 
         public void Reset()
         {
-            InstancesEnumerator.Reset();
+            // A new enumerator is taken on the next use, so Reset also rewinds after the list
+            // has changed.
+            fInstancesEnumerator = null;
         }
         #endregion
 
