@@ -80,19 +80,6 @@ namespace BranoMex.SDK
 				// Lookup cache
 				if (fTypes.ContainsKey(aTypeName)) return fTypes[aTypeName];
 
-                string lElementTypeName = GetArrayElementTypeName(aTypeName);
-
-                // Array names such as "IntegerArray", "Integer[]" or "array of Integer" resolve to
-                // an array of the element type, and that array type is cached under the full name.
-                if (lElementTypeName != null)
-                {
-                    var lElementType = FindAnyType(lElementTypeName);
-                    if (lElementType == null) return null;
-					var lType = Array.CreateInstance(lElementType, 0).GetType();
-					InternalAddType(aTypeName, lType, null);
-					return lType;
-                }
-
                 // Inspect all DLLs (TypeAssemblies can point to EXE/DLL)
 		        if (fTypeAssemblies == null || fTypeAssemblies.Count == 0)
 		          throw new Exception("TypeManager.TypeAssemblies are not assigned.");
@@ -110,6 +97,19 @@ namespace BranoMex.SDK
 						}
 				}
 
+                string lElementTypeName = GetArrayElementTypeName(aTypeName);
+
+                // An array name with no remotable class of its own, such as "IntegerArray",
+                // "Integer[]" or "array of Integer", resolves to an array of the element type, and
+                // that array type is cached under the full name.
+                if (lElementTypeName != null)
+                {
+                    var lElementType = FindAnyType(lElementTypeName);
+                    if (lElementType == null) return null;
+					var lType = Array.CreateInstance(lElementType, 0).GetType();
+					InternalAddType(aTypeName, lType, null);
+					return lType;
+                }
 			}
 			// none found, return null -- the calling code should deal with it.
 			return null;
