@@ -132,8 +132,9 @@ namespace BranoMex.SDK
 				// package sent or received.
 				if ((int)(DateTime.Now - LastData).TotalMinutes >= lOwner.IdleTimeoutMinutes)
 				{
-					DataConnection.Disconnect();
+					// The flag is set first, as the disconnect can end the worker and run Done.
 					fSkipReconnect = true;
+					DataConnection.Disconnect();
 				}
 			}
 		}
