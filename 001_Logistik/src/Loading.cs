@@ -128,7 +128,7 @@ namespace Logistik
                     logistikActive =  ServiceHelper.GetActiveServer();
                     OO4Active = ServiceHelper.GetActiveOO4Server();
                     double secs = GetServerTimeOut();
-                    Globals.Instance.ServerGeneralSettings.WifiState = true;
+                    settingsController.WifiState = true;
 
                     if (!string.IsNullOrEmpty(logistikActive.ServersFullAddress))
                     {
